@@ -1,0 +1,125 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Resources;
+using Microsoft.WindowsCE.Forms;
+using GAlarm;
+using Sensors;
+
+namespace GAlarm {
+	class ABitmap {
+		static int MaxIterations = 50;
+		
+		public static Bitmap Bmp(int width, int height, PixelFormat pf) {
+			int i = 0;
+			while (i < MaxIterations) {
+				i++;
+				try {
+					return new Bitmap(width, height, pf);
+				} catch (OutOfMemoryException) {
+					// Force garbage collection and try again.
+					GC.Collect();
+					// Wait for all finalizers to complete before continuing.
+					GC.WaitForPendingFinalizers();
+				}
+			}
+			// If we get here it is all over
+			throw new InvalidOperationException("Giving up");
+		}
+
+		public static Bitmap Bmp(int width, int height) {
+			int i = 0;
+			while (i < MaxIterations) {
+				i++;
+				try {
+					return new Bitmap(width, height);
+				} catch (OutOfMemoryException) {
+					// Force garbage collection and try again.
+					GC.Collect();
+					// Wait for all finalizers to complete before continuing.
+					GC.WaitForPendingFinalizers();
+				}
+			}
+			// If we get here it is all over
+			throw new InvalidOperationException("Giving up");
+		}
+
+		public static Bitmap Bmp(Bitmap bmp) {
+			int i = 0;
+			while (i < MaxIterations) {
+				i++;
+				try {
+					return new Bitmap(bmp);
+				} catch (OutOfMemoryException) {
+					// Force garbage collection and try again.
+					GC.Collect();
+					// Wait for all finalizers to complete before continuing.
+					GC.WaitForPendingFinalizers();
+				}
+			}
+			// If we get here it is all over
+			throw new InvalidOperationException("Giving up");
+		}
+
+		public static Bitmap Bmp(string fn) {
+			int i = 0;
+			while (i < MaxIterations) {
+				i++;
+				try {
+					return new Bitmap(fn);
+				} catch (OutOfMemoryException) {
+					// Force garbage collection and try again.
+					GC.Collect();
+					// Wait for all finalizers to complete before continuing.
+					GC.WaitForPendingFinalizers();
+				}
+			}
+			// If we get here it is all over
+			throw new InvalidOperationException("Giving up");
+		}
+
+		public static Bitmap Bmp(System.IO.Stream str) {
+			int i = 0;
+			while (i < MaxIterations) {
+				i++;
+				try {
+					return new Bitmap(str);
+				} catch (OutOfMemoryException) {
+					// Force garbage collection and try again.
+					GC.Collect();
+					// Wait for all finalizers to complete before continuing.
+					GC.WaitForPendingFinalizers();
+				}
+			}
+			// If we get here it is all over
+			throw new InvalidOperationException("Giving up");
+		}
+
+		public static Bitmap Bmp(Image img) {
+			int i = 0;
+			while (i < MaxIterations) {
+				i++;
+				try {
+					return new Bitmap(img);
+				} catch (OutOfMemoryException) {
+					// Force garbage collection and try again.
+					GC.Collect();
+					// Wait for all finalizers to complete before continuing.
+					GC.WaitForPendingFinalizers();
+				}
+			}
+			// If we get here it is all over
+			throw new InvalidOperationException("Giving up");
+		}
+
+		public static void Save(Bitmap bmp, string dir, string fn) {
+			if (!Variables.Cache) { return; }
+			try {
+				if (!System.IO.Directory.Exists(dir)) { System.IO.Directory.CreateDirectory(dir); }
+				bmp.Save(string.Format("{0}\\{1}", dir, fn), ImageFormat.Png);
+			} catch (Exception ex) {
+				Debug.W("abmp", ex);
+			}
+		}
+	}
+}

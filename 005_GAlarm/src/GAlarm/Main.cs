@@ -1,0 +1,66 @@
+using System.Drawing;
+using System.Windows.Forms;
+using Helpers;
+using GAlarmScreen.Properties;
+
+namespace GAlarm {
+	public struct NmrBox {
+		public int Minimum;
+		public int Maximum;
+		private int val;
+		public NmrBox(int mi, int ma, int va) {
+
+			this.Minimum = mi;
+			this.Maximum = ma;
+			if (va > Maximum) {
+				va = Maximum;
+			} else if (va < Minimum) {
+				va = Minimum;
+			}
+			val = va;
+		}
+
+		public int Value {
+			get { return val; }
+			set {
+				if (value > Maximum) {
+					value = Maximum;
+				} else if (value < Minimum) {
+					value = Minimum;
+				}
+				val = value;
+			}
+		}
+	}
+
+	public struct ChkBox {
+		public bool Checked;
+		public bool Enabled;
+		
+		public ChkBox(bool chk) {
+			this.Checked = chk;
+			this.Enabled = true;
+		}
+	}
+
+	public struct SkinBmp {
+		public Bitmap Normal;
+		public Bitmap Pressed;
+		public Bitmap Disabled;
+
+		public void Dispose() {
+			Normal = null;	Pressed = null;	Disabled = null;
+		}
+	}
+
+	public struct SkinChkBox {
+		public Bitmap True;
+		public Bitmap False;
+		public Bitmap True_Disabled;
+		public Bitmap False_Disabled;
+
+		public void Dispose() {
+			True = null; False = null; True_Disabled = null; False_Disabled = null;
+		}
+	}
+}

@@ -1,0 +1,72 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace GAlarm {
+	public class Variables {
+		public static string Version = "1.5.1";
+		public static bool Debug = true;
+		public static long ID = 0;
+		public static bool Thread = false;
+		public static bool ImagesLoaded = false;
+
+		public static System.IntPtr BKLPower = new System.IntPtr(0);
+
+		public static double myArbitraryFeelGoodConstant = 150.0;
+		public static double RatX = 1.0;
+		public static double RatY = 1.0;
+		public static double RatRat = 1.0;
+		public static string TimeFormat = "";
+		public static string[] Languages = new string[255];
+		public static string Language = "english";
+		public static string LangCreator = "syvarel\r\ninfo@syvarel.example\r\nwww.syvarel.example";
+
+		public static double CalX = 0.0;
+		public static double CalY = 0.0;
+		public static double CalZ = 0.0;
+
+		public static string CurrentSong = "";
+
+		public static int Transparenz = 85;
+		public static int DefaultTransparenz = 85;
+		public static bool FixAlarmBug = true;
+		public static string Skin = "default";
+
+		public static string LastFolder = "\\";
+
+		public static bool GSensor = false;
+		public static bool TwoLines = true;
+		public static bool IntS2U2 = false;
+		public static bool IntTF3D = false;
+		public static int BacklightOffSec = 20;
+		public static bool FaceDownMuting = false;
+		public static bool LightOnMuting = false;
+		public static bool ShakeMuting = false;
+		public static int FaceDownMode = 0;
+		public static int LightOnMode = 0;
+		public static int ShakeMode = 0;
+		public static int LightSensorSensitivity = 2;
+		public static bool ShowSIP = true;
+		public static bool MidnightWakeUp = true;
+		public static string EmergencySound = "\\Windows\\Alarm4.wma";
+		public static long QuickAlarm = 28800;
+
+		public static string Wallpaper = Functions.StartupPath + "\\skins\\default\\wallpaper.jpg";
+
+		public static bool SnoozeBacklight = true;
+		public static bool AlarmBacklight = true;
+		public static bool ShowFlightMode = true;
+		public static bool OverSpeaker = true;
+
+		public static string CacheDir = "";
+		public static bool Cache = true;
+		public static string PIN = "-1";
+
+		//Colors
+		public static Color BGColor;
+		public static Color FGColor;
+		public static Color SGColor;
+		public static Color DefaultBGColor;
+		public static Color DefaultFGColor;
+		public static Color DefaultSGColor;
+	}
+}
