@@ -4,6 +4,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using Microsoft.Win32;
 using GAlarmReload;
+using GAlarm;
 
 namespace GAlarmReload
 {
@@ -100,7 +101,7 @@ namespace GAlarmReload
                 
                 for (int i=0; i < Ids.Length;i++)
                 {
-                    if (Ids[i] != null && Ids[i].Length > 0)
+                    if (Ids[i] == null || Ids[i].Length == 0) continue;
                     {
                         tempid = Convert.ToInt64(Ids[i]);
                         ALActive = GetAlReg(tempid, "Active", ALActive);
@@ -224,6 +225,7 @@ namespace GAlarmReload
                                     string[] time = new string[3];
                                     time = ALStartTime.Split(':');
                                     daydate = new DateTime(ACTTime.Year,ACTTime.Month,ACTTime.Day,Convert.ToInt32(time[0]),Convert.ToInt32(time[1]),Convert.ToInt32(time[2]),DateTimeKind.Local);
+                                    execDate.Length = 0;
                                     execDate.Append(daydate.Year.ToString("0000"));
                                     execDate.Append(daydate.Month.ToString("00"));
                                     execDate.Append(daydate.Day.ToString("00"));
@@ -347,6 +349,14 @@ namespace GAlarmReload
             }
             else
             {
+                ClearNext();
+            }
+            
+            Variables.Thread = false;
+        }
+
+        public static void ClearNext()
+            {
                 try
                 {
                     byte[] flags = new byte[1];
@@ -366,9 +376,6 @@ namespace GAlarmReload
                 catch(Exception){}
 
             }
-            
-            Variables.Thread = false;
-        }
 
         public static void ClearHandles()
         {
@@ -475,8 +482,8 @@ namespace GAlarmReload
             {
                 if(Variables.IntS2U2)
                 {
-                    RegistryKey cu = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("System\\State\\Shell\\Alarms",true);
-                    cu.DeleteValue("Next");
+                    RegistryKey cu = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("System\\State\\Shell\\Alarms");
+                    cu.DeleteValue("Next", false);
                     cu.Close();
                     RegistryKey cu2 = Microsoft.Win32.Registry.CurrentUser.OpenSubKey("System\\State\\Shell", true);
                     cu2.CreateSubKey("Alarms");

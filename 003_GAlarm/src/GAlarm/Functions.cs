@@ -13,8 +13,7 @@ namespace GAlarm
     {
       get
       {
-        string path = Assembly.GetCallingAssembly().GetName().CodeBase;
-        return Path.GetDirectoryName(path);
+        return Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
       }
     }
 
@@ -147,6 +146,89 @@ namespace GAlarm
       string ret = (string)Microsoft.Win32.Registry.GetValue(s, val, value);
       return ret;
     }
+
+    private static int GetReg(string val, int value)
+    {
+      return (int)GetReg(val, (double)value);
+    }
+
+    public static void SetReg(string val, bool value)
+    {
+      SetReg(val, Convert.ToString(value));
+    }
+
+    public static void SetReg(string val, string value)
+    {
+      Microsoft.Win32.Registry.SetValue(@"HKEY_CURRENT_USER\Software\syvarel\G-Alarm", val, value);
+    }
+
+    // Options live as strings beside the alarms; SaveOptions writes the same names.
+    public static void LoadOptions()
+    {
+      Variables.Skin = GetReg("Skin", Variables.Skin);
+      Variables.Language = GetReg("Language", Variables.Language);
+      Variables.Wallpaper = GetReg("Wallpaper", Variables.Wallpaper);
+      Variables.EmergencySound = GetReg("EmergencySound", Variables.EmergencySound);
+      Variables.LastFolder = GetReg("LastFolder", Variables.LastFolder);
+      Variables.GSensor = GetReg("GSensor", Variables.GSensor);
+      Variables.TwoLines = GetReg("TwoLines", Variables.TwoLines);
+      Variables.IntS2U2 = GetReg("IntS2U2", Variables.IntS2U2);
+      Variables.IntTF3D = GetReg("IntTF3D", Variables.IntTF3D);
+      Variables.FaceDownMuting = GetReg("FaceDownMuting", Variables.FaceDownMuting);
+      Variables.LightOnMuting = GetReg("LightOnMuting", Variables.LightOnMuting);
+      Variables.ShakeMuting = GetReg("ShakeMuting", Variables.ShakeMuting);
+      Variables.ShowSIP = GetReg("ShowSIP", Variables.ShowSIP);
+      Variables.MidnightWakeUp = GetReg("MidnightWakeUp", Variables.MidnightWakeUp);
+      Variables.SnoozeBacklight = GetReg("SnoozeBacklight", Variables.SnoozeBacklight);
+      Variables.AlarmBacklight = GetReg("AlarmBacklight", Variables.AlarmBacklight);
+      Variables.ShowFlightMode = GetReg("ShowFlightMode", Variables.ShowFlightMode);
+      Variables.OverSpeaker = GetReg("OverSpeaker", Variables.OverSpeaker);
+      Variables.Cache = GetReg("Cache", Variables.Cache);
+      Variables.FixAlarmBug = GetReg("FixAlarmBug", Variables.FixAlarmBug);
+      Variables.BacklightOffSec = GetReg("BacklightOffSec", Variables.BacklightOffSec);
+      Variables.FaceDownMode = GetReg("FaceDownMode", Variables.FaceDownMode);
+      Variables.LightOnMode = GetReg("LightOnMode", Variables.LightOnMode);
+      Variables.ShakeMode = GetReg("ShakeMode", Variables.ShakeMode);
+      Variables.LightSensorSensitivity = GetReg("LightSensorSensitivity", Variables.LightSensorSensitivity);
+      Variables.QuickAlarm = (long)GetReg("QuickAlarm", (double)Variables.QuickAlarm);
+      Variables.CalX = GetReg("CalX", Variables.CalX);
+      Variables.CalY = GetReg("CalY", Variables.CalY);
+      Variables.CalZ = GetReg("CalZ", Variables.CalZ);
+      LoadColors();
+    } // LoadOptions
+
+    public static void SaveOptions()
+    {
+      SetReg("Skin", Variables.Skin);
+      SetReg("Language", Variables.Language);
+      SetReg("Wallpaper", Variables.Wallpaper);
+      SetReg("EmergencySound", Variables.EmergencySound);
+      SetReg("LastFolder", Variables.LastFolder);
+      SetReg("GSensor", Variables.GSensor);
+      SetReg("TwoLines", Variables.TwoLines);
+      SetReg("IntS2U2", Variables.IntS2U2);
+      SetReg("IntTF3D", Variables.IntTF3D);
+      SetReg("FaceDownMuting", Variables.FaceDownMuting);
+      SetReg("LightOnMuting", Variables.LightOnMuting);
+      SetReg("ShakeMuting", Variables.ShakeMuting);
+      SetReg("ShowSIP", Variables.ShowSIP);
+      SetReg("MidnightWakeUp", Variables.MidnightWakeUp);
+      SetReg("SnoozeBacklight", Variables.SnoozeBacklight);
+      SetReg("AlarmBacklight", Variables.AlarmBacklight);
+      SetReg("ShowFlightMode", Variables.ShowFlightMode);
+      SetReg("OverSpeaker", Variables.OverSpeaker);
+      SetReg("Cache", Variables.Cache);
+      SetReg("FixAlarmBug", Variables.FixAlarmBug);
+      SetReg("BacklightOffSec", Convert.ToString(Variables.BacklightOffSec));
+      SetReg("FaceDownMode", Convert.ToString(Variables.FaceDownMode));
+      SetReg("LightOnMode", Convert.ToString(Variables.LightOnMode));
+      SetReg("ShakeMode", Convert.ToString(Variables.ShakeMode));
+      SetReg("LightSensorSensitivity", Convert.ToString(Variables.LightSensorSensitivity));
+      SetReg("QuickAlarm", Convert.ToString(Variables.QuickAlarm));
+      SetReg("CalX", Convert.ToString(Variables.CalX));
+      SetReg("CalY", Convert.ToString(Variables.CalY));
+      SetReg("CalZ", Convert.ToString(Variables.CalZ));
+    } // SaveOptions
 
     public static string GetXMLValue(string line, string value)
     {
@@ -282,10 +364,7 @@ namespace GAlarm
       {
         key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\syvarel\G-Alarm\" + Convert.ToString(Id), true);
         if (key == null)
-        {
-          key.Close();
           return nAlarm;
-        }
       }
       catch
       {
@@ -310,6 +389,7 @@ namespace GAlarm
       nAlarm.ConfirmCloseMode = Functions.GetAlReg(Id, "ConfirmCloseMode", nAlarm.ConfirmCloseMode);
       nAlarm.ConfirmSnoozeMode = Functions.GetAlReg(Id, "ConfirmSnoozeMode", nAlarm.ConfirmSnoozeMode);
       nAlarm.Vibrate = Functions.GetAlReg(Id, "Vibrate", nAlarm.Vibrate);
+      nAlarm.VibrateDelay = Functions.GetAlReg(Id, "VibrateDelay", nAlarm.VibrateDelay);
       nAlarm.Maths = Functions.GetAlReg(Id, "Maths", nAlarm.Maths);
       nAlarm.NoMazeAfterSnooze = Functions.GetAlReg(Id, "NoMazeAfterSnooze", nAlarm.NoMazeAfterSnooze);
       nAlarm.RepeatMinutes = Functions.GetAlReg(Id, "RepeatMinutes", nAlarm.RepeatMinutes);
@@ -328,7 +408,7 @@ namespace GAlarm
       nAlarm.DecreaseSnooze = Functions.GetAlReg(Id, "SnoozeDecrease", nAlarm.DecreaseSnooze);
       nAlarm.RandomMinSnooze = Functions.GetAlReg(Id, "SnoozeRandom", nAlarm.RandomMinSnooze);
       nAlarm.MazesNumber = Functions.GetAlReg(Id, "MazesNumber", nAlarm.MazesNumber);
-      nAlarm.PreAmp = -1 * Functions.GetAlReg(Id, "PreAmp", nAlarm.PreAmp);
+      nAlarm.PreAmp = -1 * Functions.GetAlReg(Id, "PreAmp", -1 * nAlarm.PreAmp);
       nAlarm.Program = Functions.GetAlReg(Id, "Program", nAlarm.Program);
       nAlarm.ProgramPath = Functions.GetAlReg(Id, "ProgramPath", nAlarm.ProgramPath);
       nAlarm.ProgramArg = Functions.GetAlReg(Id, "ProgramArg", nAlarm.ProgramArg);
@@ -339,95 +419,4 @@ namespace GAlarm
     }
   } // class
 
-  public class Alarm : IComparable
-  {
-    public long ID;
-    // Alarm type | 0 = Once a day
-    //       | 1 = Once 
-    //       | 2 = Weekdays 
-    //       | 3 = Every x weeks on
-    public int AlarmType;
-
-    // Mode of stopping the Alarm
-    public bool Labyrinth;   // When to solve a Labyrinth
-    public bool Maths;           // When to solve math's problem
-    public bool NoMazeAfterSnooze;
-    public int RepeatMinutes;  // Repeat last level and options after minutes (like a normal alarm)
-    public int RepeatTimes;    // How many times to repeat?
-    public int AutoSnooze;     // turn of automaticly (snooze) after minutes
-    public int SnoozeMode;   // Snooze-Modes | 0 = Snoozed Time, don't count down like normal Alarms
-                             //          | 1 = Snoozed Time, count down like normal Alarms
-                             //          | 2 = Snoozed Time, count down like normal Alarms, turn off Alarm when snoozing
-                             //          | 3 = a new Alarm, don't count down like normal Alarms.
-    public bool ConfirmClose;    // Confirmation needed when closing/turning of?
-    public int ConfirmCloseMode; // Confirmation needed when closing/turning of? 0-2
-    public bool ConfirmSnooze;   // Confirmation needed when snoozing?
-    public int ConfirmSnoozeMode;// Confirmation needed when snoozing? 0-2
-
-    // external program starting
-    public bool Program;     // when to start an external program
-
-    public int Pause;        // don't open this alarm for x minutes
-
-    // Alarm-Properties
-    public string Weekdays = "";      // String like "MTWTFSS" (Capital for active days, minusghen for others)
-    public DateTime OneTime = Functions.Now();        // Like StartTime
-
-    // Common Properties
-    public string StartTime = "08:00:00";     // Time, when the alarm starts
-    public string Description = "";   // Description of this Alarm
-    public bool Active = true;     // active
-    public string Playlist = "";      // Playlist
-    public bool Random = true;      // play songs in random order
-    public int Snooze = 180;  // Snooze-Time in seconds (i.e. 20 mins. = 20 * 60 = 1200 sec.)
-    public int Volume = 60;     // Volume for playback
-    public bool FadeIn = true;      // Fading-in
-    public bool ForceVolume = true; // Force this Volume
-    public bool Vibrate = true;     // or play sound?
-    public bool DeleteAfterExecution = true; // Delete alarm after execution?
-    public int Every = 2;          // Every weeks
-    public int FadeInDuration = 20; // Fading in within seconds
-    public int DecreaseSnooze = 50; // decrease Snooze after x minutes repeating (percent), minimum = RandomMinSnooze
-    public int RandomMinSnooze = 30; // minimum random snooze time
-    public int MazesNumber = 1; // Number of Mazes to resolve
-    public int PreAmp = -32;
-
-    // external program
-    public string ProgramPath = "";
-    public string ProgramArg = "";
-
-    // allow multiple execution of alarms, used for not completed alarms
-    public string LastExecution = "";
-
-    public Alarm()
-    {
-      // just clean! Load from Registry/File!
-    } // Alarm
-
-    #region IComparable Members
-
-    public int CompareTo(object obj)
-    {
-      if (obj is Alarm)
-      {
-        Alarm temp = (Alarm)obj;
-        return this.Description.CompareTo(temp.Description);
-      }
-      throw new ArgumentException("object is not an alarm");
-    }
-
-    #endregion
-  } // class
-
-  static class Program
-  {
-    [MTAThread]
-    static void Main(string[] args)
-    {
-      if (args.Length == 1)
-      {
-        Application.Run(new PopupForm(Convert.ToInt64(args[0])));
-      }
-    }
-  } // class
 } // Namesspace

@@ -1,0 +1,77 @@
+using System;
+using System.Collections;
+using System.Reflection;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using Microsoft.Win32;
+
+namespace GAlarm.Tests
+{
+    // Runs the programs as they are started, and stores alarms as 005's AlarmWriter does.
+    static class Suite
+    {
+        public const string Key = @"Software\syvarel\G-Alarm";
+
+        public static string Bin
+        {
+            get { return Path.GetDirectoryName(typeof(Suite).Assembly.Location); }
+        }
+
+        public static void Clear()
+        {
+            Registry.CurrentUser.DeleteSubKeyTree(Key, false);
+            File.Delete(Path.Combine(Bin, "notifications.txt"));
+        }
+
+        public static void StoreAlarm(long id, int type, string startTime, string weekdays, DateTime oneTime, bool deleteAfter)
+        {
+            RegistryKey k = Registry.CurrentUser.CreateSubKey(Key + "\\" + id);
+            k.SetValue("Active", "True");
+            k.SetValue("AlarmType", type, RegistryValueKind.DWord);
+            k.SetValue("StartTime", startTime);
+            k.SetValue("Weekdays", weekdays);
+            k.SetValue("OneTime", oneTime.Year + "." + oneTime.Month + "." + oneTime.Day + "." + oneTime.Hour + "." + oneTime.Minute + "." + oneTime.Second);
+            k.SetValue("DeleteAfterExecution", Convert.ToString(deleteAfter));
+            k.Close();
+            string ids = (string)Registry.GetValue("HKEY_CURRENT_USER\\" + Key, "IDs", "");
+            Registry.SetValue("HKEY_CURRENT_USER\\" + Key, "IDs", ids == null || ids == "" ? id.ToString() : ids + "," + id);
+        }
+
+        // Mono keeps registry keys in memory and writes them out later: write ours out now, and
+        // forget the cached ones so that what another process wrote is read.
+        public static void SyncRegistry()
+        {
+            Type handler = typeof(Registry).Assembly.GetType("Microsoft.Win32.KeyHandler");
+            Hashtable dirs = (Hashtable)handler.GetField("dir_to_handler", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            lock (handler)
+            {
+                foreach (object h in dirs.Values)
+                    handler.GetMethod("Flush").Invoke(h, null);
+                dirs.Clear();
+                ((Hashtable)handler.GetField("key_to_handler", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
+            }
+        }
+
+        public static int Run(string exe, string args)
+        {
+            SyncRegistry();
+            ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + Path.Combine(Bin, exe) + "\" " + args);
+            psi.UseShellExecute = false;
+            Process p = Process.Start(psi);
+            if (!p.WaitForExit(60000))
+                p.Kill();
+            SyncRegistry();
+            return p.ExitCode;
+        }
+
+        // handle, type, start time, application, arguments
+        public static string[][] Notifications()
+        {
+            string file = Path.Combine(Bin, "notifications.txt");
+            if (!File.Exists(file))
+                return new string[0][];
+            return File.ReadAllLines(file).Select(l => l.Split('\t')).ToArray();
+        }
+    }
+}
