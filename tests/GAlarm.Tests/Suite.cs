@@ -53,6 +53,57 @@ namespace GAlarm.Tests
             }
         }
 
+        public static bool WaitFor(Func<bool> condition, int milliseconds)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (!condition())
+            {
+                if (DateTime.Now > end)
+                    return false;
+                System.Threading.Thread.Sleep(50);
+            }
+            return true;
+        }
+
+        // A silent mono 8 kHz 16-bit WAV file of that length
+        public static string Wav(string name, double seconds)
+        {
+            string path = Path.Combine(Path.GetTempPath(), "galarm-" + name + ".wav");
+            int data = (int)(seconds * 16000);
+            using (BinaryWriter w = new BinaryWriter(File.Create(path)))
+            {
+                w.Write("RIFF".ToCharArray()); w.Write(36 + data); w.Write("WAVEfmt ".ToCharArray());
+                w.Write(16); w.Write((short)1); w.Write((short)1); w.Write(8000); w.Write(16000); w.Write((short)2); w.Write((short)16);
+                w.Write("data".ToCharArray()); w.Write(data); w.Write(new byte[data]);
+            }
+            return path;
+        }
+
+        // Stores values under the alarm's subkey: int as DWORD, the rest as strings, Playlist
+        // in its subkey as AlarmWriter keeps it.
+        public static void Set(long id, params object[] nameValues)
+        {
+            RegistryKey k = Registry.CurrentUser.CreateSubKey(Key + "\\" + id);
+            for (int i = 0; i < nameValues.Length; i += 2)
+            {
+                string name = (string)nameValues[i];
+                object value = nameValues[i + 1];
+                if (name == "Playlist")
+                {
+                    RegistryKey p = k.CreateSubKey("Playlist");
+                    string[] songs = ((string)value).Split('|');
+                    for (int n = 0; n < songs.Length; n++)
+                        p.SetValue("p" + n.ToString("0000"), songs[n]);
+                    p.Close();
+                }
+                else if (value is int)
+                    k.SetValue(name, value, RegistryValueKind.DWord);
+                else
+                    k.SetValue(name, Convert.ToString(value));
+            }
+            k.Close();
+        }
+
         public static int Run(string exe, string args)
         {
             SyncRegistry();

@@ -4,6 +4,8 @@ using System.Reflection;
 using System.IO;
 using System.Drawing;
 using System.Windows.Forms;
+using System.Diagnostics;
+using System.Runtime.InteropServices;
 
 namespace GAlarm
 {
@@ -229,6 +231,236 @@ namespace GAlarm
       SetReg("CalY", Convert.ToString(Variables.CalY));
       SetReg("CalZ", Convert.ToString(Variables.CalZ));
     } // SaveOptions
+
+    public static void GetCacheDir()
+    {
+      Variables.CacheDir = StartupPath + @"\cache\" + Variables.Skin + @"\" + Screen.PrimaryScreen.Bounds.Width + "x" + Screen.PrimaryScreen.Bounds.Height;
+    }
+
+    // lang\<Language>.txt holds key=value lines; a numeric key is the index in Variables.Languages.
+    public static void LoadLanguage()
+    {
+      string fn = StartupPath + @"\lang\" + Variables.Language + ".txt";
+      if (!File.Exists(fn))
+        return;
+      StreamReader sr = new StreamReader(fn, Encoding.Default);
+      string line;
+      while ((line = sr.ReadLine()) != null)
+      {
+        int i = line.IndexOf('=');
+        if (i < 1)
+          continue;
+        string key = line.Substring(0, i);
+        string value = line.Substring(i + 1);
+        int index;
+        if (key == "Creator")
+          Variables.LangCreator = value.Replace(@"\r\n", "\r\n");
+        else if (int.TryParse(key, out index) && index >= 0 && index < Variables.Languages.Length)
+          Variables.Languages[index] = value;
+      }
+      sr.Close();
+    } // LoadLanguage
+
+    public static double RatX()
+    {
+      return Screen.PrimaryScreen.Bounds.Width / 240d;
+    }
+
+    public static double RatY()
+    {
+      return Screen.PrimaryScreen.Bounds.Height / 320d;
+    }
+
+    public static double RationalRatio()
+    {
+      return RatY() / RatX();
+    }
+
+    // The forms are laid out for a 240x320 screen: scale every control to the real one.
+    public static void ResizeAll(Control ctrl, Form frm)
+    {
+      foreach (Control c in ctrl.Controls)
+      {
+        c.Bounds = new Rectangle((int)(c.Left * Variables.RatX + 0.5), (int)(c.Top * Variables.RatY + 0.5), (int)(c.Width * Variables.RatX + 0.5), (int)(c.Height * Variables.RatY + 0.5));
+        ResizeAll(c, frm);
+      }
+    }
+
+    // The largest size of the font, down to 4 pt, at which the text fits the box.
+    public static Font GetFontSize(Size size, string text, Font font, Control ctrl)
+    {
+      using (Graphics g = ctrl.CreateGraphics())
+      {
+        float fsize = font.Size;
+        Font fnt = font;
+        while (g.MeasureString(text, fnt, size.Width).Height > size.Height && fsize > 4)
+        {
+          fsize--;
+          fnt = new Font(font.Name, fsize, font.Style);
+        }
+        return fnt;
+      }
+    }
+
+    public static void DisplayTrack(string file)
+    {
+      Variables.CurrentSong = Path.GetFileNameWithoutExtension(file);
+    }
+
+    public static void AfterAlarm()
+    {
+      SystemIdleTimerReset();
+    }
+
+    public static void ProcReload()
+    {
+      Process.Start(StartupPath + @"\GAlarmReload.exe", "");
+    }
+
+    public static bool IsCalling()
+    {
+      return (int)(Microsoft.Win32.Registry.GetValue(@"HKEY_LOCAL_MACHINE\System\State\Phone", "Active Call Count", 0) ?? 0) > 0;
+    }
+
+    #region Device
+    public enum CEDevicePowerState { PwrDeviceUnspecified = -1, D0 = 0, D1, D2, D3, D4 }
+
+    [DllImport("coredll")]
+    public static extern void SystemIdleTimerReset();
+    [DllImport("coredll")]
+    public static extern int SetSystemPowerState(string psState, int StateFlags, int Options);
+    [DllImport("coredll")]
+    public static extern IntPtr SetPowerRequirement(string pvDevice, CEDevicePowerState DeviceState, int DeviceFlags, IntPtr pvSystemState, int StateFlags);
+    [DllImport("coredll")]
+    public static extern int ReleasePowerRequirement(IntPtr hPowerReq);
+    [DllImport("coredll")]
+    public static extern bool PowerPolicyNotify(int dwMessage, bool dwData);
+    [DllImport("coredll")]
+    static extern IntPtr FindWindow(string lpClassName, string lpWindowName);
+    [DllImport("coredll")]
+    static extern bool ShowWindow(IntPtr hWnd, int nCmdShow);
+    [DllImport("coredll")]
+    static extern bool MoveWindow(IntPtr hWnd, int x, int y, int width, int height, bool repaint);
+    [DllImport("coredll")]
+    static extern int GetWindowLong(IntPtr hWnd, int nIndex);
+    [DllImport("coredll")]
+    static extern int SetWindowLong(IntPtr hWnd, int nIndex, int dwNewLong);
+    [DllImport("coredll")]
+    static extern bool NLedSetDevice(int nDeviceId, int[] info);
+    [DllImport("coredll")]
+    static extern int waveOutGetVolume(IntPtr hwo, out uint dwVolume);
+    [DllImport("coredll")]
+    static extern int waveOutSetVolume(IntPtr hwo, uint dwVolume);
+
+    const int POWER_STATE_ON = 0x00010000;
+    const int POWER_FORCE = 0x00001000;
+    const int SW_HIDE = 0;
+    const int SW_SHOW = 5;
+    const int SW_MINIMIZE = 6;
+    const int GWL_EXSTYLE = -20;
+    const int WS_EX_TOPMOST = 0x00000008;
+    const int NLED_SETTINGS_INFO_ID = 2;
+    const int VibrateLed = 1;
+
+    public static void ForcePower()
+    {
+      SetSystemPowerState(null, POWER_STATE_ON, POWER_FORCE);
+    }
+
+    public static void HideTaskbar(int height)
+    {
+      IntPtr taskbar = FindWindow("HHTaskBar", null);
+      ShowWindow(taskbar, SW_HIDE);
+      MoveWindow(taskbar, 0, -height, Screen.PrimaryScreen.Bounds.Width, height, true);
+    }
+
+    public static void ShowTaskbar(int height)
+    {
+      IntPtr taskbar = FindWindow("HHTaskBar", null);
+      MoveWindow(taskbar, 0, 0, Screen.PrimaryScreen.Bounds.Width, height, true);
+      ShowWindow(taskbar, SW_SHOW);
+    }
+
+    public static void MinimizeWindow(IntPtr hWnd)
+    {
+      ShowWindow(hWnd, SW_MINIMIZE);
+    }
+
+    public static void ExtendedStyle(IntPtr hWnd)
+    {
+      SetWindowLong(hWnd, GWL_EXSTYLE, GetWindowLong(hWnd, GWL_EXSTYLE) | WS_EX_TOPMOST);
+    }
+
+    // NLED_SETTINGS_INFO: LedNum, OffOnBlink, TotalCycleTime, OnTime, OffTime, MetaCycleOn, MetaCycleOff
+    public static void VibrateStart()
+    {
+      NLedSetDevice(NLED_SETTINGS_INFO_ID, new int[] { VibrateLed, 1, 0, 0, 0, 0, 0 });
+    }
+
+    public static void VibrateStop()
+    {
+      NLedSetDevice(NLED_SETTINGS_INFO_ID, new int[] { VibrateLed, 0, 0, 0, 0, 0, 0 });
+    }
+    #endregion
+
+    #region Volume
+    // The wave volume holds both channels (0..0xFFFF each); the ring volume (0..5) and the
+    // volume mode (0 on, 1 vibrate, 2 off) are the phone's settings in the registry.
+    public static uint GetVolume()
+    {
+      uint v;
+      waveOutGetVolume(IntPtr.Zero, out v);
+      return v;
+    }
+
+    public static void SetVolume(uint volume)
+    {
+      waveOutSetVolume(IntPtr.Zero, volume);
+    }
+
+    public static uint NextVolume(int percent)
+    {
+      uint channel = (uint)(0xFFFF * Math.Min(Math.Max(percent, 0), 100) / 100);
+      return channel | (channel << 16);
+    }
+
+    public static long GetStartVolume()
+    {
+      return GetVolume();
+    }
+
+    public static void SetStartVolume(long volume)
+    {
+      if (volume != -1)
+        SetVolume((uint)volume);
+    }
+
+    public static int GetRingVolume()
+    {
+      return (int)(Microsoft.Win32.Registry.GetValue(@"HKEY_CURRENT_USER\ControlPanel\SoundCategories\Ring", "InitVol", 5) ?? 5);
+    }
+
+    public static void SetRingVolume(int volume)
+    {
+      Microsoft.Win32.Registry.SetValue(@"HKEY_CURRENT_USER\ControlPanel\SoundCategories\Ring", "InitVol", volume);
+    }
+
+    public static int NextRingVolume(int percent)
+    {
+      return (Math.Min(Math.Max(percent, 0), 100) * 5 + 50) / 100;
+    }
+
+    public static int GetVolumeMode()
+    {
+      return (int)(Microsoft.Win32.Registry.GetValue(@"HKEY_CURRENT_USER\ControlPanel\Sounds", "Mode", 0) ?? 0);
+    }
+
+    public static void SetVolumeMode(int mode)
+    {
+      if (mode != -1)
+        Microsoft.Win32.Registry.SetValue(@"HKEY_CURRENT_USER\ControlPanel\Sounds", "Mode", mode);
+    }
+    #endregion
 
     public static string GetXMLValue(string line, string value)
     {

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Resources;
-using Microsoft.WindowsCE.Forms;
 using GAlarm;
 using Sensors;
 

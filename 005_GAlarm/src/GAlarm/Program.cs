@@ -68,7 +68,8 @@ namespace GAlarm {
                 i_TaskbarHeight = Screen.PrimaryScreen.Bounds.Height - Screen.PrimaryScreen.WorkingArea.Height;
                 Functions.HideTaskbar(i_TaskbarHeight);
                 Debug.W("ScrProg", "Loading frmAlarm");
-                Application.Run(new frmAlarm(al, i_TaskbarHeight));
+                frmAlarm frm = new frmAlarm(al, i_TaskbarHeight);
+                if (!frm.IsDisposed) Application.Run(frm);
                 Debug.W("ScrProg", "Alarm ended");
                 try {
                     if (Functions.GetReg("FlightMode", false)) {

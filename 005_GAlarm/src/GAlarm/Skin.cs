@@ -189,9 +189,7 @@ namespace GAlarm
                 Wallpaper = ABitmap.Bmp(Screen.PrimaryScreen.WorkingArea.Width, Screen.PrimaryScreen.WorkingArea.Height);
                 using (Graphics g = Graphics.FromImage(Wallpaper))
                 {
-                    IntPtr hdc = g.GetHdc();
                     g.DrawImage(b, new Rectangle(0, 0, Wallpaper.Width, Wallpaper.Height), new Rectangle(0, offset, b.Width, b.Height - offset), GraphicsUnit.Pixel);
-                    g.ReleaseHdc(hdc);
                 }
                 b.Dispose();
                 ABitmap.Save(Wallpaper, Variables.CacheDir, "wallpaper.jpg");
@@ -212,9 +210,7 @@ namespace GAlarm
                     AlarmWallpaper = ABitmap.Bmp(Screen.PrimaryScreen.Bounds.Width, Screen.PrimaryScreen.Bounds.Height);
                     using (Graphics g = Graphics.FromImage(AlarmWallpaper))
                     {
-                        IntPtr hdc = g.GetHdc();
                         g.DrawImage(b, new Rectangle(0, 0, AlarmWallpaper.Width, AlarmWallpaper.Height), new Rectangle(0, 0, b.Width,b.Height), GraphicsUnit.Pixel);
-                        g.ReleaseHdc(hdc);
                     }
                     b.Dispose();
                     ABitmap.Save(AlarmWallpaper, Variables.CacheDir, "alarmwallpaper.jpg");
@@ -236,9 +232,7 @@ namespace GAlarm
 				Bitmap BMP = ABitmap.Bmp(width, height);
 				using (Graphics g = Graphics.FromImage(BMP))
 				{
-					IntPtr hdc = g.GetHdc();
 					g.DrawImage(Wallpaper, new Rectangle(0, 0, width, height), new Rectangle(0, 0, Wallpaper.Width, Wallpaper.Height), GraphicsUnit.Pixel);
-					g.ReleaseHdc(hdc);
 				}
 				return BMP;
 			}
@@ -365,7 +359,7 @@ namespace GAlarm
         {
             try
             {
-                IImagingFactory imgFactory = (IImagingFactory)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("327ABDA8-072B-11D3-9D7B-0000F81EF32E")));
+                IImagingFactory imgFactory = new ImagingFactory();
                 IImage img;
                 imgFactory.CreateImageFromFile(File, out img);
                 return (CreateBitmap(img, ABitmap.Bmp(dstRect.Width, dstRect.Height), dstRect, 100));
@@ -494,7 +488,7 @@ namespace GAlarm
                 }
             }
             Type comType = Type.GetTypeFromCLSID(new Guid("327ABDA8-072B-11D3-9D7B-0000F81EF32E"));
-            IImagingFactory my_IImagingFactory = (IImagingFactory)Activator.CreateInstance(comType);
+            IImagingFactory my_IImagingFactory = new ImagingFactory();
             IImage My_image;
             my_IImagingFactory.CreateImageFromFile(fn, out My_image);
             return My_image;
@@ -505,7 +499,6 @@ namespace GAlarm
 			Bitmap BMP = ABitmap.Bmp(bgRect.Width, bgRect.Height);
 			using (Graphics g = Graphics.FromImage(BMP))
 			{
-				IntPtr hdc = g.GetHdc();
 				if (Background != null)
 				{
 					g.DrawImage(Background, 0, 0, bgRect, GraphicsUnit.Pixel);
@@ -514,10 +507,9 @@ namespace GAlarm
 				{
 					g.Clear(Variables.BGColor);
 				}
-				g.ReleaseHdc(hdc);
 			}
 			Type comType = Type.GetTypeFromCLSID(new Guid("327ABDA8-072B-11D3-9D7B-0000F81EF32E"));
-			IImagingFactory my_IImagingFactory =(IImagingFactory) Activator.CreateInstance(comType);
+			IImagingFactory my_IImagingFactory =new ImagingFactory();
 			IImage My_image;
 			my_IImagingFactory.CreateImageFromFile(File, out My_image);
 			return CreateBitmap(My_image,BMP,dstRect, Transp);
@@ -528,7 +520,6 @@ namespace GAlarm
 			Bitmap BMP = ABitmap.Bmp(dstRect.Width, dstRect.Height);
 			using (Graphics g = Graphics.FromImage(BMP))
 			{
-				IntPtr hdc = g.GetHdc();
 				if (Background != null)
 				{
 					g.DrawImage(Background, 0, 0, dstRect, GraphicsUnit.Pixel);
@@ -537,12 +528,12 @@ namespace GAlarm
 				{
 					g.Clear(Variables.BGColor);
 				}
-				g.ReleaseHdc(hdc);
 			}
 			string path = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
 			Type comType = Type.GetTypeFromCLSID(new Guid("327ABDA8-072B-11D3-9D7B-0000F81EF32E"));
-			IImagingFactory my_IImagingFactory = (IImagingFactory)Activator.CreateInstance(comType);
-			System.IO.MemoryStream ms = (System.IO.MemoryStream) System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(Resource);
+			IImagingFactory my_IImagingFactory = new ImagingFactory();
+			System.IO.MemoryStream ms = new System.IO.MemoryStream();
+			System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(Resource).CopyTo(ms);
 			byte[] barray = ms.GetBuffer();
 			uint size = (uint)ms.Length;
 			IImage My_image;

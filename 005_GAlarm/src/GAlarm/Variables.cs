@@ -3,6 +3,8 @@ using System.Windows.Forms;
 
 namespace GAlarm {
 	public class Variables {
+		public enum AlarmType { SameDay = 0, Once = 1, Weekly = 2, OnceEvery = 3 }
+
 		public static string Version = "1.5.1";
 		public static bool Debug = true;
 		public static long ID = 0;

@@ -7,7 +7,8 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
-using GAlarm.Sensors;
+using Sensors;
+using ScreenOrientation = Sensors.ScreenOrientation;
 using System.ComponentModel;
 
 namespace GAlarm
@@ -2620,7 +2621,7 @@ namespace GAlarm
             if (nAlarm.SnoozeMode == 1)
             {
                 Random rndTime = new Random();
-                this.SnoozeTime = rndTime.Next(nAlarm.RandomMinSnooze, nAlarm.Snooze + 1); //RND
+                this.SnoozeTime = rndTime.Next(Math.Min(nAlarm.RandomMinSnooze, nAlarm.Snooze), nAlarm.Snooze + 1); //RND
             }
             else if (nAlarm.SnoozeMode == 2)
             {

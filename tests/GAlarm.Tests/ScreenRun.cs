@@ -1,0 +1,142 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace GAlarm.Tests
+{
+    // Starts GAlarmScreen's Main in this process, on a thread of its own, and reaches into its
+    // frmAlarm. What the native stand-ins print to stderr meanwhile is kept in Log.
+    class ScreenRun : IDisposable
+    {
+        public static readonly Assembly Program = Assembly.LoadFrom(Path.Combine(Suite.Bin, "GAlarmScreen.exe"));
+        const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+
+        Thread thread;
+        NativeLog log = new NativeLog();
+        public Form Form;
+        public Exception Error;
+
+        public ScreenRun(params string[] args)
+        {
+            Suite.SyncRegistry();
+            thread = new Thread(() =>
+            {
+                try { Program.EntryPoint.Invoke(null, new object[] { args }); }
+                catch (Exception e) { Error = e; }
+            });
+            thread.Start();
+            Suite.WaitFor(() => (Form = Open()) != null || !thread.IsAlive, 30000);
+        }
+
+        static Form Open()
+        {
+            foreach (Form f in Application.OpenForms)
+                if (f.GetType().Name == "frmAlarm")
+                    return f;
+            return null;
+        }
+
+        public string Log
+        {
+            get { return log.Text; }
+        }
+
+        public static object Static(string type, string field)
+        {
+            return Program.GetType(type).GetField(field, All).GetValue(null);
+        }
+
+        public object Get(string field)
+        {
+            return Form.GetType().GetField(field, All).GetValue(Form);
+        }
+
+        public static object Get(object o, string field)
+        {
+            return o.GetType().GetField(field, All).GetValue(o);
+        }
+
+        // Calls a method of the form on its own thread, as an event would.
+        public object Call(string method, params object[] args)
+        {
+            return Form.Invoke(new Func<object>(() => Form.GetType().GetMethod(method, All).Invoke(Form, args)));
+        }
+
+        public void Press(string picture)
+        {
+            MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0);
+            Call(picture + "_MouseDown", Form, e);
+            Call(picture + "_MouseUp", Form, e);
+        }
+
+        public bool Ended(int milliseconds)
+        {
+            return thread.Join(milliseconds);
+        }
+
+        public void Dispose()
+        {
+            // the alarm ends as the close button ends it, with no confirmation
+            if (thread.IsAlive && Form != null && !Form.IsDisposed)
+                Form.BeginInvoke(new Action(() =>
+                {
+                    object alarm = Get("nAlarm");
+                    alarm.GetType().GetField("ConfirmClose").SetValue(alarm, false);
+                    Form.GetType().GetMethod("CloseAlarm", All).Invoke(Form, null);
+                }));
+            thread.Join(20000);
+            log.Dispose();
+            Suite.SyncRegistry();
+        }
+    }
+
+    // Sends this process's stderr (fd 2) into a pipe while it lives, and keeps what comes.
+    class NativeLog : IDisposable
+    {
+        [DllImport("libc")] static extern int pipe(int[] fds);
+        [DllImport("libc")] static extern int dup(int fd);
+        [DllImport("libc")] static extern int dup2(int fd, int fd2);
+        [DllImport("libc")] static extern int close(int fd);
+        [DllImport("libc")] static extern IntPtr read(int fd, byte[] buffer, IntPtr count);
+
+        StringBuilder text = new StringBuilder();
+        int saved;
+        Thread reader;
+
+        public NativeLog()
+        {
+            int[] fds = new int[2];
+            pipe(fds);
+            saved = dup(2);
+            dup2(fds[1], 2);
+            close(fds[1]);
+            reader = new Thread(() =>
+            {
+                byte[] buffer = new byte[4096];
+                int n;
+                while ((n = (int)read(fds[0], buffer, (IntPtr)buffer.Length)) > 0)
+                    lock (text)
+                        text.Append(Encoding.UTF8.GetString(buffer, 0, n));
+                close(fds[0]);
+            });
+            reader.IsBackground = true;
+            reader.Start();
+        }
+
+        public string Text
+        {
+            get { lock (text) return text.ToString(); }
+        }
+
+        public void Dispose()
+        {
+            dup2(saved, 2);
+            close(saved);
+            reader.Join(5000);
+        }
+    }
+}
