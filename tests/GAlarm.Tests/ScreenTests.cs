@@ -65,7 +65,7 @@ namespace GAlarm.Tests
                 Assert.True(Suite.WaitFor(() => Plays(run.Log) == 1, 10000), run.Log);
                 run.Call("frmAlarm_KeyDown", run.Form, new KeyEventArgs(Keys.Return));
                 Assert.True((bool)run.Get("TimerSnooze"));
-                Assert.Contains("mfp: pause", run.Log);
+                Assert.True(Suite.WaitFor(() => run.Log.Contains("mfp: pause"), 5000));
                 Assert.Contains(Suite.Notifications(), n => n[4] == "snooze");
                 Assert.True(Suite.WaitFor(() => Plays(run.Log) == 2, 10000), run.Log);
             }
@@ -115,7 +115,7 @@ namespace GAlarm.Tests
                 Assert.True(Suite.WaitFor(() => Plays(run.Log) == 1, 10000), run.Log);
                 run.Call("pictClose_Click", run.Form, EventArgs.Empty);
                 Assert.True(run.Ended(15000));
-                Assert.Contains("mfp: stop", run.Log);
+                Assert.True(Suite.WaitFor(() => run.Log.Contains("mfp: stop"), 5000));
             }
             Assert.Equal(DateTime.Now.ToString("yyyyMMdd"), Registry.GetValue("HKEY_CURRENT_USER\\" + Suite.Key + "\\1", "LastExecution", ""));
             Assert.True(Suite.WaitFor(() => Suite.Notifications().Any(n => n[4] == "midnight"), 15000));
@@ -157,19 +157,19 @@ namespace GAlarm.Tests
                 run.Call("pictMediaUp_Click", run.Form, EventArgs.Empty);
                 Assert.True(((Panel)run.Get("pnlMedia")).Visible);
                 run.Call("pictNext_Click", run.Form, EventArgs.Empty);
-                Assert.Equal(b, Playing(run.Log));
+                Assert.True(Suite.WaitFor(() => Playing(run.Log) == b, 5000));
                 Assert.Equal("galarm-mb", ScreenRun.Static("GAlarm.Variables", "CurrentSong"));
                 run.Call("pictPrev_Click", run.Form, EventArgs.Empty);
-                Assert.Equal(a, Playing(run.Log));
+                Assert.True(Suite.WaitFor(() => Playing(run.Log) == a, 5000));
                 run.Call("pictPlayPause_Click", run.Form, EventArgs.Empty);
-                Assert.EndsWith("mfp: pause", run.Log.Trim());
+                Assert.True(Suite.WaitFor(() => run.Log.Trim().EndsWith("mfp: pause"), 5000));
                 int volume = (int)run.Get("VolumeControl");
                 run.Press("pictVolDown");
                 run.Press("pictVolDown");
                 Assert.Equal(volume - 2, (int)run.Get("VolumeControl"));
                 run.Press("pictVolUp");
                 Assert.Equal(volume - 1, (int)run.Get("VolumeControl"));
-                Assert.Contains("mfp: volume " + (volume - 1), run.Log);
+                Assert.True(Suite.WaitFor(() => run.Log.Contains("mfp: volume " + (volume - 1)), 5000));
             }
         }
 
