@@ -22,6 +22,15 @@ namespace GAlarm.Tests
         {
             Registry.CurrentUser.DeleteSubKeyTree(Key, false);
             File.Delete(Path.Combine(Bin, "notifications.txt"));
+            Sensors();
+        }
+
+        // The programs keep an option that the registry lacks as it was: the sensor options are
+        // stored, all off unless named.
+        public static void Sensors(params string[] on)
+        {
+            foreach (string o in new[] { "GSensor", "FaceDownMuting", "ShakeMuting", "LightOnMuting" })
+                Registry.SetValue("HKEY_CURRENT_USER\\" + Key, o, on.Contains(o) ? "True" : "False");
         }
 
         public static void StoreAlarm(long id, int type, string startTime, string weekdays, DateTime oneTime, bool deleteAfter)

@@ -65,7 +65,7 @@ namespace GAlarm {
 			while (i < MaxIterations) {
 				i++;
 				try {
-					return new Bitmap(fn);
+					return new Bitmap(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(fn)));
 				} catch (OutOfMemoryException) {
 					// Force garbage collection and try again.
 					GC.Collect();
@@ -115,7 +115,7 @@ namespace GAlarm {
 			if (!Variables.Cache) { return; }
 			try {
 				if (!System.IO.Directory.Exists(dir)) { System.IO.Directory.CreateDirectory(dir); }
-				bmp.Save(string.Format("{0}\\{1}", dir, fn), ImageFormat.Png);
+				using (System.IO.FileStream fs = System.IO.File.Create(string.Format("{0}\\{1}", dir, fn))) bmp.Save(fs, ImageFormat.Png);
 			} catch (Exception ex) {
 				Debug.W("abmp", ex);
 			}

@@ -753,7 +753,7 @@ namespace GAlarm
             {
                 Debug.W("frmAlarm", "Init Lightsensor");
                 this.LightSensor = LightSensorFactory.CreateLightSensor();
-                this.Bright = this.LightSensor.GetLumens();
+                if (this.LightSensor != null) this.Bright = this.LightSensor.GetLumens();
                 this.BrightOld = this.Bright;
             }
 
@@ -1024,6 +1024,7 @@ namespace GAlarm
         private void NextQuiz()
         {
             Debug.W("frmAlarm","Next quiz");
+            this.IsConfirmation = alGlobals.CloseAfterQuiz = alGlobals.SnoozeAfterQuiz = false;
 
             //Show maze or math, or both
 
@@ -2093,7 +2094,7 @@ namespace GAlarm
                     myBackBuffer.Height != ClientSize.Height)
                 {
                     DisposeBackBuffer();
-                    myBackBuffer = ABitmap.Bmp(ClientSize.Width, ClientSize.Height, PixelFormat.Format16bppRgb565);
+                    myBackBuffer = ABitmap.Bmp(ClientSize.Width, ClientSize.Height);
                     myBackBufferGraphics = Graphics.FromImage(myBackBuffer);
                 }
             }
@@ -2124,7 +2125,7 @@ namespace GAlarm
 
         private Ball ApplyScreenBounds(Ball NewBall)
         {
-            Color RoadColor = System.Drawing.Color.Black,
+            Color RoadColor = System.Drawing.Color.FromArgb(System.Drawing.Color.Black.ToArgb()),
                 EndColor = System.Drawing.Color.FromArgb(0, 255, 0);
 
             int x = (int)myBall.Position.X, y = (int)myBall.Position.Y;
@@ -2281,7 +2282,7 @@ namespace GAlarm
                 int t = Environment.TickCount;
 
                 #region "Sensor"
-                if (Variables.GSensor)
+                if (Variables.GSensor && mySensor != null)
                 {
                     if (mySensor == null)
                     {
