@@ -8,34 +8,56 @@ using System.Windows.Forms;
 
 namespace GAlarm.Tests
 {
-    // Starts GAlarmScreen's Main in this process, on a thread of its own, and reaches into its
-    // frmAlarm. What the native stand-ins print to stderr meanwhile is kept in Log.
-    class ScreenRun : IDisposable
+    // Starts GAlarmScreen's Main in this process and reaches into its frmAlarm.
+    class ScreenRun : ProgramRun
     {
         public static readonly Assembly Program = Assembly.LoadFrom(Path.Combine(Suite.Bin, "GAlarmScreen.exe"));
-        const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+
+        public ScreenRun(params string[] args) : base(Program, "frmAlarm", args)
+        {
+        }
+
+        public static object Static(string type, string field)
+        {
+            return Program.GetType(type).GetField(field, All).GetValue(null);
+        }
+
+        // the alarm ends as the close button ends it, with no confirmation
+        protected override void End()
+        {
+            object alarm = Get("nAlarm");
+            alarm.GetType().GetField("ConfirmClose").SetValue(alarm, false);
+            Form.GetType().GetMethod("CloseAlarm", All).Invoke(Form, null);
+        }
+    }
+
+    // Starts a program's Main in this process, on a thread of its own, and waits for its form.
+    // What the native stand-ins print to stderr meanwhile is kept in Log.
+    class ProgramRun : IDisposable
+    {
+        protected const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
 
         Thread thread;
         NativeLog log = new NativeLog();
         public Form Form;
         public Exception Error;
 
-        public ScreenRun(params string[] args)
+        public ProgramRun(Assembly program, string form, params string[] args)
         {
             Suite.SyncRegistry();
             thread = new Thread(() =>
             {
-                try { Program.EntryPoint.Invoke(null, new object[] { args }); }
+                try { program.EntryPoint.Invoke(null, new object[] { args }); }
                 catch (Exception e) { Error = e; }
             });
             thread.Start();
-            Suite.WaitFor(() => (Form = Open()) != null || !thread.IsAlive, 30000);
+            Suite.WaitFor(() => (Form = Open(form)) != null || !thread.IsAlive, 30000);
         }
 
-        static Form Open()
+        static Form Open(string form)
         {
             foreach (Form f in Application.OpenForms)
-                if (f.GetType().Name == "frmAlarm")
+                if (f.GetType().Name == form)
                     return f;
             return null;
         }
@@ -43,11 +65,6 @@ namespace GAlarm.Tests
         public string Log
         {
             get { return log.Text; }
-        }
-
-        public static object Static(string type, string field)
-        {
-            return Program.GetType(type).GetField(field, All).GetValue(null);
         }
 
         public object Get(string field)
@@ -73,21 +90,27 @@ namespace GAlarm.Tests
             Call(picture + "_MouseUp", Form, e);
         }
 
+        // a click on one of the form's controls
+        public void Click(string control)
+        {
+            Control c = (Control)Get(control);
+            Form.Invoke(new Action(() => typeof(Control).GetMethod("OnClick", All).Invoke(c, new object[] { EventArgs.Empty })));
+        }
+
         public bool Ended(int milliseconds)
         {
             return thread.Join(milliseconds);
         }
 
+        protected virtual void End()
+        {
+            Form.Close();
+        }
+
         public void Dispose()
         {
-            // the alarm ends as the close button ends it, with no confirmation
             if (thread.IsAlive && Form != null && !Form.IsDisposed)
-                Form.BeginInvoke(new Action(() =>
-                {
-                    object alarm = Get("nAlarm");
-                    alarm.GetType().GetField("ConfirmClose").SetValue(alarm, false);
-                    Form.GetType().GetMethod("CloseAlarm", All).Invoke(Form, null);
-                }));
+                Form.BeginInvoke(new Action(End));
             thread.Join(20000);
             log.Dispose();
             Suite.SyncRegistry();

@@ -314,7 +314,19 @@ namespace GAlarm
 
     public static void ProcReload()
     {
+      FlushRegistry(Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\syvarel\G-Alarm"));
       Process.Start(StartupPath + @"\GAlarmReload.exe", "");
+    }
+
+    // Mono writes registry values out a few seconds late: write the alarms out for the reload.
+    private static void FlushRegistry(Microsoft.Win32.RegistryKey key)
+    {
+      if (key == null)
+        return;
+      foreach (string name in key.GetSubKeyNames())
+        FlushRegistry(key.OpenSubKey(name));
+      key.Flush();
+      key.Close();
     }
 
     public static bool IsCalling()

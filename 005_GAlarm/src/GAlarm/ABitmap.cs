@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Resources;
 using GAlarm;
-using Sensors;
 
 namespace GAlarm {
 	class ABitmap {

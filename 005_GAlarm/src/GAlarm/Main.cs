@@ -1,6 +1,5 @@
 using System.Drawing;
 using System.Windows.Forms;
-using GAlarmScreen.Properties;
 
 namespace GAlarm {
 	public struct NmrBox {
