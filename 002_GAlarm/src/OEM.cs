@@ -3,7 +3,6 @@
  */
 using Microsoft.WindowsCE.Forms;
 
-using Microsoft.WindowsMobile.Status;
 
 namespace GAlarm
 {

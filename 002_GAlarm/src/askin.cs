@@ -17,7 +17,7 @@ namespace GAlarm {
 
         public static string StartupPath {
             get {
-                return Path.GetDirectoryName(Assembly.GetCallingAssembly().GetName().CodeBase);
+                return Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             }
         }
 
@@ -73,9 +73,10 @@ namespace GAlarm {
 
             try {
 
-                IImagingFactory factory = (IImagingFactory)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("327ABDA8-072B-11D3-9D7B-0000F81EF32E")));
+                IImagingFactory factory = new ImagingFactory();
 
-                MemoryStream s = (MemoryStream)Assembly.GetExecutingAssembly().GetManifestResourceStream(Resource);
+                MemoryStream s = new MemoryStream();
+                Assembly.GetExecutingAssembly().GetManifestResourceStream(Resource).CopyTo(s);
                 byte[] b = s.GetBuffer();
                 uint t = (uint)s.Length;
 
@@ -108,7 +109,7 @@ namespace GAlarm {
                 }else
                     return null;
 
-                IImagingFactory factory = (IImagingFactory)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("327ABDA8-072B-11D3-9D7B-0000F81EF32E")));
+                IImagingFactory factory = new ImagingFactory();
 
                 IImage image;
                 factory.CreateImageFromFile(FilePath, out image);
@@ -134,7 +135,7 @@ namespace GAlarm {
                 return null;
 
             try {
-                IImagingFactory factory = (IImagingFactory)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("327ABDA8-072B-11D3-9D7B-0000F81EF32E")));
+                IImagingFactory factory = new ImagingFactory();
 
                 IImage image;
                 factory.CreateImageFromFile(FilePath, out image);
@@ -149,7 +150,7 @@ namespace GAlarm {
 
         public static Bitmap IResize(string File, System.Drawing.Rectangle dstRect) {
             try {
-                IImagingFactory factory = (IImagingFactory)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("327ABDA8-072B-11D3-9D7B-0000F81EF32E")));
+                IImagingFactory factory = new ImagingFactory();
 
                 IImage image;
                 factory.CreateImageFromFile(File, out image);

@@ -12,7 +12,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.WindowsCE.Forms;
 using System.Threading;
-using Microsoft.WindowsMobile.Status;
 using Microsoft.Win32;
 
 namespace GAlarm
@@ -168,8 +167,8 @@ namespace GAlarm
             if (ImgUp_p == null) { ImgUp_p = ASkin.PNGFromFile("controls\\up_p", AScale.Scale(43), AScale.Scale(39)); }
             if (ImgTop == null) { ImgTop = ASkin.PNGFromFile("controls\\updown_top", AScale.Scale(33), AScale.Scale(7)); }
             if (ImgBottom == null) { ImgBottom = ASkin.PNGFromFile("controls\\updown_bottom", AScale.Scale(33), AScale.Scale(7)); }
-            MouseDown += new AControl.MouseDownHandler(CNumeric_MouseDown);
-            MouseUp += new AControl.MouseUpHandler(CNumeric_MouseUp);
+            MouseDown += new MouseDownHandler(CNumeric_MouseDown);
+            MouseUp += new MouseUpHandler(CNumeric_MouseUp);
 
             // Delay before the first repeat; MouseDown sets it back to this on every tap.
             tmrUpDown.Interval = 600;

@@ -47,7 +47,7 @@ namespace GAlarm.Tests
             Suite.SyncRegistry();
             thread = new Thread(() =>
             {
-                try { program.EntryPoint.Invoke(null, new object[] { args }); }
+                try { program.EntryPoint.Invoke(null, program.EntryPoint.GetParameters().Length == 0 ? null : new object[] { args }); }
                 catch (Exception e) { Error = e; }
             });
             thread.Start();
@@ -95,6 +95,19 @@ namespace GAlarm.Tests
         {
             Control c = (Control)Get(control);
             Form.Invoke(new Action(() => typeof(Control).GetMethod("OnClick", All).Invoke(c, new object[] { EventArgs.Empty })));
+        }
+
+        // a tap or drag on the window: "Down", "Move" or "Up" at x, y
+        public void Mouse(string what, int x, int y)
+        {
+            MouseEventArgs e = new MouseEventArgs(what == "Up" ? MouseButtons.None : MouseButtons.Left, 1, x, y, 0);
+            Form.Invoke(new Action(() => typeof(Control).GetMethod("OnMouse" + what, All).Invoke(Form, new object[] { e })));
+        }
+
+        public void Tap(int x, int y)
+        {
+            Mouse("Down", x, y);
+            Mouse("Up", x, y);
         }
 
         public bool Ended(int milliseconds)

@@ -172,6 +172,7 @@ namespace GAlarm
       Variables.Wallpaper = GetReg("Wallpaper", Variables.Wallpaper);
       Variables.EmergencySound = GetReg("EmergencySound", Variables.EmergencySound);
       Variables.LastFolder = GetReg("LastFolder", Variables.LastFolder);
+      Variables.RegKey = GetReg("RegKey", Variables.RegKey);
       Variables.GSensor = GetReg("GSensor", Variables.GSensor);
       Variables.TwoLines = GetReg("TwoLines", Variables.TwoLines);
       Variables.IntS2U2 = GetReg("IntS2U2", Variables.IntS2U2);
@@ -206,6 +207,7 @@ namespace GAlarm
       SetReg("Wallpaper", Variables.Wallpaper);
       SetReg("EmergencySound", Variables.EmergencySound);
       SetReg("LastFolder", Variables.LastFolder);
+      SetReg("RegKey", Variables.RegKey);
       SetReg("GSensor", Variables.GSensor);
       SetReg("TwoLines", Variables.TwoLines);
       SetReg("IntS2U2", Variables.IntS2U2);
@@ -300,6 +302,23 @@ namespace GAlarm
         }
         return fnt;
       }
+    }
+
+    // The alarm's time (StartTime, or OneTime for a once-only alarm) and its days, "every N
+    // weeks" line or date, as the lists and popups show them.
+    public static string[] AlarmLines(Alarm al)
+    {
+      DateTime time = al.OneTime;
+      string second = al.OneTime.ToShortDateString();
+      if (al.AlarmType != (int)Variables.AlarmType.Once)
+      {
+        string[] t = al.StartTime.Split(':');
+        time = DateTime.Today.Add(new TimeSpan(Convert.ToInt32(t[0]), Convert.ToInt32(t[1]), Convert.ToInt32(t[2])));
+        second = LocalizeWeekdays(al.Weekdays);
+      }
+      if (al.AlarmType == (int)Variables.AlarmType.OnceEvery)
+        second = (Variables.Languages[85] ?? "").Replace("|EVERY|", Convert.ToString(al.Every)).Replace("|WEEKDAY|", al.OneTime.ToString("dddd"));
+      return new string[] { time.ToString(Variables.TimeFormat), second };
     }
 
     public static void DisplayTrack(string file)
@@ -473,6 +492,12 @@ namespace GAlarm
         Microsoft.Win32.Registry.SetValue(@"HKEY_CURRENT_USER\ControlPanel\Sounds", "Mode", mode);
     }
     #endregion
+
+    // The device owner's name, as the registration stores it under ControlPanel\Owner.
+    public static string GetOwner()
+    {
+      return (string)Microsoft.Win32.Registry.GetValue(@"HKEY_CURRENT_USER\ControlPanel\Owner", "Name", "") ?? "";
+    }
 
     public static string GetXMLValue(string line, string value)
     {

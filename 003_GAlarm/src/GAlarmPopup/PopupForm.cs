@@ -29,20 +29,10 @@ namespace GAlarm
       ForeColor = Variables.FGColor;
       ClientSize = new Size(Functions.ScX(240), Functions.ScY(200));
 
-      DateTime time = nAlarm.OneTime;
-      string second = nAlarm.OneTime.ToShortDateString();
-      if (nAlarm.AlarmType != (int)Variables.AlarmType.Once)
-      {
-        string[] t = nAlarm.StartTime.Split(':');
-        time = DateTime.Today.Add(new TimeSpan(Convert.ToInt32(t[0]), Convert.ToInt32(t[1]), Convert.ToInt32(t[2])));
-        second = Functions.LocalizeWeekdays(nAlarm.Weekdays);
-      }
-      if (nAlarm.AlarmType == (int)Variables.AlarmType.OnceEvery)
-        second = (Variables.Languages[85] ?? "").Replace("|EVERY|", Convert.ToString(nAlarm.Every)).Replace("|WEEKDAY|", nAlarm.OneTime.ToString("dddd"));
-
+      string[] lines = Functions.AlarmLines(nAlarm);
       AddLabel(nAlarm.Description, 10, 9);
-      AddLabel(time.ToString(Variables.TimeFormat), 40, 20);
-      AddLabel(second, 80, 9);
+      AddLabel(lines[0], 40, 20);
+      AddLabel(lines[1], 80, 9);
       AddLabel("Active", 115, 9).Left = Functions.ScX(40);
 
       Skin.LoadImage(ref Skin.SChkBox, Functions.ScX(24), Functions.ScY(24), 100);

@@ -5,7 +5,7 @@ using System.Resources;
 using GAlarm;
 
 namespace GAlarm {
-	class ABitmap {
+	partial class ABitmap {
 		static int MaxIterations = 50;
 		
 		public static Bitmap Bmp(int width, int height, PixelFormat pf) {

@@ -18,7 +18,7 @@ namespace GAlarm {
 		public static double RatY = 1.0;
 		public static double RatRat = 1.0;
 		public static string TimeFormat = "";
-		public static string[] Languages = new string[255];
+		public static string[] Languages = new string[258];
 		public static string Language = "english";
 		public static string LangCreator = "syvarel\r\ninfo@syvarel.example\r\nwww.syvarel.example";
 
@@ -62,6 +62,7 @@ namespace GAlarm {
 		public static string CacheDir = "";
 		public static bool Cache = true;
 		public static string PIN = "-1";
+		public static string RegKey = "";
 
 		//Colors
 		public static Color BGColor;

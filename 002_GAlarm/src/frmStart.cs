@@ -1,0 +1,364 @@
+using System;
+using System.Collections;
+using System.Diagnostics;
+using System.Drawing;
+using System.Windows.Forms;
+using Microsoft.Win32;
+
+namespace GAlarm
+{
+  // The settings program's main window: it holds the pages (frmM), draws the current one through
+  // a back buffer, hands taps to its controls, scrolls by dragging and runs the bottom menu.
+  public class frmStart : Form
+  {
+    public static AForm frmM;
+    public AMenu mnuMenu;
+    public AButton btnOK, btnCancel;
+    public AControl btnCommonSpacer;
+    public IList AlarmsList = new ArrayList();
+    public bool IsAlarmEditing;
+    public Alarm alAddAlarm = new Alarm();
+    public ArrayList PlaylistSongs = new ArrayList();
+    public bool IsClosing;
+    public ADropDown OpenDropDown;
+
+    private Bitmap buffer;
+    private AControl pressed;
+    private bool pressedMovable, dragging;
+    private Point downPoint, scrollStart;
+    private ATextbox focusedTextbox;
+    private Timer tmrMenu = new Timer();
+
+    public frmStart()
+    {
+      AControl.Owner = this;
+      Text = "G-Alarm";
+      FormBorderStyle = FormBorderStyle.None;
+      StartPosition = FormStartPosition.Manual;
+      Location = new Point(0, 0);
+      ClientSize = new Size(AScale.DFullWidth, AScale.DFullHeight);
+      tmrMenu.Interval = 20;
+      tmrMenu.Tick += new EventHandler(tmrMenu_Tick);
+      LoadSkin();
+    }
+
+    // (Re)loads options, language and skin, and builds the pages anew.
+    public void LoadSkin()
+    {
+      Functions.LoadOptions();
+      Functions.LoadLanguage();
+      Variables.TimeFormat = System.Globalization.CultureInfo.CurrentUICulture.DateTimeFormat.LongTimePattern.Replace(":ss", string.Empty).Replace(".ss", string.Empty);
+      ASkin.Skin = Variables.Skin;
+      BackColor = ASkin.BGColor;
+      if (frmM != null)
+        frmM.Dispose();
+      frmM = new AForm();
+      mnuMenu = new AMenu();
+      mnuMenu.Height = 35;
+      btnOK = CommonButton("browser\\ok", 120, new MouseUpHandler(btnOK_MouseUp));
+      btnCancel = CommonButton("browser\\cancel", 0, new MouseUpHandler(btnCancel_MouseUp));
+      btnCommonSpacer = new CSpacer();
+      btnCommonSpacer.Rectangle = new Rectangle(0, AScale.FullHeight - 40, AScale.FullWidth, 40);
+      frmM.Pages.Add(new pStart());
+      frmM.Pages.Add(new pAATemplate());
+      frmM.Pages.Add(new pBasicAlarm());
+      frmM.Pages.Add(new pBasicOptions());
+      LoadAlarms();
+      ShowPage(0);
+      mnuMenu.LoadButtons();
+    }
+
+    private AButton CommonButton(string image, int left, MouseUpHandler handler)
+    {
+      AButton b = new AButton();
+      b.Image = ASkin.PNGFromFile(image, AScale.Scale(120), AScale.Scale(40));
+      b.Image_p = ASkin.PNGFromFile(image + "_p", AScale.Scale(120), AScale.Scale(40));
+      b.Rectangle = new Rectangle(left, AScale.FullHeight - 40, 120, 40);
+      b.MouseUp += handler;
+      return b;
+    }
+
+    // Reads the stored alarms (IDs, one subkey each), in the order of their descriptions.
+    public void LoadAlarms()
+    {
+      ArrayList list = new ArrayList();
+      string ids = Functions.GetReg("IDs", "") ?? "";
+      foreach (string id in ids.Split(','))
+        if (id.Length > 0)
+          list.Add(Functions.GetAlarm(Convert.ToInt64(id)));
+      list.Sort();
+      AlarmsList = list;
+      AStartItem.Selected = null;
+      if (frmM.CurPage == 0)
+        frmM.CurrentPage.Position();
+    }
+
+    // Reschedules in the background; Variables.Thread is true until it is done.
+    public void StartThread()
+    {
+      GAlarmReload.Reload.RetryCount = 0;
+      Variables.Thread = true;
+      new System.Threading.Thread(new System.Threading.ThreadStart(GAlarmReload.Reload.ReloadAlarms)).Start();
+    }
+
+    public void ShowPage(int page)
+    {
+      ShowPage(page, 0);
+    }
+
+    public void ShowPage(int page, int subpage)
+    {
+      frmM.CurPage = page;
+      APage p = frmM.CurrentPage;
+      p.CurSPage = subpage;
+      if (!p.Loaded)
+      {
+        p.Load();
+        p.Loaded = true;
+      }
+      p.Position();
+      p.CurrentSubpage.MouseMoveTopLeft = new Point(0, 0);
+      DoInvalidate();
+    }
+
+    #region Painting
+    public void DoInvalidate()
+    {
+      if (InvokeRequired)
+        BeginInvoke(new MethodInvoker(Invalidate));
+      else
+        Invalidate();
+    }
+
+    // opens the menu step by step
+    public void DoInvalidateMenu()
+    {
+      tmrMenu.Enabled = true;
+    }
+
+    void tmrMenu_Tick(object sender, EventArgs e)
+    {
+      int height = Math.Min(mnuMenu.FullHeight, mnuMenu.Height + (int)mnuMenu.Speed / AScale.Ratio);
+      if (mnuMenu.Hidden || height >= mnuMenu.FullHeight)
+        tmrMenu.Enabled = false;
+      if (!mnuMenu.Hidden)
+      {
+        mnuMenu.Height = height;
+        mnuMenu.Top = AScale.FullHeight - height;
+      }
+      Invalidate();
+    }
+
+    protected override void OnPaintBackground(PaintEventArgs e)
+    {
+    }
+
+    protected override void OnPaint(PaintEventArgs e)
+    {
+      if (buffer == null || buffer.Size != ClientSize)
+        buffer = ABitmap.Bmp(ClientSize.Width, ClientSize.Height);
+      using (Graphics g = Graphics.FromImage(buffer))
+      {
+        g.Clear(ASkin.BGColor);
+        frmM.Draw(g, buffer, new Rectangle(0, 0, AScale.DFullWidth, AScale.DFullHeight));
+      }
+      e.Graphics.DrawImage(buffer, 0, 0);
+    }
+    #endregion
+
+    #region Taps and drags
+    // The control under the point: sticky ones first (the last added lies on top), then the
+    // scrolled ones inside the scrolling area.
+    private AControl HitTest(Point p, out bool movable)
+    {
+      ASubPage sub = frmM.CurrentSubpage;
+      movable = false;
+      for (int i = sub.Sticky.Count - 1; i >= 0; i--)
+      {
+        AControl ac = sub.Sticky.List[i];
+        if (ac.Visible && !(ac is ADropDown.CBackground) && ac.DRectangle.Contains(p))
+          return ac;
+      }
+      movable = true;
+      if (!sub.DMovableRect.Contains(p))
+        return null;
+      for (int i = 0; i < sub.Movable.Count; i++)
+      {
+        AControl ac = sub.Movable.List[i];
+        if (ac.Visible && ac.SRectangle(sub.MouseMoveTopLeft).Contains(p))
+          return ac;
+      }
+      return null;
+    }
+
+    private MouseEventArgs ForControl(MouseEventArgs e, bool movable)
+    {
+      Point tl = movable ? frmM.CurrentSubpage.MouseMoveTopLeft : new Point(0, 0);
+      return new MouseEventArgs(e.Button, e.Clicks, e.X - tl.X, e.Y - tl.Y, e.Delta);
+    }
+
+    protected override void OnMouseDown(MouseEventArgs e)
+    {
+      base.OnMouseDown(e);
+      downPoint = e.Location;
+      scrollStart = frmM.CurrentSubpage.MouseMoveTopLeft;
+      dragging = false;
+      pressed = HitTest(e.Location, out pressedMovable);
+      if (focusedTextbox != null && pressed != focusedTextbox)
+        focusedTextbox.Focused = false;
+      if (pressed != null)
+        pressed.OnMouseDown(ForControl(e, pressedMovable), pressedMovable);
+      Invalidate();
+    }
+
+    protected override void OnMouseMove(MouseEventArgs e)
+    {
+      base.OnMouseMove(e);
+      if (e.Button == MouseButtons.None)
+        return;
+      if (pressed is ASlider)
+      {
+        ((ASlider)pressed).MouseMove(ForControl(e, pressedMovable));
+        Invalidate();
+        return;
+      }
+      if (!dragging && Math.Abs(e.Y - downPoint.Y) <= AScale.Scale(5))
+        return;
+      ASubPage sub = frmM.CurrentSubpage;
+      if (!dragging && !sub.DMovableRect.Contains(downPoint))
+        return;
+      dragging = true;
+      if (pressed != null)
+        pressed.Pressed = false;
+      int lowest = Math.Min(0, sub.DMovableRect.Bottom - sub.DGetNextMovableY);
+      sub.MouseMoveTopLeft = new Point(0, Math.Max(lowest, Math.Min(0, scrollStart.Y + e.Y - downPoint.Y)));
+      Invalidate();
+    }
+
+    protected override void OnMouseUp(MouseEventArgs e)
+    {
+      base.OnMouseUp(e);
+      AControl ac = pressed;
+      pressed = null;
+      if (OpenDropDown != null)
+      {
+        CloseDropDown(dragging ? null : ac as ADropDown.CDropDownItem);
+      }
+      else if (ac != null && !dragging)
+      {
+        ac.OnMouseUp(ForControl(e, pressedMovable), pressedMovable);
+      }
+      else if (ac != null)
+      {
+        ac.Pressed = false;
+      }
+      dragging = false;
+      Invalidate();
+    }
+    #endregion
+
+    #region Drop-downs and text boxes
+    public void CDropDown_MouseUp(object sender, MouseEventArgs e, bool Movable)
+    {
+      ADropDown dd = (ADropDown)sender;
+      dd.Background = ABitmap.Bmp(buffer);
+      dd.SubTemp = frmM.CurrentSubpage;
+      ADropDown.MemMMT = frmM.CurrentSubpage.MouseMoveTopLeft.Y;
+      OpenDropDown = dd;
+      frmM.CurrentSubpage = dd.CreateSubpage();
+      DoInvalidate();
+    }
+
+    private void CloseDropDown(ADropDown.CDropDownItem item)
+    {
+      ADropDown dd = OpenDropDown;
+      OpenDropDown = null;
+      frmM.CurrentSubpage = dd.SubTemp;
+      frmM.CurrentSubpage.MouseMoveTopLeft = new Point(0, ADropDown.MemMMT);
+      if (item != null)
+        dd.SelectedIndex = dd.Items.IndexOf(item);
+    }
+
+    public void CTextbox_MouseDown(object sender, MouseEventArgs e, bool Movable)
+    {
+      ((ATextbox)sender).Focused = true;
+    }
+
+    public void CTextbox_GotFocus(object sender)
+    {
+      focusedTextbox = (ATextbox)sender;
+      Controls.Add(focusedTextbox.TextBox);
+      focusedTextbox.TextBox.Focus();
+    }
+
+    public void CTextbox_LostFocus(object sender)
+    {
+      ATextbox tb = (ATextbox)sender;
+      tb.Text = tb.TextBox.Text;
+      Controls.Remove(tb.TextBox);
+      focusedTextbox = null;
+    }
+    #endregion
+
+    #region Menu
+    public void btnExit_MouseUp(object sender, MouseEventArgs e, bool Movable)
+    {
+      IsClosing = true;
+      Close();
+    }
+
+    public void btnAddAdd_MouseUp(object sender, MouseEventArgs e, bool Movable)
+    {
+    }
+
+    public void btnAddQuick_MouseUp(object sender, MouseEventArgs e, bool Movable)
+    {
+    }
+
+    public void btnAddProg_MouseUp(object sender, MouseEventArgs e, bool Movable)
+    {
+    }
+
+    public void btnEditEdit_MouseUp(object sender, MouseEventArgs e, bool Movable)
+    {
+    }
+
+    public void btnEditPlay_MouseUp(object sender, MouseEventArgs e, bool Movable)
+    {
+    }
+
+    public void btnEditDel_MouseUp(object sender, MouseEventArgs e, bool Movable)
+    {
+    }
+
+    public void btnOptions_MouseUp(object sender, MouseEventArgs e, bool Movable)
+    {
+    }
+
+    public void btnOpenPlaylist_MouseUp(object sender, MouseEventArgs e, bool Movable)
+    {
+    }
+
+    public void btnAddAlarmAdvanced_MouseUp(object sender, MouseEventArgs e, bool Movable)
+    {
+    }
+
+    public void btnOptionsAdvanced_MouseUp(object sender, MouseEventArgs e, bool Movable)
+    {
+    }
+
+    public void chkGSensor_CheckedChanged(object sender)
+    {
+    }
+
+    void btnOK_MouseUp(object sender, MouseEventArgs e, bool Movable)
+    {
+    }
+
+    void btnCancel_MouseUp(object sender, MouseEventArgs e, bool Movable)
+    {
+      ShowPage(0);
+    }
+    #endregion
+  }
+}
