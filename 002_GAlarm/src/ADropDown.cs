@@ -222,14 +222,15 @@ namespace GAlarm
 
             public override void Draw(Graphics Gfx, IntPtr hdc, Point TopLeft)
             {
+            }
+
+            // drawn with the texts, as Mono draws nothing while the hdc is held
+            public override void DrawText(Graphics Gfx, Point TopLeft)
+            {
                 if (this.Image != null)
                 {
                     Gfx.DrawImage(this.Image, 0, 0);
                 }
-            }
-
-            public override void DrawText(Graphics Gfx, Point TopLeft)
-            {
             }
         }
 

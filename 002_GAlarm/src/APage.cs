@@ -9,7 +9,6 @@ namespace GAlarm
     public string Name = "";
     public AList<ASubPage> SubPages = new AList<ASubPage>();
     public int CurSPage;
-    public bool Loaded;
 
     public frmStart Owner
     {

@@ -50,8 +50,9 @@ namespace GAlarm
       Variables.TimeFormat = System.Globalization.CultureInfo.CurrentUICulture.DateTimeFormat.LongTimePattern.Replace(":ss", string.Empty).Replace(".ss", string.Empty);
       ASkin.Skin = Variables.Skin;
       BackColor = ASkin.BGColor;
-      if (frmM != null)
-        frmM.Dispose();
+      // the file browser page is made once (Filebrowser) and stays
+      int browser = frmM == null ? -1 : frmM.PageID("pFilebrowser");
+      AForm old = frmM;
       frmM = new AForm();
       mnuMenu = new AMenu();
       mnuMenu.Height = 35;
@@ -63,6 +64,8 @@ namespace GAlarm
       frmM.Pages.Add(new pAATemplate());
       frmM.Pages.Add(new pBasicAlarm());
       frmM.Pages.Add(new pBasicOptions());
+      if (browser >= 0)
+        frmM.Pages.Add(old.Pages.List[browser]);
       LoadAlarms();
       ShowPage(0);
       mnuMenu.LoadButtons();
@@ -93,12 +96,18 @@ namespace GAlarm
         frmM.CurrentPage.Position();
     }
 
-    // Reschedules in the background; Variables.Thread is true until it is done.
+    // Reschedules in the background, as GAlarmReload.exe does; Variables.Thread is true until
+    // it is done.
     public void StartThread()
     {
       GAlarmReload.Reload.RetryCount = 0;
       Variables.Thread = true;
-      new System.Threading.Thread(new System.Threading.ThreadStart(GAlarmReload.Reload.ReloadAlarms)).Start();
+      new System.Threading.Thread(delegate()
+      {
+        for (bool done = false; !done; )
+          try { GAlarmReload.Reload.ReloadAlarms(); done = true; } catch { }
+        Variables.Thread = false;
+      }).Start();
     }
 
     public void ShowPage(int page)
@@ -111,11 +120,6 @@ namespace GAlarm
       frmM.CurPage = page;
       APage p = frmM.CurrentPage;
       p.CurSPage = subpage;
-      if (!p.Loaded)
-      {
-        p.Load();
-        p.Loaded = true;
-      }
       p.Position();
       p.CurrentSubpage.MouseMoveTopLeft = new Point(0, 0);
       DoInvalidate();
@@ -125,7 +129,10 @@ namespace GAlarm
     public void DoInvalidate()
     {
       if (InvokeRequired)
-        BeginInvoke(new MethodInvoker(Invalidate));
+      {
+        if (IsHandleCreated && !IsDisposed)
+          BeginInvoke(new MethodInvoker(Invalidate));
+      }
       else
         Invalidate();
     }
@@ -167,16 +174,16 @@ namespace GAlarm
     #endregion
 
     #region Taps and drags
-    // The control under the point: sticky ones first (the last added lies on top), then the
-    // scrolled ones inside the scrolling area.
+    // The control under the point: sticky ones first, then the scrolled ones inside the
+    // scrolling area.
     private AControl HitTest(Point p, out bool movable)
     {
       ASubPage sub = frmM.CurrentSubpage;
       movable = false;
-      for (int i = sub.Sticky.Count - 1; i >= 0; i--)
+      for (int i = 0; i < sub.Sticky.Count; i++)
       {
         AControl ac = sub.Sticky.List[i];
-        if (ac.Visible && !(ac is ADropDown.CBackground) && ac.DRectangle.Contains(p))
+        if (ac.Visible && !(ac is ADropDown.CBackground || ac is ADropDown.CFillRect) && ac.DRectangle.Contains(p))
           return ac;
       }
       movable = true;
@@ -307,8 +314,28 @@ namespace GAlarm
       Close();
     }
 
+    private APage Page(string name)
+    {
+      return frmM.Pages.List[frmM.PageID(name)];
+    }
+
+    // Shows the page, filled anew.
+    private void ShowNew(string name)
+    {
+      Page(name).Load();
+      ShowPage(frmM.PageID(name));
+    }
+
+    private Alarm SelectedAlarm()
+    {
+      return AStartItem.Selected == null ? null : AStartItem.Selected.Alarm;
+    }
+
+    // Add: a template first, then the alarm page
     public void btnAddAdd_MouseUp(object sender, MouseEventArgs e, bool Movable)
     {
+      IsAlarmEditing = false;
+      ShowNew("pAATemplate");
     }
 
     public void btnAddQuick_MouseUp(object sender, MouseEventArgs e, bool Movable)
@@ -321,14 +348,28 @@ namespace GAlarm
 
     public void btnEditEdit_MouseUp(object sender, MouseEventArgs e, bool Movable)
     {
+      if (SelectedAlarm() == null)
+        return;
+      IsAlarmEditing = true;
+      alAddAlarm = Functions.GetAlarm(SelectedAlarm().ID);
+      ShowNew("pBasicAlarm");
     }
 
+    // Test: rings the alarm in test mode
     public void btnEditPlay_MouseUp(object sender, MouseEventArgs e, bool Movable)
     {
+      if (SelectedAlarm() != null)
+        Process.Start(Functions.StartupPath + @"\GAlarmScreen.exe", SelectedAlarm().ID + " test");
     }
 
     public void btnEditDel_MouseUp(object sender, MouseEventArgs e, bool Movable)
     {
+      if (SelectedAlarm() == null)
+        return;
+      AlarmWriter.AddAlarm(SelectedAlarm(), SelectedAlarm().ID, true);
+      LoadAlarms();
+      StartThread();
+      DoInvalidate();
     }
 
     public void btnOptions_MouseUp(object sender, MouseEventArgs e, bool Movable)
@@ -337,6 +378,18 @@ namespace GAlarm
 
     public void btnOpenPlaylist_MouseUp(object sender, MouseEventArgs e, bool Movable)
     {
+      Filebrowser.Show(new pFilebrowser.Delegate(PlaylistChosen), new string[] { "mp3", "wma", "wav" }, true, false, false, "");
+    }
+
+    void PlaylistChosen(string[] Files)
+    {
+      pBasicAlarm page = (pBasicAlarm)Page("pBasicAlarm");
+      if (Files.Length > 0)
+      {
+        PlaylistSongs = new ArrayList(Files);
+        page.btnPlaylist.SecondLine = Variables.Languages[185] + " " + PlaylistSongs.Count;
+      }
+      ShowPage(frmM.PageID("pBasicAlarm"));
     }
 
     public void btnAddAlarmAdvanced_MouseUp(object sender, MouseEventArgs e, bool Movable)
@@ -351,8 +404,47 @@ namespace GAlarm
     {
     }
 
+    // The shared OK: on the template page it goes on to the alarm, on the alarm page it stores it.
     void btnOK_MouseUp(object sender, MouseEventArgs e, bool Movable)
     {
+      if (frmM.CurrentPage is pAATemplate)
+      {
+        int template = ((pAATemplate)frmM.CurrentPage).cmbTemplate.SelectedIndex;
+        ShowNew("pBasicAlarm");
+        ((pBasicAlarm)frmM.CurrentPage).cmbTemplate.SelectedIndex = template;
+      }
+      else if (frmM.CurrentPage is pBasicAlarm)
+      {
+        if (SaveAlarm((pBasicAlarm)frmM.CurrentPage))
+        {
+          LoadAlarms();
+          StartThread();
+          ShowPage(0);
+        }
+      }
+    }
+
+    private bool SaveAlarm(pBasicAlarm page)
+    {
+      Alarm al = alAddAlarm;
+      al.Weekdays = (page.chkMo.Checked ? "Mo" : "") + (page.chkTu.Checked ? "Tu" : "") + (page.chkWe.Checked ? "We" : "") + (page.chkTh.Checked ? "Th" : "") + (page.chkFr.Checked ? "Fr" : "") + (page.chkSa.Checked ? "Sa" : "") + (page.chkSu.Checked ? "Su" : "");
+      if ((al.AlarmType == 0 || al.AlarmType == 2) && al.Weekdays == "")
+      {
+        MessageBox.Show("You have to select at least one day!", "G-Alarm", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+        return false;
+      }
+      al.Description = page.txtDescription.Text;
+      al.StartTime = page.clkTime.Hour.ToString("00") + ":" + page.clkTime.Minute.ToString("00") + ":00";
+      al.Playlist = string.Join("|", (string[])PlaylistSongs.ToArray(typeof(string)));
+      al.Snooze = page.nmrSnooze.Value * 60;
+      if (!page.chkTasks.Checked)
+        al.Maths = al.Labyrinth = false;
+      else if (!al.Maths && !al.Labyrinth)
+        al.Maths = true;
+      al.ForceVolume = page.chkVolume.Checked;
+      al.Volume = page.nmrVolume.Value;
+      AlarmWriter.AddAlarm(al, IsAlarmEditing ? al.ID : -1, false);
+      return true;
     }
 
     void btnCancel_MouseUp(object sender, MouseEventArgs e, bool Movable)

@@ -28,11 +28,18 @@ int Init(void) { return 1; }
 void UnInit(void) { playing = 0; }
 
 /* duration from the fmt chunk's byte rate and the data chunk's size */
-int Play(const char *file)
+int Play(const char *device_file)
 {
     unsigned char h[12], c[8], fmt[16];
     uint32_t rate = 0;
-    FILE *f = fopen(file, "rb");
+    char file[4096], *p;
+    FILE *f;
+    /* the device's paths use backslashes */
+    snprintf(file, sizeof file, "%s", device_file);
+    for (p = file; *p; p++)
+        if (*p == '\\')
+            *p = '/';
+    f = fopen(file, "rb");
     playing = 0;
     if (!f)
         return 0;

@@ -72,9 +72,10 @@ namespace GAlarm.Tests
             return Form.GetType().GetField(field, All).GetValue(Form);
         }
 
-        public static object Get(object o, string field)
+        public static object Get(object o, string member)
         {
-            return o.GetType().GetField(field, All).GetValue(o);
+            FieldInfo f = o.GetType().GetField(member, All);
+            return f != null ? f.GetValue(o) : o.GetType().GetProperty(member, All).GetValue(o);
         }
 
         // Calls a method of the form on its own thread, as an event would.

@@ -20,7 +20,13 @@ namespace GAlarm.Tests
 
         public static void Clear()
         {
-            Registry.CurrentUser.DeleteSubKeyTree(Key, false);
+            // the keys' files go, as Mono's own deletion trips over keys that other threads of
+            // the programs run here still hold
+            SyncRegistry();
+            string keys = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), ".mono/registry/CurrentUser/software/syvarel");
+            if (Directory.Exists(keys))
+                Directory.Delete(keys, true);
+            SyncRegistry();
             File.Delete(Path.Combine(Bin, "notifications.txt"));
             Sensors();
         }
