@@ -39,34 +39,20 @@ namespace GAlarm
 
 		public static string CurrentSong = "";
 
-		public static Bitmap CheckFalse = null;
-		public static Bitmap CheckTrue = null;
-		public static Bitmap Up = null;
-		public static Bitmap Down = null;
-		public static Bitmap Left = null;
-		public static Bitmap Right = null;
-		public static Bitmap Cancel = null;
-		public static Bitmap OK = null;
 		public static Bitmap UpP = null;
 		public static Bitmap DownP = null;
 		public static Bitmap LeftP = null;
 		public static Bitmap RightP = null;
 		public static Bitmap CancelP = null;
 		public static Bitmap OKP = null;
-		public static Bitmap Left_s = null;
-		public static Bitmap Right_s = null;
 		public static string Skin = "default";
 
 		public static Bitmap[] PressedBmp = new Bitmap[22];
 		public static Bitmap[] DisabledBmp = new Bitmap[22];
 
-		public static bool ForceForeground = false;
-		public static bool SnoozePowerSave = true;
 		public static bool FixAlarmBug = true;
-		public static bool S2U2Exception = false;
 		public static string LastFolder = @"\";
 		public static bool GSensor = false;
-		public static int OneButton = 1;
 		public static int TwoLines = 1;
 		public static bool IntS2U2 = false;
 		public static bool IntTF3D = false;

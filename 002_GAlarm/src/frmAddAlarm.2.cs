@@ -39,13 +39,13 @@ namespace GAlarm
                     if (reader.Name == "Weekdays") oldAlarm.Weekdays = reader.ReadString();
                     if (reader.Name == "Description") oldAlarm.Description = reader.ReadString();
                     if (reader.Name == "Playlist") oldAlarm.Playlist = reader.ReadString();
-                    if (reader.Name == "Random") oldAlarm.Random = reader.ReadString();
-                    if (reader.Name == "Snooze") oldAlarm.Snooze = Convert.ToInt64(reader.ReadString());
+                    if (reader.Name == "Random") oldAlarm.Random = Convert.ToBoolean(reader.ReadString());
+                    if (reader.Name == "Snooze") oldAlarm.Snooze = Convert.ToInt32(reader.ReadString());
                     if (reader.Name == "Volume") oldAlarm.Volume = Convert.ToInt32(reader.ReadString());
-                    if (reader.Name == "FadeIn") oldAlarm.FadeIn = reader.ReadString();
-                    if (reader.Name == "Labyrinth") oldAlarm.Labyrinth = reader.ReadString();
+                    if (reader.Name == "FadeIn") oldAlarm.FadeIn = Convert.ToBoolean(reader.ReadString());
+                    if (reader.Name == "Labyrinth") oldAlarm.Labyrinth = Convert.ToBoolean(reader.ReadString());
                     if (reader.Name == "ForceVolume") oldAlarm.ForceVolume = Convert.ToBoolean(reader.ReadString());
-                    if (reader.Name == "ConfirmAlarm") oldAlarm.ConfirmAlarm = Convert.ToBoolean(reader.ReadString());
+                    if (reader.Name == "ConfirmAlarm") oldAlarm.ConfirmClose = Convert.ToBoolean(reader.ReadString());
                     if (reader.Name == "Vibrate") oldAlarm.Vibrate = Convert.ToBoolean(reader.ReadString());
                     if (reader.Name == "Maths") oldAlarm.Maths = Convert.ToBoolean(reader.ReadString());
                     if (reader.Name == "NoMazeAfterSnooze") oldAlarm.NoMazeAfterSnooze = Convert.ToBoolean(reader.ReadString());
@@ -82,7 +82,7 @@ namespace GAlarm
             oldAlarm.ID = (lastAID + 1);
             oldAlarm.Active = AlarmActive;
             oldAlarm.Description = txtTitle.Text;
-            oldAlarm.FadeIn = Convert.ToString(chkFadeIn.Checked);
+            oldAlarm.FadeIn = chkFadeIn.Checked;
 
             string tmp = "";
             foreach (TreeNode tn in lstPlaylist.Nodes)
@@ -90,8 +90,8 @@ namespace GAlarm
                 tmp += tn.Tag + "|";
             }
             oldAlarm.Playlist = tmp;
-            oldAlarm.Random = Convert.ToString(chkRandom.Checked);
-            oldAlarm.Snooze = (long)nmrSnoozeTime.Value;
+            oldAlarm.Random = chkRandom.Checked;
+            oldAlarm.Snooze = (int)nmrSnoozeTime.Value;
             oldAlarm.StartTime = cmbTime.Value.Hour.ToString("D2") + ":" + cmbTime.Value.Minute.ToString("D2") + ":" + cmbTime.Value.Second.ToString("D2");
             oldAlarm.Volume = (int)nmrMaxVolume.Value;
             tmp = "";
@@ -104,10 +104,10 @@ namespace GAlarm
             if (chkSu.Checked) tmp = tmp + "Su,";
             if (tmp.Length > 0) tmp = tmp.Substring(0, tmp.Length - 1);
             oldAlarm.Weekdays = tmp;
-            oldAlarm.Labyrinth = Convert.ToString(chkLabyrinth.Checked);
+            oldAlarm.Labyrinth = chkLabyrinth.Checked;
 
             oldAlarm.ForceVolume = chkForceVolume.Checked;
-            oldAlarm.ConfirmAlarm = chkConfirm.Checked;
+            oldAlarm.ConfirmClose = chkConfirm.Checked;
             oldAlarm.Vibrate = chkVibrate.Checked;
             oldAlarm.Maths = chkMaths.Checked;
             oldAlarm.NoMazeAfterSnooze = chkNoMazeAfterSnooze.Checked;
@@ -154,13 +154,13 @@ namespace GAlarm
                     xmlWriter.WriteElementString("Weekdays", i.Weekdays);
                     xmlWriter.WriteElementString("StartTime", i.StartTime);
                     xmlWriter.WriteElementString("Playlist", i.Playlist);
-                    xmlWriter.WriteElementString("Random", i.Random);
+                    xmlWriter.WriteElementString("Random", Convert.ToString(i.Random));
                     xmlWriter.WriteElementString("Snooze", Convert.ToString(i.Snooze));
                     xmlWriter.WriteElementString("Volume", Convert.ToString(i.Volume));
-                    xmlWriter.WriteElementString("FadeIn", i.FadeIn);
-                    xmlWriter.WriteElementString("Labyrinth", i.Labyrinth);
+                    xmlWriter.WriteElementString("FadeIn", Convert.ToString(i.FadeIn));
+                    xmlWriter.WriteElementString("Labyrinth", Convert.ToString(i.Labyrinth));
                     xmlWriter.WriteElementString("ForceVolume", Convert.ToString(i.ForceVolume));
-                    xmlWriter.WriteElementString("ConfirmAlarm", Convert.ToString(i.ConfirmAlarm));
+                    xmlWriter.WriteElementString("ConfirmAlarm", Convert.ToString(i.ConfirmClose));
                     xmlWriter.WriteElementString("Vibrate", Convert.ToString(i.Vibrate));
                     xmlWriter.WriteElementString("Maths", Convert.ToString(i.Maths));
                     xmlWriter.WriteElementString("NoMazeAfterSnooze", Convert.ToString(i.NoMazeAfterSnooze));
@@ -277,13 +277,13 @@ namespace GAlarm
                 xmlWriter.WriteElementString("Weekdays", al.Weekdays);
                 xmlWriter.WriteElementString("StartTime", al.StartTime);
                 xmlWriter.WriteElementString("Playlist", al.Playlist);
-                xmlWriter.WriteElementString("Random", al.Random);
+                xmlWriter.WriteElementString("Random", Convert.ToString(al.Random));
                 xmlWriter.WriteElementString("Snooze", Convert.ToString(al.Snooze));
                 xmlWriter.WriteElementString("Volume", Convert.ToString(al.Volume));
-                xmlWriter.WriteElementString("FadeIn", al.FadeIn);
-                xmlWriter.WriteElementString("Labyrinth", al.Labyrinth);
+                xmlWriter.WriteElementString("FadeIn", Convert.ToString(al.FadeIn));
+                xmlWriter.WriteElementString("Labyrinth", Convert.ToString(al.Labyrinth));
                 xmlWriter.WriteElementString("ForceVolume", Convert.ToString(al.ForceVolume));
-                xmlWriter.WriteElementString("ConfirmAlarm", Convert.ToString(al.ConfirmAlarm));
+                xmlWriter.WriteElementString("ConfirmAlarm", Convert.ToString(al.ConfirmClose));
                 xmlWriter.WriteElementString("Vibrate", Convert.ToString(al.Vibrate));
                 xmlWriter.WriteElementString("Maths", Convert.ToString(al.Maths));
                 xmlWriter.WriteElementString("NoMazeAfterSnooze", Convert.ToString(al.NoMazeAfterSnooze));

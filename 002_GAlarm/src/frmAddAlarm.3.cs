@@ -8,7 +8,6 @@
  */
 namespace GAlarm
 {
-    using Microsoft.WindowsMobile.Status;
     using System;
     using System.Collections.Generic;
     using System.Drawing;

@@ -2,9 +2,6 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
-using GAlarm.Properties;
-using HWControl;
-using Microsoft.WindowsMobile.Status;
 using Variable = GAlarm.Variables;
 
 
@@ -864,5 +861,62 @@ namespace GAlarm
         {
             sipKeyboard.Enabled = false;
         }
+
+		// the designer's handlers that follow their twins (chkVibrate, pictVolUp, pictSnoozeRandomMax)
+		private void chkMaths_CheckStateChanged(object sender, EventArgs e)
+		{
+			pictMathsTrue.Visible = chkMaths.Checked;
+			pictMathsFalse.Visible = !chkMaths.Checked;
+		}
+
+		private void lblMaths_Click(object sender, EventArgs e)
+		{
+			chkMaths.Checked = !chkMaths.Checked;
+		}
+
+		void pictFadeInDurationDown_EnabledChanged(object sender, EventArgs e)
+		{
+			if (pictFadeInDurationDown.Enabled)
+				Functions.LoadImage(ref pictFadeInDurationDown, Variable.Down);
+			else
+				pictFadeInDurationDown.Image = Functions.SetDisable(pictFadeInDurationDown);
+		}
+
+		void pictFadeInDurationUp_EnabledChanged(object sender, EventArgs e)
+		{
+			if (pictFadeInDurationUp.Enabled)
+				Functions.LoadImage(ref pictFadeInDurationUp, Variable.Up);
+			else
+				pictFadeInDurationUp.Image = Functions.SetDisable(pictFadeInDurationUp);
+		}
+
+		void pictSnoozeDecMaxTimeDown_MouseDown(object sender, MouseEventArgs e)
+		{
+			pictSnoozeDecMaxTimeDown.Image = Functions.SetPress(pictSnoozeDecMaxTimeDown);
+			if (nmrSnoozeDecMaxTime.Value > nmrSnoozeDecMaxTime.Minimum + 4)
+				nmrSnoozeDecMaxTime.Value -= 5;
+			else
+				nmrSnoozeDecMaxTime.Value = nmrSnoozeDecMaxTime.Minimum;
+		}
+
+		void pictSnoozeDecMaxTimeDown_MouseUp(object sender, MouseEventArgs e)
+		{
+			Functions.LoadImage(ref pictSnoozeDecMaxTimeDown, Variable.Down);
+		}
+
+		void pictSnoozeDecMaxTimeUp_MouseDown(object sender, MouseEventArgs e)
+		{
+			pictSnoozeDecMaxTimeUp.Image = Functions.SetPress(pictSnoozeDecMaxTimeUp);
+			if (nmrSnoozeDecMaxTime.Value < nmrSnoozeDecMaxTime.Maximum - 4)
+				nmrSnoozeDecMaxTime.Value += 5;
+			else
+				nmrSnoozeDecMaxTime.Value = nmrSnoozeDecMaxTime.Maximum;
+		}
+
+		void pictSnoozeDecMaxTimeUp_MouseUp(object sender, MouseEventArgs e)
+		{
+			Functions.LoadImage(ref pictSnoozeDecMaxTimeUp, Variable.Up);
+		}
 	}
+
 }

@@ -10,7 +10,6 @@
 using System;
 using System.Windows.Forms;
 using System.Collections;
-using Microsoft.WindowsMobile.Status;
 using Microsoft.WindowsCE.Forms;
 
 namespace GAlarm
@@ -500,7 +499,7 @@ namespace GAlarm
 				// These boxes are only turned off here, so a true saved flag leaves them as they
 				// started. NoMazeAfterSnooze works the other way and is only turned on.
 				if (!tempAlarm.ForceVolume)chkForceVolume.Checked=false;
-				if (!tempAlarm.ConfirmAlarm)chkConfirm.Checked=false;
+				if (!tempAlarm.ConfirmClose)chkConfirm.Checked=false;
 				if (!tempAlarm.Vibrate)chkVibrate.Checked=false;
 				if (!tempAlarm.Maths)chkMaths.Checked=false;
 				if (tempAlarm.NoMazeAfterSnooze) chkNoMazeAfterSnooze.Checked=true;

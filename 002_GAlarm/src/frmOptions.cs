@@ -196,7 +196,7 @@ namespace GAlarm
 				if (g != null)
 					((IDisposable)g).Dispose();
 			}
-			Functions.LoadImage(ref this.pictLogo, TransImage.DrawFromEmbedded("GAlarm.Gfx.logo.png", bmpBG, new Rectangle(0, 0, 154, 62)));
+			Functions.LoadImage(ref this.pictLogo, Skin.DrawFromEmbedded("GAlarm.Gfx.logo.png", bmpBG, new Rectangle(0, 0, 154, 62)));
 			// colors
 
 			Functions.SetColor(ref this.lblShake);

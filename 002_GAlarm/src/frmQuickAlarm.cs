@@ -100,13 +100,13 @@ namespace GAlarm
                 while (reader.Read())
                 {
                     if (reader.Name == "Playlist") nAlarm.Playlist = reader.ReadString();
-                    if (reader.Name == "Random") nAlarm.Random = reader.ReadString();
-                    if (reader.Name == "Snooze") nAlarm.Snooze = Convert.ToInt64(reader.ReadString());
+                    if (reader.Name == "Random") nAlarm.Random = Convert.ToBoolean(reader.ReadString());
+                    if (reader.Name == "Snooze") nAlarm.Snooze = Convert.ToInt32(reader.ReadString());
                     if (reader.Name == "Volume") nAlarm.Volume = Convert.ToInt32(reader.ReadString());
-                    if (reader.Name == "FadeIn") nAlarm.FadeIn = reader.ReadString();
-                    if (reader.Name == "Labyrinth") nAlarm.Labyrinth = reader.ReadString();
+                    if (reader.Name == "FadeIn") nAlarm.FadeIn = Convert.ToBoolean(reader.ReadString());
+                    if (reader.Name == "Labyrinth") nAlarm.Labyrinth = Convert.ToBoolean(reader.ReadString());
                     if (reader.Name == "ForceVolume") nAlarm.ForceVolume = Convert.ToBoolean(reader.ReadString());
-                    if (reader.Name == "ConfirmAlarm") nAlarm.ConfirmAlarm = Convert.ToBoolean(reader.ReadString());
+                    if (reader.Name == "ConfirmAlarm") nAlarm.ConfirmClose = Convert.ToBoolean(reader.ReadString());
                     if (reader.Name == "Vibrate") nAlarm.Vibrate = Convert.ToBoolean(reader.ReadString());
                     if (reader.Name == "Maths") nAlarm.Maths = Convert.ToBoolean(reader.ReadString());
                     if (reader.Name == "NoMazeAfterSnooze") nAlarm.NoMazeAfterSnooze = Convert.ToBoolean(reader.ReadString());
@@ -343,13 +343,13 @@ namespace GAlarm
                     if (reader.Name == "Weekdays") aData.Weekdays = reader.ReadString();
                     if (reader.Name == "Description") aData.Description = reader.ReadString();
                     if (reader.Name == "Playlist") aData.Playlist = reader.ReadString();
-                    if (reader.Name == "Random") aData.Random = reader.ReadString();
-                    if (reader.Name == "Snooze") aData.Snooze = Convert.ToInt64(reader.ReadString());
+                    if (reader.Name == "Random") aData.Random = Convert.ToBoolean(reader.ReadString());
+                    if (reader.Name == "Snooze") aData.Snooze = Convert.ToInt32(reader.ReadString());
                     if (reader.Name == "Volume") aData.Volume = Convert.ToInt32(reader.ReadString());
-                    if (reader.Name == "FadeIn") aData.FadeIn = reader.ReadString();
-                    if (reader.Name == "Labyrinth") aData.Labyrinth = reader.ReadString();
+                    if (reader.Name == "FadeIn") aData.FadeIn = Convert.ToBoolean(reader.ReadString());
+                    if (reader.Name == "Labyrinth") aData.Labyrinth = Convert.ToBoolean(reader.ReadString());
                     if (reader.Name == "ForceVolume") aData.ForceVolume = Convert.ToBoolean(reader.ReadString());
-                    if (reader.Name == "ConfirmAlarm") aData.ConfirmAlarm = Convert.ToBoolean(reader.ReadString());
+                    if (reader.Name == "ConfirmAlarm") aData.ConfirmClose = Convert.ToBoolean(reader.ReadString());
                     if (reader.Name == "Vibrate") aData.Vibrate = Convert.ToBoolean(reader.ReadString());
                     if (reader.Name == "Maths") aData.Maths = Convert.ToBoolean(reader.ReadString());
                     if (reader.Name == "NoMazeAfterSnooze") aData.NoMazeAfterSnooze = Convert.ToBoolean(reader.ReadString());
@@ -414,13 +414,13 @@ namespace GAlarm
                     writer.WriteElementString("Weekdays", data.Weekdays);
                     writer.WriteElementString("StartTime", data.StartTime);
                     writer.WriteElementString("Playlist", data.Playlist);
-                    writer.WriteElementString("Random", data.Random);
+                    writer.WriteElementString("Random", Convert.ToString(data.Random));
                     writer.WriteElementString("Snooze", Convert.ToString(data.Snooze));
                     writer.WriteElementString("Volume", Convert.ToString(data.Volume));
-                    writer.WriteElementString("FadeIn", data.FadeIn);
-                    writer.WriteElementString("Labyrinth", data.Labyrinth);
+                    writer.WriteElementString("FadeIn", Convert.ToString(data.FadeIn));
+                    writer.WriteElementString("Labyrinth", Convert.ToString(data.Labyrinth));
                     writer.WriteElementString("ForceVolume", Convert.ToString(data.ForceVolume));
-                    writer.WriteElementString("ConfirmAlarm", Convert.ToString(data.ConfirmAlarm));
+                    writer.WriteElementString("ConfirmAlarm", Convert.ToString(data.ConfirmClose));
                     writer.WriteElementString("Vibrate", Convert.ToString(data.Vibrate));
                     writer.WriteElementString("Maths", Convert.ToString(data.Maths));
                     writer.WriteElementString("NoMazeAfterSnooze", Convert.ToString(data.NoMazeAfterSnooze));

@@ -89,3 +89,12 @@ void *CreateFile(const char *name, int access, int share, void *sa, unsigned dis
 
 int DeviceIoControl(void *h, int code, int *in, int in_size, int *out, int out_size, int *returned, void *ov) { return 0; }
 int CloseHandle(void *h) { return 1; }
+
+/* named events: the settings program signals that the backlight timeouts changed */
+void *CreateEvent(void *sa, int manual, int initial, const char *name) { return (void *)1; }
+
+int EventModify(void *h, int func)
+{
+    fprintf(stderr, "coredll: EventModify %d\n", func);
+    return 1;
+}

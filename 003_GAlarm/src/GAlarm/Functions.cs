@@ -175,6 +175,10 @@ namespace GAlarm
       Variables.RegKey = GetReg("RegKey", Variables.RegKey);
       Variables.GSensor = GetReg("GSensor", Variables.GSensor);
       Variables.TwoLines = GetReg("TwoLines", Variables.TwoLines);
+      Variables.OneButton = GetReg("OneButton", Variables.OneButton);
+      Variables.SnoozePowerSave = GetReg("SnoozePowerSave", Variables.SnoozePowerSave);
+      Variables.S2U2Exception = GetReg("S2U2Exception", Variables.S2U2Exception);
+      Variables.ForceForeground = GetReg("ForceForeground", Variables.ForceForeground);
       Variables.IntS2U2 = GetReg("IntS2U2", Variables.IntS2U2);
       Variables.IntTF3D = GetReg("IntTF3D", Variables.IntTF3D);
       Variables.FaceDownMuting = GetReg("FaceDownMuting", Variables.FaceDownMuting);
@@ -209,7 +213,11 @@ namespace GAlarm
       SetReg("LastFolder", Variables.LastFolder);
       SetReg("RegKey", Variables.RegKey);
       SetReg("GSensor", Variables.GSensor);
-      SetReg("TwoLines", Variables.TwoLines);
+      SetReg("TwoLines", Convert.ToString(Variables.TwoLines));
+      SetReg("OneButton", Convert.ToString(Variables.OneButton));
+      SetReg("SnoozePowerSave", Variables.SnoozePowerSave);
+      SetReg("S2U2Exception", Variables.S2U2Exception);
+      SetReg("ForceForeground", Variables.ForceForeground);
       SetReg("IntS2U2", Variables.IntS2U2);
       SetReg("IntTF3D", Variables.IntTF3D);
       SetReg("FaceDownMuting", Variables.FaceDownMuting);
@@ -382,6 +390,12 @@ namespace GAlarm
     static extern int waveOutGetVolume(IntPtr hwo, out uint dwVolume);
     [DllImport("coredll")]
     static extern int waveOutSetVolume(IntPtr hwo, uint dwVolume);
+    [DllImport("coredll")]
+    static extern IntPtr CreateEvent(IntPtr lpEventAttributes, bool bManualReset, bool bInitialState, string lpName);
+    [DllImport("coredll")]
+    static extern bool EventModify(IntPtr hEvent, int func);
+    [DllImport("coredll")]
+    static extern bool CloseHandle(IntPtr hObject);
 
     const int POWER_STATE_ON = 0x00010000;
     const int POWER_FORCE = 0x00001000;
@@ -392,6 +406,14 @@ namespace GAlarm
     const int WS_EX_TOPMOST = 0x00000008;
     const int NLED_SETTINGS_INFO_ID = 2;
     const int VibrateLed = 1;
+
+    // tells the device that the backlight timeouts changed
+    public static void BacklightChangeEvent()
+    {
+      IntPtr e = CreateEvent(IntPtr.Zero, false, false, "BackLightChangeEvent");
+      EventModify(e, 3); // EVENT_SET
+      CloseHandle(e);
+    }
 
     public static void ForcePower()
     {
@@ -437,11 +459,10 @@ namespace GAlarm
     #region Volume
     // The wave volume holds both channels (0..0xFFFF each); the ring volume (0..5) and the
     // volume mode (0 on, 1 vibrate, 2 off) are the phone's settings in the registry.
-    public static uint GetVolume()
+    // in percent, as the alarm's volume is given
+    public static int GetVolume()
     {
-      uint v;
-      waveOutGetVolume(IntPtr.Zero, out v);
-      return v;
+      return (int)((GetStartVolume() & 0xFFFF) * 100 / 0xFFFF);
     }
 
     public static void SetVolume(uint volume)
@@ -457,7 +478,9 @@ namespace GAlarm
 
     public static long GetStartVolume()
     {
-      return GetVolume();
+      uint v;
+      waveOutGetVolume(IntPtr.Zero, out v);
+      return v;
     }
 
     public static void SetStartVolume(long volume)
@@ -498,6 +521,89 @@ namespace GAlarm
     {
       return (string)Microsoft.Win32.Registry.GetValue(@"HKEY_CURRENT_USER\ControlPanel\Owner", "Name", "") ?? "";
     }
+
+    #region The older forms
+    public static Alarm GetAlarm()
+    {
+      return GetAlarm(Variables.ID);
+    }
+
+    public static void ResizeAll(Control ctrl)
+    {
+      ResizeAll(ctrl, null);
+    }
+
+    public static void LoadImage(ref PictureBox pb, Bitmap bmp)
+    {
+      pb.Image = bmp;
+    }
+
+    // a picture of the skin, or of the default skin
+    public static void LoadImage(ref Bitmap bmp, string file)
+    {
+      string fn = StartupPath + @"\skins\" + Variables.Skin + @"\" + file;
+      if (!File.Exists(fn))
+        fn = StartupPath + @"\skins\default\" + file;
+      bmp = File.Exists(fn) ? new Bitmap(new MemoryStream(File.ReadAllBytes(fn))) : null;
+    }
+
+    public static void SetColor(ref Label l)
+    {
+      l.ForeColor = Variables.FGColor;
+    }
+
+    public static void SetColor(ref LinkLabel l)
+    {
+      l.ForeColor = Variables.FGColor;
+      l.LinkColor = Variables.FGColor;
+    }
+
+    // the picture darkened while pressed, greyed while disabled
+    public static Image SetPress(PictureBox pb)
+    {
+      return Shade(pb.Image, Color.FromArgb(96, Color.Black));
+    }
+
+    public static Image SetDisable(PictureBox pb)
+    {
+      return Shade(pb.Image, Color.FromArgb(160, Variables.BGColor));
+    }
+
+    private static Image Shade(Image img, Color shade)
+    {
+      if (img == null)
+        return null;
+      Bitmap b = new Bitmap(img);
+      using (Graphics g = Graphics.FromImage(b))
+        g.FillRectangle(new SolidBrush(shade), 0, 0, b.Width, b.Height);
+      return b;
+    }
+
+    public static string ToByteString(long bytes)
+    {
+      if (bytes < 1024)
+        return bytes + " B";
+      if (bytes < 1024 * 1024)
+        return (bytes / 1024d).ToString("0.0") + " KB";
+      return (bytes / 1024d / 1024d).ToString("0.0") + " MB";
+    }
+
+    // The device tweaks behind these options are the device's: the choice is kept.
+    public static void FixAlarmBug()
+    {
+      SetReg("FixAlarmBug", true);
+    }
+
+    public static void UnFixAlarmBug()
+    {
+      SetReg("FixAlarmBug", false);
+    }
+
+    public static void S2U2Exception()
+    {
+      SetReg("S2U2Exception", Variables.S2U2Exception);
+    }
+    #endregion
 
     public static string GetXMLValue(string line, string value)
     {

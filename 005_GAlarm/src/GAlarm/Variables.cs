@@ -36,7 +36,7 @@ namespace GAlarm {
 		public static string LastFolder = "\\";
 
 		public static bool GSensor = false;
-		public static bool TwoLines = true;
+		public static int TwoLines = 1;
 		public static bool IntS2U2 = false;
 		public static bool IntTF3D = false;
 		public static int BacklightOffSec = 20;
@@ -63,6 +63,23 @@ namespace GAlarm {
 		public static bool Cache = true;
 		public static string PIN = "-1";
 		public static string RegKey = "";
+		public static string[] Numbers;
+
+		// the older settings forms' pictures and options
+		public static Bitmap CheckFalse = null;
+		public static Bitmap CheckTrue = null;
+		public static Bitmap Up = null;
+		public static Bitmap Down = null;
+		public static Bitmap Left = null;
+		public static Bitmap Right = null;
+		public static Bitmap Cancel = null;
+		public static Bitmap OK = null;
+		public static Bitmap Left_s = null;
+		public static Bitmap Right_s = null;
+		public static bool ForceForeground = false;
+		public static bool SnoozePowerSave = true;
+		public static bool S2U2Exception = false;
+		public static int OneButton = 1;
 
 		//Colors
 		public static Color BGColor;
