@@ -77,7 +77,7 @@ namespace GAlarm
             }
 
             //Add new Ones
-            oldAlarm = new Alarm();
+            oldAlarm = NewAlarm ? new Alarm() : Functions.GetAlarm(AlarmID);
 
             oldAlarm.ID = (lastAID + 1);
             oldAlarm.Active = AlarmActive;
@@ -125,6 +125,9 @@ namespace GAlarm
             oldAlarm.RandomMinSnooze = (int)nmrSnoozeRandomMin.Value;
             oldAlarm.DecreaseSnooze = (int)nmrSnoozeDecrease.Value;
             oldAlarm.MazesNumber = (int)nmrMazesNumber.Value;
+
+            // stored with the other alarms, in the registry
+            return AlarmWriter.AddAlarm(oldAlarm, NewAlarm ? -1 : AlarmID, false);
 
             //Add New Alarm to ArrayList
             if (oldAlarm.AlarmType != 1 || oldAlarm.DeleteAfterExecution == false || oldAlarm.OneTime > Functions.Now())

@@ -50,21 +50,21 @@ namespace GAlarm
 					if (!System.IO.File.Exists(Functions.StartupPath + @"\gfx\" + Variables.Skin + "\\NoThumb.png"))
 					{
 						// standard thumb
-						pic.Image = new Bitmap(Functions.StartupPath + @"\gfx\NoThumb.png");
+						pic.Image = ABitmap.Bmp(Functions.StartupPath + @"\gfx\NoThumb.png");
 					}
 					else
 					{
 						// skin thumb
-						pic.Image = new Bitmap(Functions.StartupPath + @"\gfx\" + Variables.Skin + "\\NoThumb.png");
+						pic.Image = ABitmap.Bmp(Functions.StartupPath + @"\gfx\" + Variables.Skin + "\\NoThumb.png");
 					}
 				}
 				else
 				{
 					// load custom thumbnail image
-					pic.Image = new Bitmap(folder + "\\Thumb.png");
+					pic.Image = ABitmap.Bmp(folder + "\\Thumb.png");
 				}
 				// set skin tags
-				LevelTags[LevelCount-1] = folder.Replace(Functions.StartupPath + @"\gfx\", "");
+				LevelTags[LevelCount-1] = folder.Replace(Functions.StartupPath + @"\gfx\", "").Trim('/');
 				if (LevelTags[LevelCount-1] == Variables.Skin)
 					lc = LevelCount;
 
@@ -357,7 +357,7 @@ namespace GAlarm
 				langname = "";
 				langcreator = "";
 
-				string tmp = strLanguage.Replace(Functions.StartupPath + @"\lang\", "");
+				string tmp = strLanguage.Replace(Functions.StartupPath + @"\lang\", "").Trim('/');
 				string[] bfr = tmp.Split('.');
 				if (bfr[1] == "txt")
 				{

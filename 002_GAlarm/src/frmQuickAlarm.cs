@@ -320,6 +320,8 @@ namespace GAlarm
             Alarm aData = new Alarm();
             ArrayList aAlarms = new ArrayList();
             nAlarm.StartTime = nAlarm.OneTime.Hour.ToString("D2") + ":" + nAlarm.OneTime.Minute.ToString("D2") + ":" + nAlarm.OneTime.Second.ToString("D2");
+            // stored with the other alarms, in the registry
+            return AlarmWriter.AddAlarm(nAlarm, -1, false);
 
             aAlarms.Add(nAlarm);
             long MaxID = 0L;

@@ -340,10 +340,28 @@ namespace GAlarm
 
     public void btnAddQuick_MouseUp(object sender, MouseEventArgs e, bool Movable)
     {
+      frmQuickAlarm f = new frmQuickAlarm();
+      f.MyMother(this);
+      f.ShowDialog();
     }
 
+    // Program: an alarm that starts the program chosen in the file browser
     public void btnAddProg_MouseUp(object sender, MouseEventArgs e, bool Movable)
     {
+      Filebrowser.Show(new pFilebrowser.Delegate(ProgramChosen), new string[] { "exe" }, false, false, false, "");
+    }
+
+    void ProgramChosen(string[] Files)
+    {
+      if (Files.Length == 0)
+      {
+        ShowPage(0);
+        return;
+      }
+      IsAlarmEditing = false;
+      ShowNew("pBasicAlarm");
+      alAddAlarm.Program = true;
+      alAddAlarm.ProgramPath = Files[0];
     }
 
     public void btnEditEdit_MouseUp(object sender, MouseEventArgs e, bool Movable)
@@ -374,6 +392,7 @@ namespace GAlarm
 
     public void btnOptions_MouseUp(object sender, MouseEventArgs e, bool Movable)
     {
+      ShowNew("pBasicOptions");
     }
 
     public void btnOpenPlaylist_MouseUp(object sender, MouseEventArgs e, bool Movable)
@@ -392,16 +411,42 @@ namespace GAlarm
       ShowPage(frmM.PageID("pBasicAlarm"));
     }
 
+    // the older form with all of the alarm's settings, for the alarm on the alarm page
     public void btnAddAlarmAdvanced_MouseUp(object sender, MouseEventArgs e, bool Movable)
     {
+      frmAddAlarm f = new frmAddAlarm();
+      f.NewAlarm = !IsAlarmEditing;
+      f.AlarmID = Variables.ID = alAddAlarm.ID;
+      f.MyMother(this);
+      f.ShowDialog();
+      ShowPage(0);
     }
 
     public void btnOptionsAdvanced_MouseUp(object sender, MouseEventArgs e, bool Movable)
     {
+      frmOptions f = new frmOptions();
+      f.MyMother(this);
+      f.ShowDialog();
+      ShowPage(0);
     }
 
+    // a G-sensor switched on is calibrated as the device lies now
     public void chkGSensor_CheckedChanged(object sender)
     {
+      ACheckbox chk = (ACheckbox)sender;
+      if (!chk.Checked)
+        return;
+      Sensors.IGSensor gsensor = Sensors.GSensorFactory.CreateGSensor();
+      if (gsensor == null)
+      {
+        chk.Checked = false;
+        return;
+      }
+      Sensors.GVector gv = gsensor.GetGVector();
+      Variables.CalX = gv.X;
+      Variables.CalY = gv.Y;
+      Variables.CalZ = gv.Z;
+      gsensor.Dispose();
     }
 
     // The shared OK: on the template page it goes on to the alarm, on the alarm page it stores it.
@@ -422,6 +467,29 @@ namespace GAlarm
           ShowPage(0);
         }
       }
+      else if (frmM.CurrentPage is pBasicOptions)
+      {
+        SaveOptions((pBasicOptions)frmM.CurrentPage);
+        ShowPage(0);
+      }
+    }
+
+    private void SaveOptions(pBasicOptions page)
+    {
+      Variables.Wallpaper = page.strWallpaper;
+      Variables.GSensor = page.chkGSensor.Checked;
+      Variables.FaceDownMuting = page.chkFaceDown.Checked;
+      Variables.FaceDownMode = page.cmbFaceDown.SelectedIndex;
+      Variables.ShakeMuting = page.chkShake.Checked;
+      Variables.ShakeMode = page.cmbShake.SelectedIndex;
+      Variables.RegKey = page.txtRegKey.Text.Trim();
+      Functions.SaveOptions();
+      // the owner's name, as frmRegKey stores it
+      string name = page.txtRegFor.Text.Trim();
+      RegistryKey owner = Registry.CurrentUser.CreateSubKey("ControlPanel\\Owner");
+      owner.SetValue("Owner", System.Text.Encoding.Unicode.GetBytes(name.PadRight(320, '\0')), RegistryValueKind.Binary);
+      owner.SetValue("Name", name);
+      owner.Close();
     }
 
     private bool SaveAlarm(pBasicAlarm page)

@@ -98,3 +98,7 @@ int EventModify(void *h, int func)
     fprintf(stderr, "coredll: EventModify %d\n", func);
     return 1;
 }
+
+/* no icons are taken out of programs here */
+int ExtractIconEx(const char *file, int index, void **large, void **small, unsigned n) { return 0; }
+int DestroyIcon(void *icon) { return 1; }
