@@ -5,6 +5,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using Xunit;
 
 namespace GAlarm.Tests
 {
@@ -28,6 +29,48 @@ namespace GAlarm.Tests
             object alarm = Get("nAlarm");
             alarm.GetType().GetField("ConfirmClose").SetValue(alarm, false);
             Form.GetType().GetMethod("CloseAlarm", All).Invoke(Form, null);
+        }
+    }
+
+    // Starts the settings program's Main in this process and reaches into its pages.
+    class SettingsRun : ProgramRun
+    {
+        public static readonly Assembly Program = Assembly.LoadFrom(Path.Combine(Suite.Bin, "GAlarm.exe"));
+
+        public SettingsRun() : base(Program, "frmStart")
+        {
+        }
+
+        public static object Static(string type, string field)
+        {
+            return Program.GetType(type).GetField(field, All).GetValue(null);
+        }
+
+        public object Page
+        {
+            get
+            {
+                object frmM = Static("GAlarm.frmStart", "frmM");
+                return frmM.GetType().GetProperty("CurrentPage").GetValue(frmM);
+            }
+        }
+
+        public object Control(string name)
+        {
+            return Get(Page, name);
+        }
+
+        // Opens the menu and taps the button in that column and row; a button that opens a
+        // dialog is tapped without waiting for it.
+        public void Menu(int column, int row, bool wait = true)
+        {
+            object menu = Get("mnuMenu");
+            Tap(120, 310);
+            Assert.True(Suite.WaitFor(() => (int)menu.GetType().GetProperty("Height").GetValue(menu) == 276, 5000));
+            if (wait)
+                Tap(column * 80 + 40, 44 + row * 80 + 40);
+            else
+                Form.BeginInvoke(new Action(() => Tap(column * 80 + 40, 44 + row * 80 + 40)));
         }
     }
 

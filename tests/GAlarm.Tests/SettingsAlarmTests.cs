@@ -12,19 +12,7 @@ namespace GAlarm.Tests
     [Collection("programs")]
     public class SettingsAlarmTests
     {
-        static readonly Assembly Settings = Assembly.LoadFrom(Path.Combine(Suite.Bin, "GAlarm.exe"));
         const string Ids = "HKEY_CURRENT_USER\\" + Suite.Key;
-
-        static object Page(ProgramRun run)
-        {
-            object frmM = Settings.GetType("GAlarm.frmStart").GetField("frmM").GetValue(null);
-            return frmM.GetType().GetProperty("CurrentPage").GetValue(frmM);
-        }
-
-        static object Control(ProgramRun run, string name)
-        {
-            return ProgramRun.Get(Page(run), name);
-        }
 
         static void Set(object o, string member, object value)
         {
@@ -32,16 +20,7 @@ namespace GAlarm.Tests
             if (f != null) f.SetValue(o, value); else o.GetType().GetProperty(member).SetValue(o, value);
         }
 
-        // opens the menu and taps the button in that column and row
-        static void Menu(ProgramRun run, int column, int row)
-        {
-            object menu = run.Get("mnuMenu");
-            run.Tap(120, 310);
-            Assert.True(Suite.WaitFor(() => (int)menu.GetType().GetProperty("Height").GetValue(menu) == 276, 5000));
-            run.Tap(column * 80 + 40, 44 + row * 80 + 40);
-        }
-
-        static void SelectRow(ProgramRun run, int index)
+        static void SelectRow(SettingsRun run, int index)
         {
             run.Tap(100, 40 + index * 50 + 25);
         }
@@ -65,38 +44,38 @@ namespace GAlarm.Tests
 
         // Adds "Gym" at 6:45 (Mo We Fr if days) with the two songs of the Songs folder, snooze 7
         // minutes and the maths task, through the menu, the template and the file browser.
-        static void AddGym(ProgramRun run, bool days)
+        static void AddGym(SettingsRun run, bool days)
         {
-            Menu(run, 0, 0);
-            Assert.Equal("pAATemplate", ProgramRun.Get(Page(run), "Name"));
+            run.Menu(0, 0);
+            Assert.Equal("pAATemplate", ProgramRun.Get(run.Page, "Name"));
             // the template drop-down: open it, take its second entry (an empty alarm)
             run.Tap(120, 70);
             run.Form.Invoke(new Action(run.Form.Refresh));
             run.Tap(120, 175);
-            Assert.Equal(1, ProgramRun.Get(Control(run, "cmbTemplate"), "SelectedIndex"));
+            Assert.Equal(1, ProgramRun.Get(run.Control("cmbTemplate"), "SelectedIndex"));
             run.Tap(180, 300);
-            Assert.Equal("pBasicAlarm", ProgramRun.Get(Page(run), "Name"));
+            Assert.Equal("pBasicAlarm", ProgramRun.Get(run.Page, "Name"));
             // the description box: a tap hosts the text box, a tap elsewhere takes its text
             run.Tap(120, 103);
-            ((TextBox)ProgramRun.Get(Control(run, "txtDescription"), "TextBox")).Invoke(new Action(() => ((TextBox)ProgramRun.Get(Control(run, "txtDescription"), "TextBox")).Text = "Gym"));
+            ((TextBox)ProgramRun.Get(run.Control("txtDescription"), "TextBox")).Invoke(new Action(() => ((TextBox)ProgramRun.Get(run.Control("txtDescription"), "TextBox")).Text = "Gym"));
             run.Tap(120, 75);
-            Assert.Equal("Gym", ProgramRun.Get(Control(run, "txtDescription"), "Text"));
+            Assert.Equal("Gym", ProgramRun.Get(run.Control("txtDescription"), "Text"));
             run.Form.Invoke(new Action(() =>
             {
-                Set(Control(run, "clkTime"), "Hour", 6);
-                Set(Control(run, "clkTime"), "Minute", 45);
+                Set(run.Control("clkTime"), "Hour", 6);
+                Set(run.Control("clkTime"), "Minute", 45);
                 foreach (string d in new[] { "chkMo", "chkTu", "chkWe", "chkTh", "chkFr", "chkSa", "chkSu" })
-                    Set(Control(run, d), "Checked", days && (d == "chkMo" || d == "chkWe" || d == "chkFr"));
-                Set(Control(run, "nmrSnooze"), "Value", 7);
-                Set(Control(run, "chkTasks"), "Checked", true);
+                    Set(run.Control(d), "Checked", days && (d == "chkMo" || d == "chkWe" || d == "chkFr"));
+                Set(run.Control("nmrSnooze"), "Value", 7);
+                Set(run.Control("chkTasks"), "Checked", true);
             }));
             // the playlist through the file browser: select all, OK
             run.Call("btnOpenPlaylist_MouseUp", null, null, false);
-            Assert.True(Suite.WaitFor(() => ProgramRun.Get(Page(run), "CurrentDir") as string == Songs, 5000));
-            Suite.WaitFor(() => (int)ProgramRun.Get(ProgramRun.Get(Page(run).GetType().GetMethod("get_CurrentSubpage").Invoke(Page(run), null), "Movable"), "Count") >= 2, 5000);
+            Assert.True(Suite.WaitFor(() => ProgramRun.Get(run.Page, "CurrentDir") as string == Songs, 5000));
+            Suite.WaitFor(() => (int)ProgramRun.Get(ProgramRun.Get(run.Page.GetType().GetMethod("get_CurrentSubpage").Invoke(run.Page, null), "Movable"), "Count") >= 2, 5000);
             // select all (the browser keeps what was chosen before: then it is select none)
             run.Tap(220, 20);
-            if (((ICollection)ProgramRun.Get(Page(run), "Checked")).Count != 2)
+            if (((ICollection)ProgramRun.Get(run.Page, "Checked")).Count != 2)
                 run.Tap(220, 20);
             run.Tap(180, 300);
             Assert.Equal(2, ((ArrayList)run.Get("PlaylistSongs")).Count);
@@ -106,7 +85,7 @@ namespace GAlarm.Tests
         public void AddStoresTheAlarmListsAndSchedulesIt()
         {
             Clear();
-            using (ProgramRun run = new ProgramRun(Settings, "frmStart"))
+            using (SettingsRun run = new SettingsRun())
             {
                 AddGym(run, true);
                 run.Tap(180, 300);
@@ -135,13 +114,13 @@ namespace GAlarm.Tests
             Suite.SyncRegistry();
             RegistryKey key = Registry.CurrentUser.OpenSubKey(Suite.Key + "\\4");
             var before = key.GetValueNames().ToDictionary(n => n, n => Convert.ToString(key.GetValue(n)));
-            using (ProgramRun run = new ProgramRun(Settings, "frmStart"))
+            using (SettingsRun run = new SettingsRun())
             {
                 SelectRow(run, 0);
-                Menu(run, 0, 1);
-                Assert.Equal("pBasicAlarm", ProgramRun.Get(Page(run), "Name"));
-                Assert.Equal("Work", ProgramRun.Get(Control(run, "txtDescription"), "Text"));
-                run.Form.Invoke(new Action(() => Set(Control(run, "txtDescription"), "Text", "Office")));
+                run.Menu(0, 1);
+                Assert.Equal("pBasicAlarm", ProgramRun.Get(run.Page, "Name"));
+                Assert.Equal("Work", ProgramRun.Get(run.Control("txtDescription"), "Text"));
+                run.Form.Invoke(new Action(() => Set(run.Control("txtDescription"), "Text", "Office")));
                 run.Tap(180, 300);
             }
             Assert.Equal("4", Registry.GetValue(Ids, "IDs", ""));
@@ -157,7 +136,7 @@ namespace GAlarm.Tests
         public void AlarmWithoutDaysIsRefused()
         {
             Clear();
-            using (ProgramRun run = new ProgramRun(Settings, "frmStart"))
+            using (SettingsRun run = new SettingsRun())
             {
                 AddGym(run, false);
                 IAsyncResult ok = run.Form.BeginInvoke(new Action(() => run.Tap(180, 300)));
@@ -165,7 +144,7 @@ namespace GAlarm.Tests
                 Assert.True(Suite.WaitFor(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm")) != null, 15000));
                 box.Invoke(new Action(() => box.DialogResult = DialogResult.OK));
                 run.Form.EndInvoke(ok);
-                Assert.True(Suite.WaitFor(() => "pBasicAlarm" == (string)ProgramRun.Get(Page(run), "Name"), 5000));
+                Assert.True(Suite.WaitFor(() => "pBasicAlarm" == (string)ProgramRun.Get(run.Page, "Name"), 5000));
             }
             Assert.Equal("", Registry.GetValue(Ids, "IDs", ""));
         }
@@ -179,18 +158,18 @@ namespace GAlarm.Tests
             Suite.Set(5, "Description", "A");
             Suite.Set(6, "Description", "B");
             Suite.Run("GAlarmReload.exe", "");
-            using (ProgramRun run = new ProgramRun(Settings, "frmStart"))
+            using (SettingsRun run = new SettingsRun())
             {
                 SelectRow(run, 1);
-                Menu(run, 1, 1);
+                run.Menu(1, 1);
                 Assert.True(Suite.WaitFor(() => Screens().Length > 0, 15000));
                 foreach (string pid in Screens())
                     System.Diagnostics.Process.GetProcessById(Convert.ToInt32(pid)).Kill();
 
                 SelectRow(run, 0);
-                Menu(run, 2, 1);
+                run.Menu(2, 1);
                 Assert.Equal(1, ((IList)run.Get("AlarmsList")).Count);
-                Assert.True(Suite.WaitFor(() => !(bool)Settings.GetType("GAlarm.Variables").GetField("Thread").GetValue(null), 10000));
+                Assert.True(Suite.WaitFor(() => !(bool)SettingsRun.Static("GAlarm.Variables", "Thread"), 10000));
             }
             Assert.Equal("6", Registry.GetValue(Ids, "IDs", ""));
             Assert.Null(Registry.CurrentUser.OpenSubKey(Suite.Key + "\\5"));

@@ -12,22 +12,7 @@ namespace GAlarm.Tests
     [Collection("programs")]
     public class SettingsFormsTests
     {
-        static readonly Assembly Settings = Assembly.LoadFrom(Path.Combine(Suite.Bin, "GAlarm.exe"));
         const string Ids = "HKEY_CURRENT_USER\\" + Suite.Key;
-
-        static object Page()
-        {
-            object frmM = Settings.GetType("GAlarm.frmStart").GetField("frmM").GetValue(null);
-            return frmM.GetType().GetProperty("CurrentPage").GetValue(frmM);
-        }
-
-        static void Menu(ProgramRun run, int column, int row)
-        {
-            object menu = run.Get("mnuMenu");
-            run.Tap(120, 310);
-            Assert.True(Suite.WaitFor(() => (int)menu.GetType().GetProperty("Height").GetValue(menu) == 276, 5000));
-            run.Form.BeginInvoke(new Action(() => run.Tap(column * 80 + 40, 44 + row * 80 + 40)));
-        }
 
         // the dialog that the program opened, with a member set and a method called on its thread
         static Form Dialog(string name)
@@ -56,13 +41,13 @@ namespace GAlarm.Tests
         public void QuickAlarmStoresAOnceOnlyAlarmThatDeletesItself()
         {
             Suite.Clear();
-            using (ProgramRun run = new ProgramRun(Settings, "frmStart"))
+            using (SettingsRun run = new SettingsRun())
             {
-                Menu(run, 1, 0);
+                run.Menu(1, 0, false);
                 Form quick = Dialog("frmQuickAlarm");
                 System.Threading.Thread.Sleep(1500);
                 Call(quick, "pictOK_Click");
-                Assert.True(Suite.WaitFor(() => !(bool)Settings.GetType("GAlarm.Variables").GetField("Thread").GetValue(null) && ((System.Collections.IList)run.Get("AlarmsList")).Count == 1, 10000));
+                Assert.True(Suite.WaitFor(() => !(bool)SettingsRun.Static("GAlarm.Variables", "Thread") && ((System.Collections.IList)run.Get("AlarmsList")).Count == 1, 10000));
             }
             Suite.SyncRegistry();
             Assert.Equal("1", Registry.GetValue(Ids, "IDs", ""));
@@ -80,11 +65,11 @@ namespace GAlarm.Tests
             Suite.Clear();
             Suite.StoreAlarm(2, 2, "06:00:00", "MoTu", DateTime.Now, false);
             Suite.Set(2, "Description", "Run", "Playlist", Suite.Wav("run", 1), "Program", true, "ProgramPath", "/usr/bin/true");
-            using (ProgramRun run = new ProgramRun(Settings, "frmStart"))
+            using (SettingsRun run = new SettingsRun())
             {
                 run.Tap(100, 65);
-                Menu(run, 0, 1);
-                Assert.True(Suite.WaitFor(() => (string)Field(Page(), "Name") == "pBasicAlarm", 5000));
+                run.Menu(0, 1, false);
+                Assert.True(Suite.WaitFor(() => (string)Field(run.Page, "Name") == "pBasicAlarm", 5000));
                 run.Form.BeginInvoke(new Action(() => run.Call("btnAddAlarmAdvanced_MouseUp", null, null, false)));
                 Form add = Dialog("frmAddAlarm");
                 On(add, d => ((NumericUpDown)Field(d, "nmrRepeatTimes")).Value = 3);
@@ -93,8 +78,8 @@ namespace GAlarm.Tests
 
                 // shown again
                 run.Tap(100, 65);
-                Menu(run, 0, 1);
-                Assert.True(Suite.WaitFor(() => (string)Field(Page(), "Name") == "pBasicAlarm", 5000));
+                run.Menu(0, 1, false);
+                Assert.True(Suite.WaitFor(() => (string)Field(run.Page, "Name") == "pBasicAlarm", 5000));
                 run.Form.BeginInvoke(new Action(() => run.Call("btnAddAlarmAdvanced_MouseUp", null, null, false)));
                 add = Dialog("frmAddAlarm");
                 Assert.Equal(3m, ((NumericUpDown)Field(add, "nmrRepeatTimes")).Value);
@@ -112,19 +97,19 @@ namespace GAlarm.Tests
         {
             Suite.Clear();
             string wallpaper = Suite.Wav("wallpaper", 0.1);
-            using (ProgramRun run = new ProgramRun(Settings, "frmStart"))
+            using (SettingsRun run = new SettingsRun())
             {
-                Menu(run, 0, 2);
-                Assert.True(Suite.WaitFor(() => (string)Field(Page(), "Name") == "pBasicOptions", 5000));
+                run.Menu(0, 2, false);
+                Assert.True(Suite.WaitFor(() => (string)Field(run.Page, "Name") == "pBasicOptions", 5000));
                 run.Form.Invoke(new Action(() =>
                 {
-                    Page().GetType().GetField("strWallpaper").SetValue(Page(), wallpaper);
-                    Field(Field(Page(), "txtRegFor"), "TextBox").GetType().GetProperty("Text").SetValue(Field(Field(Page(), "txtRegFor"), "TextBox"), "");
-                    Field(Page(), "txtRegFor").GetType().GetProperty("Text").SetValue(Field(Page(), "txtRegFor"), "Ann Owner");
-                    Field(Page(), "txtRegKey").GetType().GetProperty("Text").SetValue(Field(Page(), "txtRegKey"), "KEY-1");
+                    run.Page.GetType().GetField("strWallpaper").SetValue(run.Page, wallpaper);
+                    Field(Field(run.Page, "txtRegFor"), "TextBox").GetType().GetProperty("Text").SetValue(Field(Field(run.Page, "txtRegFor"), "TextBox"), "");
+                    Field(run.Page, "txtRegFor").GetType().GetProperty("Text").SetValue(Field(run.Page, "txtRegFor"), "Ann Owner");
+                    Field(run.Page, "txtRegKey").GetType().GetProperty("Text").SetValue(Field(run.Page, "txtRegKey"), "KEY-1");
                 }));
                 run.Tap(180, 300);
-                Assert.True(Suite.WaitFor(() => (string)Field(Page(), "Name") == "pStart", 5000));
+                Assert.True(Suite.WaitFor(() => (string)Field(run.Page, "Name") == "pStart", 5000));
 
                 // the advanced options
                 run.Form.BeginInvoke(new Action(() => run.Call("btnOptionsAdvanced_MouseUp", null, null, false)));
@@ -139,10 +124,10 @@ namespace GAlarm.Tests
             Assert.Equal("42", Registry.GetValue(Ids, "BacklightOffSec", ""));
 
             // read back by the next start of either program
-            using (ProgramRun run = new ProgramRun(Settings, "frmStart"))
+            using (SettingsRun run = new SettingsRun())
             {
-                Assert.Equal(wallpaper, Settings.GetType("GAlarm.Variables").GetField("Wallpaper").GetValue(null));
-                Assert.Equal(42, Settings.GetType("GAlarm.Variables").GetField("BacklightOffSec").GetValue(null));
+                Assert.Equal(wallpaper, SettingsRun.Static("GAlarm.Variables", "Wallpaper"));
+                Assert.Equal(42, SettingsRun.Static("GAlarm.Variables", "BacklightOffSec"));
             }
             Suite.Set(3, "Playlist", Suite.Wav("o", 30), "ForceVolume", false, "Vibrate", false);
             using (ScreenRun run = new ScreenRun("3", "test"))
@@ -157,21 +142,21 @@ namespace GAlarm.Tests
             Directory.CreateDirectory(dir);
             File.WriteAllText(Path.Combine(dir, "tool.exe"), "");
             Registry.SetValue(Ids, "LastFolder", dir);
-            using (ProgramRun run = new ProgramRun(Settings, "frmStart"))
+            using (SettingsRun run = new SettingsRun())
             {
-                Menu(run, 2, 0);
+                run.Menu(2, 0, false);
                 object item = null;
                 Assert.True(Suite.WaitFor(() =>
                 {
-                    object sub = Page().GetType().GetProperty("CurrentSubpage").GetValue(Page());
+                    object sub = run.Page.GetType().GetProperty("CurrentSubpage").GetValue(run.Page);
                     item = ((Array)Field(Field(sub, "Movable"), "List")).Cast<object>().FirstOrDefault(o => o != null && ((string)Field(o, "Text")).EndsWith("tool.exe"));
                     return item != null;
                 }, 10000));
                 System.Drawing.Rectangle r = (System.Drawing.Rectangle)item.GetType().GetProperty("DRectangle").GetValue(item);
                 run.Tap(r.X + r.Width - 20, r.Y + r.Height / 2);
                 run.Tap(180, 300);
-                Assert.True(Suite.WaitFor(() => (string)Field(Page(), "Name") == "pBasicAlarm", 5000));
-                run.Form.Invoke(new Action(() => Field(Page(), "chkMo").GetType().GetProperty("Checked").SetValue(Field(Page(), "chkMo"), true)));
+                Assert.True(Suite.WaitFor(() => (string)Field(run.Page, "Name") == "pBasicAlarm", 5000));
+                run.Form.Invoke(new Action(() => Field(run.Page, "chkMo").GetType().GetProperty("Checked").SetValue(Field(run.Page, "chkMo"), true)));
                 run.Tap(180, 300);
             }
             Suite.SyncRegistry();

@@ -10,19 +10,9 @@ namespace GAlarm.Tests
     [Collection("programs")]
     public class SettingsTests
     {
-        static readonly Assembly Settings = Assembly.LoadFrom(Path.Combine(Suite.Bin, "GAlarm.exe"));
-
-        static object Static(string type, string field)
+        static object Rows(SettingsRun run)
         {
-            return Settings.GetType(type).GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-        }
-
-        static object Rows(ProgramRun run)
-        {
-            object frmM = Static("GAlarm.frmStart", "frmM");
-            object page = frmM.GetType().GetProperty("CurrentPage").GetValue(frmM);
-            object sub = page.GetType().GetProperty("CurrentSubpage").GetValue(page);
-            return ProgramRun.Get(sub, "Movable");
+            return ProgramRun.Get(ProgramRun.Get(run.Page, "CurrentSubpage"), "Movable");
         }
 
         [Fact]
@@ -35,7 +25,7 @@ namespace GAlarm.Tests
                 Suite.Set(id, "Description", id == 3 ? "Third" : "Alarm " + id);
             }
             Suite.Set(3, "Active", false);
-            using (ProgramRun run = new ProgramRun(Settings, "frmStart"))
+            using (SettingsRun run = new SettingsRun())
             {
                 Assert.Equal(new System.Drawing.Size(240, 320), run.Form.ClientSize);
                 Assert.Equal(6, ((IList)run.Get("AlarmsList")).Count);
@@ -50,7 +40,7 @@ namespace GAlarm.Tests
                 run.Mouse("Move", 100, 20);
                 run.Mouse("Up", 100, 20);
                 run.Tap(100, 100);
-                object selected = Static("GAlarm.AStartItem", "Selected");
+                object selected = SettingsRun.Static("GAlarm.AStartItem", "Selected");
                 Assert.Equal("Alarm 4", ProgramRun.Get(ProgramRun.Get(selected, "Alarm"), "Description"));
 
                 // the bar opens the menu with its eight buttons
@@ -70,7 +60,7 @@ namespace GAlarm.Tests
         public void StartWithNoAlarmShowsAnEmptyList()
         {
             Suite.Clear();
-            using (ProgramRun run = new ProgramRun(Settings, "frmStart"))
+            using (SettingsRun run = new SettingsRun())
             {
                 Assert.Null(run.Error);
                 Assert.Equal(0, (int)ProgramRun.Get(Rows(run), "Count"));
