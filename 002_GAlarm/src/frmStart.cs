@@ -153,7 +153,16 @@ namespace GAlarm
         mnuMenu.Height = height;
         mnuMenu.Top = AScale.FullHeight - height;
       }
-      Invalidate();
+      Repaint();
+    }
+
+    // While the menu is open over the list, only the menu is drawn again.
+    private void Repaint()
+    {
+      if (frmM.CurPage == 0 && !mnuMenu.Hidden)
+        Invalidate(mnuMenu.DRectangle);
+      else
+        Invalidate();
     }
 
     protected override void OnPaintBackground(PaintEventArgs e)
@@ -167,7 +176,7 @@ namespace GAlarm
       using (Graphics g = Graphics.FromImage(buffer))
       {
         g.Clear(ASkin.BGColor);
-        frmM.Draw(g, buffer, new Rectangle(0, 0, AScale.DFullWidth, AScale.DFullHeight));
+        frmM.Draw(g, buffer, e.ClipRectangle);
       }
       e.Graphics.DrawImage(buffer, 0, 0);
     }
@@ -215,7 +224,7 @@ namespace GAlarm
         focusedTextbox.Focused = false;
       if (pressed != null)
         pressed.OnMouseDown(ForControl(e, pressedMovable), pressedMovable);
-      Invalidate();
+      Repaint();
     }
 
     protected override void OnMouseMove(MouseEventArgs e)
@@ -226,7 +235,7 @@ namespace GAlarm
       if (pressed is ASlider)
       {
         ((ASlider)pressed).MouseMove(ForControl(e, pressedMovable));
-        Invalidate();
+        Repaint();
         return;
       }
       if (!dragging && Math.Abs(e.Y - downPoint.Y) <= AScale.Scale(5))
@@ -239,7 +248,7 @@ namespace GAlarm
         pressed.Pressed = false;
       int lowest = Math.Min(0, sub.DMovableRect.Bottom - sub.DGetNextMovableY);
       sub.MouseMoveTopLeft = new Point(0, Math.Max(lowest, Math.Min(0, scrollStart.Y + e.Y - downPoint.Y)));
-      Invalidate();
+      Repaint();
     }
 
     protected override void OnMouseUp(MouseEventArgs e)
@@ -260,7 +269,7 @@ namespace GAlarm
         ac.Pressed = false;
       }
       dragging = false;
-      Invalidate();
+      Repaint();
     }
     #endregion
 
