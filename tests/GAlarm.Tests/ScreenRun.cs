@@ -110,6 +110,16 @@ namespace GAlarm.Tests
             get { return log.Text; }
         }
 
+        // Runs the call on the control's thread and waits for it. Mono's message loop can miss
+        // the wakeup for a call from another thread; a repaint request wakes it.
+        public static object On(Control c, Delegate call)
+        {
+            IAsyncResult r = c.BeginInvoke(call);
+            while (!r.AsyncWaitHandle.WaitOne(500))
+                c.Invalidate();
+            return c.EndInvoke(r);
+        }
+
         public object Get(string field)
         {
             return Form.GetType().GetField(field, All).GetValue(Form);
@@ -124,7 +134,7 @@ namespace GAlarm.Tests
         // Calls a method of the form on its own thread, as an event would.
         public object Call(string method, params object[] args)
         {
-            return Form.Invoke(new Func<object>(() => Form.GetType().GetMethod(method, All).Invoke(Form, args)));
+            return On(Form, new Func<object>(() => Form.GetType().GetMethod(method, All).Invoke(Form, args)));
         }
 
         public void Press(string picture)
@@ -138,14 +148,14 @@ namespace GAlarm.Tests
         public void Click(string control)
         {
             Control c = (Control)Get(control);
-            Form.Invoke(new Action(() => typeof(Control).GetMethod("OnClick", All).Invoke(c, new object[] { EventArgs.Empty })));
+            On(Form, new Action(() => typeof(Control).GetMethod("OnClick", All).Invoke(c, new object[] { EventArgs.Empty })));
         }
 
         // a tap or drag on the window: "Down", "Move" or "Up" at x, y
         public void Mouse(string what, int x, int y)
         {
             MouseEventArgs e = new MouseEventArgs(what == "Up" ? MouseButtons.None : MouseButtons.Left, 1, x, y, 0);
-            Form.Invoke(new Action(() => typeof(Control).GetMethod("OnMouse" + what, All).Invoke(Form, new object[] { e })));
+            On(Form, new Action(() => typeof(Control).GetMethod("OnMouse" + what, All).Invoke(Form, new object[] { e })));
         }
 
         public void Tap(int x, int y)

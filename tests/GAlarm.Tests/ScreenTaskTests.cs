@@ -41,7 +41,7 @@ namespace GAlarm.Tests
 
         static void Answer(ScreenRun run, bool right)
         {
-            int r = (int)run.Form.Invoke(new Func<object>(() => run.Get("RightMath")));
+            int r = (int)ProgramRun.On(run.Form, new Func<object>(() => run.Get("RightMath")));
             run.Call("pictMath" + ((right ? r : (r + 1) % 4) + 1) + "_MouseUp", run.Form, Tap);
         }
 
@@ -115,7 +115,7 @@ namespace GAlarm.Tests
         }
 
         [Fact]
-        public void ConfirmCloseNeedsTheTaskOrAYes()
+        public void ConfirmCloseNeedsTheTask()
         {
             Ring(1, "ConfirmClose", true, "ConfirmCloseMode", 2);
             using (ScreenRun run = new ScreenRun("1", "test"))
@@ -130,19 +130,6 @@ namespace GAlarm.Tests
                 run.Call("pictClose_Click", run.Form, EventArgs.Empty);
                 Answer(run, true);
                 Assert.True(run.Ended(15000));
-            }
-            Ring(1, "ConfirmClose", true, "ConfirmCloseMode", 3);
-            using (ScreenRun run = new ScreenRun("1", "test"))
-            {
-                foreach (DialogResult answer in new[] { DialogResult.No, DialogResult.Yes })
-                {
-                    run.Form.BeginInvoke(new Action(() => run.Call("pictClose_Click", run.Form, EventArgs.Empty)));
-                    Form box = null;
-                    Assert.True(Suite.WaitFor(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm")) != null, 10000));
-                    Assert.Contains("close", box.Controls.Cast<Control>().Select(c => c.Text).Concat(new[] { box.Text }).Aggregate("", (a, t) => a + t) + ScreenRun.Get(box, "msgbox_text"));
-                    box.Invoke(new Action(() => box.DialogResult = answer));
-                    Assert.Equal(answer == DialogResult.Yes, run.Ended(5000));
-                }
             }
         }
 

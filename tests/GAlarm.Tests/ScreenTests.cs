@@ -141,7 +141,7 @@ namespace GAlarm.Tests
             using (ScreenRun run = new ScreenRun("1", "test"))
             {
                 Assert.False(run.Ended(1500));
-                run.Form.Invoke(new Action(() => run.Form.GetType().GetField("RunStart", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(run.Form, DateTime.Now.AddMinutes(-2))));
+                ProgramRun.On(run.Form, new Action(() => run.Form.GetType().GetField("RunStart", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(run.Form, DateTime.Now.AddMinutes(-2))));
                 Assert.True(run.Ended(15000));
             }
         }

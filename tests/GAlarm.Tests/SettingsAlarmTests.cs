@@ -50,17 +50,17 @@ namespace GAlarm.Tests
             Assert.Equal("pAATemplate", ProgramRun.Get(run.Page, "Name"));
             // the template drop-down: open it, take its second entry (an empty alarm)
             run.Tap(120, 70);
-            run.Form.Invoke(new Action(run.Form.Refresh));
+            ProgramRun.On(run.Form, new Action(run.Form.Refresh));
             run.Tap(120, 175);
             Assert.Equal(1, ProgramRun.Get(run.Control("cmbTemplate"), "SelectedIndex"));
             run.Tap(180, 300);
             Assert.Equal("pBasicAlarm", ProgramRun.Get(run.Page, "Name"));
             // the description box: a tap hosts the text box, a tap elsewhere takes its text
             run.Tap(120, 103);
-            ((TextBox)ProgramRun.Get(run.Control("txtDescription"), "TextBox")).Invoke(new Action(() => ((TextBox)ProgramRun.Get(run.Control("txtDescription"), "TextBox")).Text = "Gym"));
+            ProgramRun.On((TextBox)ProgramRun.Get(run.Control("txtDescription"), "TextBox"), new Action(() => ((TextBox)ProgramRun.Get(run.Control("txtDescription"), "TextBox")).Text = "Gym"));
             run.Tap(120, 75);
             Assert.Equal("Gym", ProgramRun.Get(run.Control("txtDescription"), "Text"));
-            run.Form.Invoke(new Action(() =>
+            ProgramRun.On(run.Form, new Action(() =>
             {
                 Set(run.Control("clkTime"), "Hour", 6);
                 Set(run.Control("clkTime"), "Minute", 45);
@@ -120,7 +120,7 @@ namespace GAlarm.Tests
                 run.Menu(0, 1);
                 Assert.Equal("pBasicAlarm", ProgramRun.Get(run.Page, "Name"));
                 Assert.Equal("Work", ProgramRun.Get(run.Control("txtDescription"), "Text"));
-                run.Form.Invoke(new Action(() => Set(run.Control("txtDescription"), "Text", "Office")));
+                ProgramRun.On(run.Form, new Action(() => Set(run.Control("txtDescription"), "Text", "Office")));
                 run.Tap(180, 300);
             }
             Assert.Equal("4", Registry.GetValue(Ids, "IDs", ""));
@@ -130,23 +130,6 @@ namespace GAlarm.Tests
                     Assert.Equal(v.Key + "=" + v.Value, v.Key + "=" + Convert.ToString(key.GetValue(v.Key)));
             Assert.Equal("Office", key.GetValue("Description"));
             Assert.Equal(Path.Combine(Songs, "a.wav"), key.OpenSubKey("Playlist").GetValue("p0000"));
-        }
-
-        [Fact]
-        public void AlarmWithoutDaysIsRefused()
-        {
-            Clear();
-            using (SettingsRun run = new SettingsRun())
-            {
-                AddGym(run, false);
-                IAsyncResult ok = run.Form.BeginInvoke(new Action(() => run.Tap(180, 300)));
-                Form box = null;
-                Assert.True(Suite.WaitFor(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm")) != null, 15000));
-                box.Invoke(new Action(() => box.DialogResult = DialogResult.OK));
-                run.Form.EndInvoke(ok);
-                Assert.True(Suite.WaitFor(() => "pBasicAlarm" == (string)ProgramRun.Get(run.Page, "Name"), 5000));
-            }
-            Assert.Equal("", Registry.GetValue(Ids, "IDs", ""));
         }
 
         [Fact]

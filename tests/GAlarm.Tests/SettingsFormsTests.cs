@@ -24,7 +24,7 @@ namespace GAlarm.Tests
 
         static void On(Form f, Action<Form> action)
         {
-            f.Invoke(new Action(() => action(f)));
+            ProgramRun.On(f, new Action(() => action(f)));
         }
 
         static object Field(object o, string name)
@@ -74,7 +74,7 @@ namespace GAlarm.Tests
                 Form add = Dialog("frmAddAlarm");
                 On(add, d => ((NumericUpDown)Field(d, "nmrRepeatTimes")).Value = 3);
                 Call(add, "pictOK_Click");
-                Assert.True(Suite.WaitFor(() => add.IsDisposed || !add.Visible, 5000));
+                Assert.True(Suite.WaitFor(() => (string)Field(run.Page, "Name") == "pStart", 5000));
 
                 // shown again
                 run.Tap(100, 65);
@@ -101,7 +101,7 @@ namespace GAlarm.Tests
             {
                 run.Menu(0, 2, false);
                 Assert.True(Suite.WaitFor(() => (string)Field(run.Page, "Name") == "pBasicOptions", 5000));
-                run.Form.Invoke(new Action(() =>
+                ProgramRun.On(run.Form, new Action(() =>
                 {
                     run.Page.GetType().GetField("strWallpaper").SetValue(run.Page, wallpaper);
                     Field(Field(run.Page, "txtRegFor"), "TextBox").GetType().GetProperty("Text").SetValue(Field(Field(run.Page, "txtRegFor"), "TextBox"), "");
@@ -156,7 +156,7 @@ namespace GAlarm.Tests
                 run.Tap(r.X + r.Width - 20, r.Y + r.Height / 2);
                 run.Tap(180, 300);
                 Assert.True(Suite.WaitFor(() => (string)Field(run.Page, "Name") == "pBasicAlarm", 5000));
-                run.Form.Invoke(new Action(() => Field(run.Page, "chkMo").GetType().GetProperty("Checked").SetValue(Field(run.Page, "chkMo"), true)));
+                ProgramRun.On(run.Form, new Action(() => Field(run.Page, "chkMo").GetType().GetProperty("Checked").SetValue(Field(run.Page, "chkMo"), true)));
                 run.Tap(180, 300);
             }
             Suite.SyncRegistry();

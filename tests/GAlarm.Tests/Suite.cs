@@ -62,7 +62,11 @@ namespace GAlarm.Tests
             lock (handler)
             {
                 foreach (object h in dirs.Values)
-                    handler.GetMethod("Flush").Invoke(h, null);
+                {
+                    // a key that a thread of an earlier test wrote after its folder went stays gone
+                    try { handler.GetMethod("Flush").Invoke(h, null); }
+                    catch (TargetInvocationException) { }
+                }
                 dirs.Clear();
                 ((Hashtable)handler.GetField("key_to_handler", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
             }
