@@ -114,6 +114,8 @@ namespace GAlarm.Tests
         // the wakeup for a call from another thread; a repaint request wakes it.
         public static object On(Control c, Delegate call)
         {
+            if (!c.InvokeRequired)
+                return call.DynamicInvoke();
             IAsyncResult r = c.BeginInvoke(call);
             while (!r.AsyncWaitHandle.WaitOne(500))
                 c.Invalidate();
