@@ -115,7 +115,7 @@ namespace GAlarm.Tests
         }
 
         [Fact]
-        public void ConfirmCloseNeedsTheTask()
+        public void ConfirmCloseNeedsTheTaskOrAYes()
         {
             Ring(1, "ConfirmClose", true, "ConfirmCloseMode", 2);
             using (ScreenRun run = new ScreenRun("1", "test"))
@@ -130,6 +130,20 @@ namespace GAlarm.Tests
                 run.Call("pictClose_Click", run.Form, EventArgs.Empty);
                 Answer(run, true);
                 Assert.True(run.Ended(15000));
+            }
+            Ring(1, "ConfirmClose", true, "ConfirmCloseMode", 3);
+            using (ScreenRun run = new ScreenRun("1", "test"))
+            {
+                Form box = null;
+                foreach (DialogResult answer in new[] { DialogResult.No, DialogResult.Yes })
+                {
+                    run.Form.BeginInvoke(new Action(() => run.Call("pictClose_Click", run.Form, EventArgs.Empty)));
+                    Form last = box;
+                    Assert.True(Suite.WaitFor(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f != last && f.Visible)) != null, 10000));
+                    Assert.Contains("close", box.Controls.Cast<Control>().Select(c => c.Text).Concat(new[] { box.Text }).Aggregate("", (a, t) => a + t) + ScreenRun.Get(box, "msgbox_text"));
+                    ProgramRun.On(box, new Action(() => box.DialogResult = answer));
+                    Assert.Equal(answer == DialogResult.Yes, run.Ended(5000));
+                }
             }
         }
 

@@ -133,6 +133,23 @@ namespace GAlarm.Tests
         }
 
         [Fact]
+        public void AlarmWithoutDaysIsRefused()
+        {
+            Clear();
+            using (SettingsRun run = new SettingsRun())
+            {
+                AddGym(run, false);
+                IAsyncResult ok = run.Form.BeginInvoke(new Action(() => run.Tap(180, 300)));
+                Form box = null;
+                Assert.True(Suite.WaitFor(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm")) != null, 15000));
+                ProgramRun.On(box, new Action(() => box.DialogResult = DialogResult.OK));
+                run.Form.EndInvoke(ok);
+                Assert.True(Suite.WaitFor(() => "pBasicAlarm" == (string)ProgramRun.Get(run.Page, "Name"), 5000));
+            }
+            Assert.Equal("", Registry.GetValue(Ids, "IDs", ""));
+        }
+
+        [Fact]
         public void DeleteRemovesTheAlarmAndTestRingsIt()
         {
             Clear();
