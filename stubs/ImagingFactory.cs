@@ -1,18 +1,18 @@
 // Stand-in for the device's imaging COM factory (CLSID 327ABDA8-...), which does not exist under
 // Mono: images are loaded and drawn with System.Drawing. IImage.Draw takes its destination as a
 // Win32 RECT (Width = right, Height = bottom) and draws on the hdc through Graphics.FromHdc. It
-// serves both the interfaces nested in Skin and the top-level ones.
+// serves the interfaces nested in Skin.
 using System;
 using System.Drawing;
 using System.IO;
 
 namespace GAlarm
 {
-    class ImagingFactory : Skin.IImagingFactory, IImagingFactory
+    class ImagingFactory : Skin.IImagingFactory
     {
         const uint S_OK = 0, E_NOTIMPL = 0x80004001, E_FAIL = 0x80004005;
 
-        class Image : Skin.IImage, IImage
+        class Image : Skin.IImage
         {
             Bitmap bmp;
 
@@ -51,25 +51,6 @@ namespace GAlarm
                 return E_NOTIMPL;
             }
 
-            public uint GetThumbnail(uint thumbWidth, uint thumbHeight, out IImage thumbImage)
-            {
-                thumbImage = null;
-                return E_NOTIMPL;
-            }
-        }
-
-        public uint CreateImageFromFile(string filename, out IImage image)
-        {
-            Skin.IImage i;
-            uint result = CreateImageFromFile(filename, out i);
-            image = (IImage)i;
-            return result;
-        }
-
-        public uint CreateImageFromBuffer(byte[] buffer, uint size, BufferDisposalFlag disposalFlag, out IImage image)
-        {
-            image = new Image(new MemoryStream(buffer, 0, (int)size));
-            return S_OK;
         }
 
         public uint CreateImageFromFile(string filename, out Skin.IImage image)

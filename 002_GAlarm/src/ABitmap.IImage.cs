@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using IImage = GAlarm.Skin.IImage;
 
 namespace GAlarm
 {

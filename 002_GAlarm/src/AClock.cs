@@ -120,6 +120,7 @@ namespace GAlarm
 			if (bRdo && RdoP != null) Gfx.DrawImage(RdoP, d.Right - AScale.Scale(40), d.Top + AScale.Scale(45));
 			else if (Rdo != null) Gfx.DrawImage(Rdo, d.Right - AScale.Scale(40), d.Top + AScale.Scale(45));
 			StringFormat LFormat = new StringFormat();
+			LFormat.FormatFlags = StringFormatFlags.NoWrap | StringFormatFlags.NoClip;
 			LFormat.LineAlignment = StringAlignment.Center;
 			LFormat.Alignment = StringAlignment.Far;
 			d = new Rectangle(DLeft + TopLeft.X + DWidth / 2 - AScale.Scale(59),

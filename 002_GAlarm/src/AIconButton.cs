@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using GAlarm;
+using IImage = GAlarm.Skin.IImage;
 
 namespace GAlarm
 {

@@ -3,6 +3,7 @@ using System;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
+using IImage = GAlarm.Skin.IImage;
 
 namespace GAlarm
 {

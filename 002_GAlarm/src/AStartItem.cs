@@ -10,6 +10,8 @@ namespace GAlarm
   {
     public static AStartItem Selected;
     public Alarm Alarm;
+    // the time and the days (or date) that AlarmWriter stored for the alarm
+    private string[] Lines;
 
     private static Font Big = new Font("Tahoma", 10, FontStyle.Bold);
     private static Font Small = new Font("Tahoma", 8, FontStyle.Regular);
@@ -20,6 +22,7 @@ namespace GAlarm
     public AStartItem(Alarm alarm)
     {
       Alarm = alarm;
+      Lines = new string[] { Functions.GetAlReg(alarm.ID, "PluginAlarmLine", ""), Functions.GetAlReg(alarm.ID, "PluginSecondLine", "") };
       Height = 50;
       if (ChkTrue == null)
       {
@@ -45,12 +48,11 @@ namespace GAlarm
       if (Selected == this)
         Gfx.FillRectangle(SelectedColor, r);
       Brush b = Alarm.Active ? ASkin.ForeColor : Inactive;
-      string[] lines = Functions.AlarmLines(Alarm);
       StringFormat right = new StringFormat();
       right.Alignment = StringAlignment.Far;
       Gfx.DrawString(Alarm.Description, Big, b, new Rectangle(r.X + AScale.Scale(7), r.Y + AScale.Scale(5), r.Width - AScale.Scale(90), AScale.Scale(20)));
-      Gfx.DrawString(lines[0], Big, b, new Rectangle(r.Right - AScale.Scale(83), r.Y + AScale.Scale(5), AScale.Scale(50), AScale.Scale(20)), right);
-      Gfx.DrawString(lines[1], Small, b, new Rectangle(r.X + AScale.Scale(7), r.Y + AScale.Scale(27), r.Width - AScale.Scale(40), AScale.Scale(18)));
+      Gfx.DrawString(Lines[0], Big, b, new Rectangle(r.Right - AScale.Scale(83), r.Y + AScale.Scale(5), AScale.Scale(50), AScale.Scale(20)), right);
+      Gfx.DrawString(Lines[1], Small, b, new Rectangle(r.X + AScale.Scale(7), r.Y + AScale.Scale(27), r.Width - AScale.Scale(40), AScale.Scale(18)));
       Bitmap chk = Alarm.Active ? ChkTrue : ChkFalse;
       if (chk != null)
         Gfx.DrawImage(chk, r.Right - AScale.Scale(27), r.Y + AScale.Scale(15));

@@ -6,6 +6,9 @@ using Microsoft.Win32;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using System.Reflection;
+using IImage = GAlarm.Skin.IImage;
+using IImagingFactory = GAlarm.Skin.IImagingFactory;
+using BufferDisposalFlag = GAlarm.Skin.BufferDisposalFlag;
 
 namespace GAlarm {
     public class ASkin {

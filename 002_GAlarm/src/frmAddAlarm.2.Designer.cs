@@ -2719,6 +2719,7 @@ namespace GAlarm
             this.AutoScroll = true;
             this.BackColor = System.Drawing.Color.Black;
             this.ClientSize = new System.Drawing.Size(240, 294);
+            this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Controls.Add(this.pnlButtons);
             this.Controls.Add(this.tabPages);
             this.MinimizeBox = false;

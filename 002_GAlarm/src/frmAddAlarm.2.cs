@@ -126,15 +126,14 @@ namespace GAlarm
             oldAlarm.DecreaseSnooze = (int)nmrSnoozeDecrease.Value;
             oldAlarm.MazesNumber = (int)nmrMazesNumber.Value;
 
-            // stored with the other alarms, in the registry
-            return AlarmWriter.AddAlarm(oldAlarm, NewAlarm ? -1 : AlarmID, false);
-
             //Add New Alarm to ArrayList
             if (oldAlarm.AlarmType != 1 || oldAlarm.DeleteAfterExecution == false || oldAlarm.OneTime > Functions.Now())
                 al.Add(oldAlarm);
 
             ///<summary> Save last alarm into "LastAlarm.xml" </summary>
             SaveLastAlarm(oldAlarm);
+            // stored with the other alarms, in the registry
+            return AlarmWriter.AddAlarm(oldAlarm, NewAlarm ? -1 : AlarmID, false);
             //Write array in XML
             try
             {

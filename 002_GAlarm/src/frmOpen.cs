@@ -141,7 +141,7 @@ namespace GAlarm
 			{
 				if(t.Nodes.Count < 1)
 				{
-					string[] Dirs = Directory.GetDirectories(t.FullPath);
+					string[] Dirs = Functions.DevicePaths(t.FullPath, Directory.GetDirectories(t.FullPath));
 					foreach(string Dir in Dirs)
 					{
 						t.Nodes.Add(Dir.Replace(t.FullPath + "\\", ""));
@@ -152,7 +152,7 @@ namespace GAlarm
 					System.Windows.Forms.TreeNode tn = t.Nodes[i];
 					if(tn.Nodes.Count < 1)
 					{
-						string[] Dirs = Directory.GetDirectories(tn.FullPath);
+						string[] Dirs = Functions.DevicePaths(tn.FullPath, Directory.GetDirectories(tn.FullPath));
 						foreach(string Dir in Dirs)
 						{
 							tn.Nodes.Add(Dir.Replace(tn.FullPath + "\\", ""));
@@ -170,7 +170,7 @@ namespace GAlarm
 			lstFiles.Items.Clear();
 			try
 			{
-				string[] Files = Directory.GetFiles(p);
+				string[] Files = Functions.DevicePaths(p, Directory.GetFiles(p));
 				foreach(string File in Files)
 				{
 					// The extension is taken from the last '.', so "\\Music\\Song.MP3" gives
@@ -219,7 +219,7 @@ namespace GAlarm
 
 			try
 			{
-				string[] Dirs = Directory.GetDirectories(path);
+				string[] Dirs = Functions.DevicePaths(path, Directory.GetDirectories(path));
 				foreach(string Dir in Dirs)
 				{
 					trvDir.Nodes.Add(Dir);
@@ -495,6 +495,7 @@ namespace GAlarm
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			this.AutoScroll = true;
 			this.ClientSize = new System.Drawing.Size(240, 268);
+			this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
 			this.Controls.Add(this.splitter1);
 			this.Controls.Add(this.trvDir);
 			this.Controls.Add(this.lstFiles);

@@ -1667,6 +1667,7 @@ namespace GAlarm
 			this.AutoScroll = true;
 			this.BackColor = System.Drawing.Color.FromArgb(41, 48, 41);
 			this.ClientSize = new System.Drawing.Size(240, 294);
+			this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
 			this.Controls.Add(this.pictRight);
 			this.Controls.Add(this.pictOK);
 			this.Controls.Add(this.pictCancel);

@@ -782,6 +782,7 @@ namespace GAlarm
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(41)))), ((int)(((byte)(48)))), ((int)(((byte)(41)))));
             this.ClientSize = new System.Drawing.Size(240, 294);
+            this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Controls.Add(this.pictCancel);
             this.Controls.Add(this.pictOK);
             this.Controls.Add(this.lblIn);

@@ -19,6 +19,8 @@ namespace GAlarm
     public bool IsAlarmEditing;
     public Alarm alAddAlarm = new Alarm();
     public ArrayList PlaylistSongs = new ArrayList();
+    // the program picked through Program, kept apart from alAddAlarm, which a template replaces
+    private string ChosenProgram;
     public bool IsClosing;
     public ADropDown OpenDropDown;
 
@@ -344,6 +346,7 @@ namespace GAlarm
     public void btnAddAdd_MouseUp(object sender, MouseEventArgs e, bool Movable)
     {
       IsAlarmEditing = false;
+      ChosenProgram = null;
       ShowNew("pAATemplate");
     }
 
@@ -369,8 +372,7 @@ namespace GAlarm
       }
       IsAlarmEditing = false;
       ShowNew("pBasicAlarm");
-      alAddAlarm.Program = true;
-      alAddAlarm.ProgramPath = Files[0];
+      ChosenProgram = Files[0];
     }
 
     public void btnEditEdit_MouseUp(object sender, MouseEventArgs e, bool Movable)
@@ -378,6 +380,7 @@ namespace GAlarm
       if (SelectedAlarm() == null)
         return;
       IsAlarmEditing = true;
+      ChosenProgram = null;
       alAddAlarm = Functions.GetAlarm(SelectedAlarm().ID);
       ShowNew("pBasicAlarm");
     }
@@ -386,7 +389,7 @@ namespace GAlarm
     public void btnEditPlay_MouseUp(object sender, MouseEventArgs e, bool Movable)
     {
       if (SelectedAlarm() != null)
-        Process.Start(Functions.StartupPath + @"\GAlarmScreen.exe", SelectedAlarm().ID + " test");
+        Process.Start(System.IO.Path.Combine(Functions.StartupPath, "GAlarmScreen.exe"), SelectedAlarm().ID + " test");
     }
 
     public void btnEditDel_MouseUp(object sender, MouseEventArgs e, bool Movable)
@@ -520,6 +523,11 @@ namespace GAlarm
         al.Maths = true;
       al.ForceVolume = page.chkVolume.Checked;
       al.Volume = page.nmrVolume.Value;
+      if (ChosenProgram != null)
+      {
+        al.Program = true;
+        al.ProgramPath = ChosenProgram;
+      }
       AlarmWriter.AddAlarm(al, IsAlarmEditing ? al.ID : -1, false);
       return true;
     }

@@ -524,7 +524,7 @@ namespace GAlarm
 
             try
             {
-                string[] dirs = System.IO.Directory.GetDirectories(CurDir);
+                string[] dirs = Functions.DevicePaths(CurDir, System.IO.Directory.GetDirectories(CurDir));
                 dirs = pFilebrowser.SortArray(dirs);
                 foreach (string dir in dirs)
                 {
@@ -540,7 +540,7 @@ namespace GAlarm
                 }
                 if (this.DirOnly == false)
                 {
-                    string[] files = System.IO.Directory.GetFiles(CurDir);
+                    string[] files = Functions.DevicePaths(CurDir, System.IO.Directory.GetFiles(CurDir));
                     files = pFilebrowser.SortArray(files);
                     foreach (string file in files)
                     {

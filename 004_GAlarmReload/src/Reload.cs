@@ -101,7 +101,7 @@ namespace GAlarmReload
                 
                 for (int i=0; i < Ids.Length;i++)
                 {
-                    if (Ids[i] == null || Ids[i].Length == 0) continue;
+                    if (Ids[i] != null && Ids[i].Length > 0)
                     {
                         tempid = Convert.ToInt64(Ids[i]);
                         ALActive = GetAlReg(tempid, "Active", ALActive);
@@ -119,6 +119,7 @@ namespace GAlarmReload
                         execDate = new StringBuilder();
 
                     }
+                    else continue;
                     if((ALType == 0 || ALType == 2) && ALStartTime != "" && ALDays != "")
 					{
 						if(ALActive == true)
@@ -231,7 +232,7 @@ namespace GAlarmReload
                                     execDate.Append(daydate.Day.ToString("00"));
                                     htmldate = new DateTime(ACTTime.Year,ACTTime.Month,ACTTime.Day,Convert.ToInt32(time[0]),Convert.ToInt32(time[1]),Convert.ToInt32(time[2]));
                                     DateTime savedate = daydate.Subtract(new TimeSpan(0,0,15));
-                                    if (!AlarmAdded && daydate > ACTTime && execDate.ToString() != ALLastExec)
+                                    if (!AlarmAdded && daydate >= ACTTime && execDate.ToString() != ALLastExec)
                                     {
                                         AlarmTimes.Add(htmldate);
                                         AlarmIDs.Add(tempid);

@@ -16,12 +16,15 @@ namespace GAlarm.Tests
         {
             Suite.Clear();
             Suite.StoreAlarm(3, 0, "23:59:00", "MoTuWeThFrSaSu", System.DateTime.Now, false);
+            Suite.Set(3, "PluginAlarmLine", "23:59", "PluginSecondLine", "every day");
             Suite.Run("GAlarmReload.exe", "");
             Assert.Contains(Suite.Notifications(), n => n[3].EndsWith("GAlarmScreen.exe") && n[4] == "3");
 
-            // Cancel changes nothing
+            // the popup shows the alarm's stored lines at the top-left corner; Cancel changes nothing
             using (ProgramRun run = new ProgramRun(Popup, "PopupForm", "3"))
             {
+                Assert.Equal(System.Drawing.Point.Empty, ProgramRun.On(run.Form, new System.Func<object>(() => run.Form.Location)));
+                Assert.Contains("every day", run.Form.Controls.Cast<System.Windows.Forms.Control>().Select(c => c.Text));
                 run.Click("pictActive");
                 run.Click("pictCancel");
                 Assert.True(run.Ended(5000));

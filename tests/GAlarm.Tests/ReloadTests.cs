@@ -44,18 +44,22 @@ namespace GAlarm.Tests
             Assert.NotNull(Registry.CurrentUser.OpenSubKey(Suite.Key + "\\0"));
         }
 
+        // the following days: not the day of the last execution; an alarm at midnight itself
         [Fact]
-        public void ReloadSkipsTheDayOfLastExecution()
+        public void ReloadFindsTheNextDayOfWeeklyAlarms()
         {
             Suite.Clear();
             DateTime tomorrow = DateTime.Now.Date.AddDays(1);
             Suite.StoreAlarm(3, 0, "00:01:00", "MoTuWeThFrSaSu", DateTime.Now, false);
             Registry.SetValue("HKEY_CURRENT_USER\\" + Suite.Key + "\\3", "LastExecution", tomorrow.ToString("yyyyMMdd"));
+            Suite.StoreAlarm(4, 0, "00:00:00", Day(tomorrow), DateTime.Now, false);
+            Suite.Set(4, "LastExecution", "");
 
             Suite.Run("GAlarmReload.exe", "");
 
             var screen = Suite.Notifications().Where(n => n[3].EndsWith("GAlarmScreen.exe")).ToArray();
-            Assert.Equal(tomorrow.AddDays(1).AddMinutes(1), Time(screen.Single()));
+            Assert.Equal(tomorrow.AddDays(1).AddMinutes(1), Time(screen.Single(n => n[4] == "3")));
+            Assert.Equal(tomorrow, Time(screen.Single(n => n[4] == "4")));
         }
 
         [Fact]

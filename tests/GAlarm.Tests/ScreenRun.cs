@@ -1,5 +1,7 @@
 using System;
+using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Text;
@@ -37,8 +39,17 @@ namespace GAlarm.Tests
     {
         public static readonly Assembly Program = Assembly.LoadFrom(Path.Combine(Suite.Bin, "GAlarm.exe"));
 
-        public SettingsRun() : base(Program, "frmStart")
+        public SettingsRun() : base(Program, "frmStart", Fresh())
         {
+        }
+
+        // As a new process would start: no folder chosen before, no file browser made yet.
+        static string[] Fresh()
+        {
+            Program.GetType("GAlarm.Variables").GetField("LastFolder").SetValue(null, "\\");
+            Program.GetType("GAlarm.Filebrowser").GetField("fb", All).SetValue(null, null);
+            Program.GetType("GAlarm.frmStart").GetField("frmM").SetValue(null, null);
+            return new string[0];
         }
 
         public static object Static(string type, string field)
@@ -58,6 +69,32 @@ namespace GAlarm.Tests
         public object Control(string name)
         {
             return Get(Page, name);
+        }
+
+        // Taps the file browser's entry by its name, first dragging the list up until it shows.
+        public void TapEntry(string text)
+        {
+            object sub = null, entry = null;
+            Assert.True(Suite.WaitFor(() =>
+            {
+                sub = Get(Page, "CurrentSubpage");
+                entry = ((Array)Get(Get(sub, "Movable"), "List")).Cast<object>().FirstOrDefault(o => o != null && (string)Get(o, "Text") == text);
+                return entry != null;
+            }, 10000), text);
+            Rectangle view = (Rectangle)Get(sub, "DMovableRect");
+            for (int i = 0; i < 50; i++)
+            {
+                Rectangle r = (Rectangle)entry.GetType().GetMethod("SRectangle").Invoke(entry, new object[] { Get(sub, "MouseMoveTopLeft") });
+                if (view.Contains(r))
+                {
+                    Tap(r.X + 80, r.Y + r.Height / 2);
+                    return;
+                }
+                Mouse("Down", 120, view.Bottom - 10);
+                Mouse("Move", 120, view.Bottom - 110);
+                Mouse("Up", 120, view.Bottom - 110);
+            }
+            Assert.Fail(text + " not shown");
         }
 
         // Opens the menu and taps the button in that column and row; a button that opens a

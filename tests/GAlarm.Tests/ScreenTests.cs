@@ -34,7 +34,7 @@ namespace GAlarm.Tests
             Ring(1, "Playlist", a + "|" + b, "Random", false, "FadeIn", true, "FadeInDuration", 2, "Vibrate", true, "VibrateDelay", 1);
             using (ScreenRun run = new ScreenRun("1", "test"))
             {
-                Assert.NotNull(run.Form);
+                Assert.Equal(System.Drawing.Point.Empty, ProgramRun.On(run.Form, new Func<object>(() => run.Form.Location)));
                 Assert.True(Suite.WaitFor(() => run.Log.Contains("play " + b) && run.Log.Contains("volume 100") && run.Log.Contains("vibration on"), 15000), run.Log);
                 Assert.True(run.Log.IndexOf("play " + a) < run.Log.IndexOf("play " + b));
                 Assert.True(run.Log.IndexOf("volume 50") < run.Log.IndexOf("volume 100"));

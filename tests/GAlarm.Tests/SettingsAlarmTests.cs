@@ -32,14 +32,21 @@ namespace GAlarm.Tests
 
         static readonly string Songs = Path.Combine(Path.GetTempPath(), "galarm-playlist");
 
-        // no alarm stored; the file browser starts in the Songs folder
-        static void Clear()
+        // no alarm stored, two songs in the Songs folder
+        public static void Clear()
         {
             Suite.Clear();
             Directory.CreateDirectory(Songs);
             foreach (string f in new[] { "a.wav", "b.wav" })
                 File.Copy(Suite.Wav("gym", 1), Path.Combine(Songs, f), true);
-            Registry.SetValue(Ids, "LastFolder", Songs);
+        }
+
+        // the folders of the path, from the file browser's first folder
+        internal static void Browse(SettingsRun run, string path)
+        {
+            Assert.True(Suite.WaitFor(() => (string)ProgramRun.Get(run.Page, "Name") == "pFilebrowser" && ProgramRun.Get(run.Page, "CurrentDir") as string == "\\", 5000));
+            foreach (string folder in path.Split('/').Where(f => f.Length > 0))
+                run.TapEntry(folder);
         }
 
         // Adds "Gym" at 6:45 (Mo We Fr if days) with the two songs of the Songs folder, snooze 7
@@ -69,16 +76,32 @@ namespace GAlarm.Tests
                 Set(run.Control("nmrSnooze"), "Value", 7);
                 Set(run.Control("chkTasks"), "Checked", true);
             }));
-            // the playlist through the file browser: select all, OK
+            // the clock shows hour and minute each on one line
+            ProgramRun.On(run.Form, new Action(run.Form.Refresh));
+            Assert.InRange(TextHeight(run, run.Control("clkTime")), 10, 50);
+            // the playlist through the file browser, from its first folder
             run.Call("btnOpenPlaylist_MouseUp", null, null, false);
-            Assert.True(Suite.WaitFor(() => ProgramRun.Get(run.Page, "CurrentDir") as string == Songs, 5000));
-            Suite.WaitFor(() => (int)ProgramRun.Get(ProgramRun.Get(run.Page.GetType().GetMethod("get_CurrentSubpage").Invoke(run.Page, null), "Movable"), "Count") >= 2, 5000);
-            // select all (the browser keeps what was chosen before: then it is select none)
-            run.Tap(220, 20);
-            if (((ICollection)ProgramRun.Get(run.Page, "Checked")).Count != 2)
-                run.Tap(220, 20);
+            Browse(run, Songs);
+            run.TapEntry("a.wav");
+            run.TapEntry("b.wav");
             run.Tap(180, 300);
             Assert.Equal(2, ((ArrayList)run.Get("PlaylistSongs")).Count);
+        }
+
+        // the height that the dark text takes in the clock's minute box, on the screen
+        static int TextHeight(SettingsRun run, object clock)
+        {
+            System.Drawing.Bitmap screen = (System.Drawing.Bitmap)ProgramRun.On(run.Form, new Func<object>(() => ((System.Drawing.Bitmap)run.Get("buffer")).Clone()));
+            System.Drawing.Rectangle r = (System.Drawing.Rectangle)clock.GetType().GetMethod("SRectangle").Invoke(clock, new object[] { ProgramRun.Get(ProgramRun.Get(run.Page, "CurrentSubpage"), "MouseMoveTopLeft") });
+            int top = int.MaxValue, bottom = -1;
+            for (int y = r.Top + r.Height / 2 - 44; y < r.Top + r.Height / 2 + 36; y++)
+                for (int x = r.Left + r.Width / 2 + 9; x < r.Left + r.Width / 2 + 58; x++)
+                    if (screen.GetPixel(x, y).GetBrightness() < 0.3)
+                    {
+                        top = Math.Min(top, y);
+                        bottom = y;
+                    }
+            return bottom - top + 1;
         }
 
         [Fact]
@@ -156,15 +179,19 @@ namespace GAlarm.Tests
             Suite.StoreAlarm(5, 0, "23:59:00", "MoTuWeThFrSaSu", DateTime.Now, false);
             Suite.StoreAlarm(6, 0, "23:58:00", "MoTuWeThFrSaSu", DateTime.Now, false);
             Suite.Set(5, "Description", "A");
-            Suite.Set(6, "Description", "B");
+            string song = Suite.Wav("test", 30);
+            Suite.Set(6, "Description", "B", "Playlist", song, "ForceVolume", false, "Vibrate", false);
             Suite.Run("GAlarmReload.exe", "");
             using (SettingsRun run = new SettingsRun())
             {
                 SelectRow(run, 1);
                 run.Menu(1, 1);
-                Assert.True(Suite.WaitFor(() => Screens().Length > 0, 15000));
-                foreach (string pid in Screens())
-                    System.Diagnostics.Process.GetProcessById(Convert.ToInt32(pid)).Kill();
+                // the alarm screen, started by Test, rings alarm 6's song
+                Assert.True(Suite.WaitFor(() => run.Log.Contains("mfp: play " + song), 30000), run.Log);
+                int[] screens = Screens();
+                Assert.Single(screens);
+                Assert.EndsWith("GAlarmScreen.exe 6 test ", File.ReadAllText("/proc/" + screens[0] + "/cmdline").Replace('\0', ' '));
+                System.Diagnostics.Process.GetProcessById(screens[0]).Kill();
 
                 SelectRow(run, 0);
                 run.Menu(2, 1);
@@ -177,14 +204,15 @@ namespace GAlarm.Tests
             Assert.Contains(Suite.Notifications(), n => n[3].EndsWith("GAlarmScreen.exe") && n[4] == "6");
         }
 
-        // the processes ringing alarm 6 in test mode
-        static string[] Screens()
+        // the alarm screens that this process started
+        static int[] Screens()
         {
+            string parent = "PPid:\t" + System.Diagnostics.Process.GetCurrentProcess().Id;
             return Directory.GetDirectories("/proc").Select(d => Path.GetFileName(d)).Where(p => p.All(char.IsDigit)).Where(p =>
             {
-                try { string c = File.ReadAllText("/proc/" + p + "/cmdline").Replace('\0', ' '); return c.Contains("GAlarmScreen.exe") && c.Contains("6 test"); }
+                try { return File.ReadAllLines("/proc/" + p + "/status").Contains(parent) && File.ReadAllText("/proc/" + p + "/cmdline").Contains("GAlarmScreen.exe"); }
                 catch { return false; }
-            }).ToArray();
+            }).Select(int.Parse).ToArray();
         }
     }
 }

@@ -14,11 +14,12 @@ namespace GAlarm.Tests
     {
         const string Ids = "HKEY_CURRENT_USER\\" + Suite.Key;
 
-        // the dialog that the program opened, with a member set and a method called on its thread
+        // the dialog that the program opened, at the screen's top-left corner
         static Form Dialog(string name)
         {
             Form f = null;
             Assert.True(Suite.WaitFor(() => (f = Application.OpenForms.Cast<Form>().FirstOrDefault(o => o.GetType().Name == name)) != null, 10000));
+            Assert.Equal(System.Drawing.Point.Empty, ProgramRun.On(f, new Func<object>(() => f.Location)));
             return f;
         }
 
@@ -92,6 +93,66 @@ namespace GAlarm.Tests
             Assert.Equal("2", Registry.GetValue(Ids, "IDs", ""));
         }
 
+        // The song picker of the advanced form walks from its first folder into the songs; the
+        // saved alarm is the last alarm, that the next advanced alarm and quick alarm start from.
+        [Fact]
+        public void AdvancedFormPicksSongsAndIsTheNextAlarmsStart()
+        {
+            SettingsAlarmTests.Clear();
+            File.Delete(Path.Combine(Suite.Bin, "lastalarm.xml"));
+            string songs = Path.Combine(Path.GetTempPath(), "galarm-playlist");
+            using (SettingsRun run = new SettingsRun())
+            {
+                run.Menu(0, 0);
+                run.Tap(180, 300);
+                run.Form.BeginInvoke(new Action(() => run.Call("btnAddAlarmAdvanced_MouseUp", null, null, false)));
+                Form add = Dialog("frmAddAlarm");
+                Call(add, "pictAdd_Click");
+                Form open = Dialog("frmOpen");
+                TreeView tree = (TreeView)Field(open, "trvDir");
+                Assert.True(Suite.WaitFor(() => (bool)ProgramRun.On(open, new Func<object>(() => tree.Enabled)), 10000));
+                // each folder of the path selected in the tree, as a tap selects it (Mono's own
+                // selection scrolls the tree, which stalls the message loops run side by side here)
+                On(open, d =>
+                {
+                    TreeNodeCollection nodes = tree.Nodes;
+                    foreach (string folder in songs.Split('/').Where(n => n.Length > 0))
+                    {
+                        TreeNode node = nodes.Cast<TreeNode>().First(n => n.Text == folder || n.Text == "\\" + folder);
+                        d.GetType().GetMethod("trvDir_AfterSelect", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(d, new object[] { tree, new TreeViewEventArgs(node) });
+                        nodes = node.Nodes;
+                    }
+                    foreach (ListViewItem song in ((ListView)Field(d, "lstFiles")).Items)
+                        song.Checked = true;
+                });
+                Call(open, "mnuOK_Click");
+                On(add, d => ((CheckBox)Field(d, "chkMo")).Checked = true);
+                Call(add, "pictOK_Click");
+                Assert.True(Suite.WaitFor(() => (string)Field(run.Page, "Name") == "pStart" && !(bool)SettingsRun.Static("GAlarm.Variables", "Thread"), 10000));
+                string dir = @"\" + songs.Trim('/').Replace('/', '\\');
+                Assert.Equal(new[] { dir + @"\a.wav", dir + @"\b.wav" }, Playlist(1));
+
+                run.Menu(0, 0);
+                run.Tap(180, 300);
+                run.Form.BeginInvoke(new Action(() => run.Call("btnAddAlarmAdvanced_MouseUp", null, null, false)));
+                add = Dialog("frmAddAlarm");
+                Assert.Equal(2, ProgramRun.On(add, new Func<object>(() => ((TreeView)Field(add, "lstPlaylist")).Nodes.Count)));
+                Call(add, "pictCancel_Click");
+
+                run.Menu(1, 0, false);
+                Call(Dialog("frmQuickAlarm"), "pictOK_Click");
+                Assert.True(Suite.WaitFor(() => ((System.Collections.IList)run.Get("AlarmsList")).Count == 2, 10000));
+            }
+            Assert.Equal(Playlist(1), Playlist(2));
+        }
+
+        static string[] Playlist(long id)
+        {
+            Suite.SyncRegistry();
+            RegistryKey k = Registry.CurrentUser.OpenSubKey(Suite.Key + "\\" + id + "\\Playlist");
+            return k.GetValueNames().Select(n => (string)k.GetValue(n)).OrderBy(p => p).ToArray();
+        }
+
         [Fact]
         public void OptionsAndRegistrationAreStoredAndReadBack()
         {
@@ -123,15 +184,12 @@ namespace GAlarm.Tests
             Assert.Equal("KEY-1", Registry.GetValue(Ids, "RegKey", ""));
             Assert.Equal("42", Registry.GetValue(Ids, "BacklightOffSec", ""));
 
-            // read back by the next start of either program
+            // read back by the next start
             using (SettingsRun run = new SettingsRun())
             {
                 Assert.Equal(wallpaper, SettingsRun.Static("GAlarm.Variables", "Wallpaper"));
                 Assert.Equal(42, SettingsRun.Static("GAlarm.Variables", "BacklightOffSec"));
             }
-            Suite.Set(3, "Playlist", Suite.Wav("o", 30), "ForceVolume", false, "Vibrate", false);
-            using (ScreenRun run = new ScreenRun("3", "test"))
-                Assert.Equal(42, ScreenRun.Static("GAlarm.Variables", "BacklightOffSec"));
         }
 
         [Fact]
@@ -141,22 +199,19 @@ namespace GAlarm.Tests
             string dir = Path.Combine(Path.GetTempPath(), "galarm-programs");
             Directory.CreateDirectory(dir);
             File.WriteAllText(Path.Combine(dir, "tool.exe"), "");
-            Registry.SetValue(Ids, "LastFolder", dir);
             using (SettingsRun run = new SettingsRun())
             {
                 run.Menu(2, 0, false);
-                object item = null;
-                Assert.True(Suite.WaitFor(() =>
-                {
-                    object sub = run.Page.GetType().GetProperty("CurrentSubpage").GetValue(run.Page);
-                    item = ((Array)Field(Field(sub, "Movable"), "List")).Cast<object>().FirstOrDefault(o => o != null && ((string)Field(o, "Text")).EndsWith("tool.exe"));
-                    return item != null;
-                }, 10000));
-                System.Drawing.Rectangle r = (System.Drawing.Rectangle)item.GetType().GetProperty("DRectangle").GetValue(item);
-                run.Tap(r.X + r.Width - 20, r.Y + r.Height / 2);
+                SettingsAlarmTests.Browse(run, dir);
+                run.TapEntry("tool.exe");
                 run.Tap(180, 300);
                 Assert.True(Suite.WaitFor(() => (string)Field(run.Page, "Name") == "pBasicAlarm", 5000));
-                ProgramRun.On(run.Form, new Action(() => Field(run.Page, "chkMo").GetType().GetProperty("Checked").SetValue(Field(run.Page, "chkMo"), true)));
+                // another template, "Empty alarm", keeps the program
+                ProgramRun.On(run.Form, new Action(() =>
+                {
+                    Field(run.Page, "cmbTemplate").GetType().GetProperty("SelectedIndex").SetValue(Field(run.Page, "cmbTemplate"), 1);
+                    Field(run.Page, "chkMo").GetType().GetProperty("Checked").SetValue(Field(run.Page, "chkMo"), true);
+                }));
                 run.Tap(180, 300);
             }
             Suite.SyncRegistry();

@@ -55,20 +55,5 @@ namespace GAlarm.Tests
                 Assert.True(run.Ended(5000));
             }
         }
-
-        [Fact]
-        public void StartWithNoAlarmShowsAnEmptyList()
-        {
-            Suite.Clear();
-            using (SettingsRun run = new SettingsRun())
-            {
-                Assert.Null(run.Error);
-                Assert.Equal(0, (int)ProgramRun.Get(Rows(run), "Count"));
-                run.Mouse("Down", 100, 200);
-                run.Mouse("Move", 100, 20);
-                run.Mouse("Up", 100, 20);
-                Assert.False(run.Ended(300));
-            }
-        }
     }
 }

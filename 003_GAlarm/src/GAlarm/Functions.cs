@@ -312,23 +312,6 @@ namespace GAlarm
       }
     }
 
-    // The alarm's time (StartTime, or OneTime for a once-only alarm) and its days, "every N
-    // weeks" line or date, as the lists and popups show them.
-    public static string[] AlarmLines(Alarm al)
-    {
-      DateTime time = al.OneTime;
-      string second = al.OneTime.ToShortDateString();
-      if (al.AlarmType != (int)Variables.AlarmType.Once)
-      {
-        string[] t = al.StartTime.Split(':');
-        time = DateTime.Today.Add(new TimeSpan(Convert.ToInt32(t[0]), Convert.ToInt32(t[1]), Convert.ToInt32(t[2])));
-        second = LocalizeWeekdays(al.Weekdays);
-      }
-      if (al.AlarmType == (int)Variables.AlarmType.OnceEvery)
-        second = (Variables.Languages[85] ?? "").Replace("|EVERY|", Convert.ToString(al.Every)).Replace("|WEEKDAY|", al.OneTime.ToString("dddd"));
-      return new string[] { time.ToString(Variables.TimeFormat), second };
-    }
-
     public static void DisplayTrack(string file)
     {
       Variables.CurrentSong = Path.GetFileNameWithoutExtension(file);
@@ -577,6 +560,12 @@ namespace GAlarm
       using (Graphics g = Graphics.FromImage(b))
         g.FillRectangle(new SolidBrush(shade), 0, 0, b.Width, b.Height);
       return b;
+    }
+
+    // A folder's entries named as the device names them, "<dir>\<name>"; Mono gives "\/etc" and "\tmp/x".
+    public static string[] DevicePaths(string dir, string[] entries)
+    {
+      return Array.ConvertAll(entries, e => dir.TrimEnd('\\') + "\\" + Path.GetFileName(e));
     }
 
     public static string ToByteString(long bytes)

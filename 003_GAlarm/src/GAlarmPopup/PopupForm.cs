@@ -28,11 +28,11 @@ namespace GAlarm
       BackColor = Variables.BGColor;
       ForeColor = Variables.FGColor;
       ClientSize = new Size(Functions.ScX(240), Functions.ScY(200));
+      StartPosition = FormStartPosition.Manual;
 
-      string[] lines = Functions.AlarmLines(nAlarm);
       AddLabel(nAlarm.Description, 10, 9);
-      AddLabel(lines[0], 40, 20);
-      AddLabel(lines[1], 80, 9);
+      AddLabel(Functions.GetAlReg(id, "PluginAlarmLine", ""), 40, 20);
+      AddLabel(Functions.GetAlReg(id, "PluginSecondLine", ""), 80, 9);
       AddLabel("Active", 115, 9).Left = Functions.ScX(40);
 
       Skin.LoadImage(ref Skin.SChkBox, Functions.ScX(24), Functions.ScY(24), 100);

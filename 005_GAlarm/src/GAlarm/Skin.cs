@@ -7,7 +7,7 @@ using System.Reflection;
 
 namespace GAlarm
 {
-	internal partial class Skin
+	public partial class Skin
 	{
 		public static double RatioX = 1;
 		public static double RatioY = 1;
@@ -487,7 +487,6 @@ namespace GAlarm
                     return null;
                 }
             }
-            Type comType = Type.GetTypeFromCLSID(new Guid("327ABDA8-072B-11D3-9D7B-0000F81EF32E"));
             IImagingFactory my_IImagingFactory = new ImagingFactory();
             IImage My_image;
             my_IImagingFactory.CreateImageFromFile(fn, out My_image);
@@ -508,7 +507,6 @@ namespace GAlarm
 					g.Clear(Variables.BGColor);
 				}
 			}
-			Type comType = Type.GetTypeFromCLSID(new Guid("327ABDA8-072B-11D3-9D7B-0000F81EF32E"));
 			IImagingFactory my_IImagingFactory =new ImagingFactory();
 			IImage My_image;
 			my_IImagingFactory.CreateImageFromFile(File, out My_image);
@@ -530,7 +528,6 @@ namespace GAlarm
 				}
 			}
 			string path = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
-			Type comType = Type.GetTypeFromCLSID(new Guid("327ABDA8-072B-11D3-9D7B-0000F81EF32E"));
 			IImagingFactory my_IImagingFactory = new ImagingFactory();
 			System.IO.MemoryStream ms = new System.IO.MemoryStream();
 			System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(Resource).CopyTo(ms);

@@ -590,6 +590,7 @@ namespace GAlarm
             this.AutoScroll = true;
             this.BackColor = System.Drawing.Color.Black;
             this.ClientSize = new System.Drawing.Size(240, 320);
+            this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Controls.Add(this.pnlAlBackground);
             this.Controls.Add(this.pnlMath);
             this.Location = new System.Drawing.Point(0, 0);
@@ -2282,7 +2283,7 @@ namespace GAlarm
                 int t = Environment.TickCount;
 
                 #region "Sensor"
-                if (Variables.GSensor && mySensor != null)
+                if (Variables.GSensor)
                 {
                     if (mySensor == null)
                     {
