@@ -1,6 +1,7 @@
 // Stand-in for the third-party FlightMode class that switches the phone's radio. There is no
 // radio here: the radio counts as off (flight mode) while flightmode.txt lies beside the
-// programs, and ToggleFlightMode creates or deletes that file. Each call prints one line.
+// programs, and ToggleFlightMode creates or deletes that file. Each call but IsFlightMode prints
+// one line to stderr.
 using System;
 using System.IO;
 

@@ -1,5 +1,5 @@
 /* Stand-in for cellcore.dll, the phone's SIM: the SIM asks for its PIN until SimUnlockPhone is
- * given one. Each call prints one line to stderr. */
+ * called, and any PIN unlocks it. Only SimUnlockPhone prints a line (with the PIN) to stderr. */
 #include <stdio.h>
 
 static int locked = 2; /* 1 ready, 2 PIN needed */

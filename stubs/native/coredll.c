@@ -1,6 +1,10 @@
 /* Stand-in for the device's coredll.dll: the power, window, LED (vibration), wave volume and
- * drawing calls of the suite. Each keeps its state, returns success and prints one line to stderr
- * so that a run shows what the device was asked to do. */
+ * drawing calls of the suite. SetPowerRequirement hands out numbered handles; vibration, the
+ * window style and the wave volume keep their state. The calls that change the device (power
+ * state and requirements, display power, ShowWindow, vibration, wave volume, EventModify,
+ * SystemIdleTimerReset) print one line to stderr, the others print nothing. FindWindow, GetDC and
+ * CreateEvent give the handle 1, GetDeviceCaps gives 96 for any index, AlphaBlend draws nothing,
+ * opening a sensor driver fails and no icon is extracted. */
 #include <stdio.h>
 #include <stdint.h>
 
