@@ -130,6 +130,7 @@ namespace GAlarm.Tests
                 try { program.EntryPoint.Invoke(null, program.EntryPoint.GetParameters().Length == 0 ? null : new object[] { args }); }
                 catch (Exception e) { Error = e; }
             });
+            thread.IsBackground = true;
             thread.Start();
             Suite.WaitFor(() => (Form = Open(form)) != null || !thread.IsAlive, 30000);
         }
