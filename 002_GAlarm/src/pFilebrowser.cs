@@ -665,7 +665,7 @@ namespace GAlarm
         {
             if (Directory.Exists(Dir) == false)
                 return;
-            string[] files = System.IO.Directory.GetFiles(Dir);
+            string[] files = Functions.DevicePaths(Dir, System.IO.Directory.GetFiles(Dir));
             files = pFilebrowser.SortArray(files);
             foreach (string file in files)
             {
@@ -693,7 +693,7 @@ namespace GAlarm
                 }
             }
 
-            string[] dirs = System.IO.Directory.GetDirectories(Dir);
+            string[] dirs = Functions.DevicePaths(Dir, System.IO.Directory.GetDirectories(Dir));
             dirs = pFilebrowser.SortArray(dirs);
             foreach (string dir in dirs)
             {

@@ -30,7 +30,7 @@ namespace GAlarm.Tests
             return Convert.ToString(Registry.GetValue(Ids + "\\" + id, name, null));
         }
 
-        static readonly string Songs = Path.Combine(Path.GetTempPath(), "galarm-playlist");
+        internal static readonly string Songs = Path.Combine(Path.GetTempPath(), "galarm-playlist");
 
         // no alarm stored, two songs in the Songs folder
         public static void Clear()

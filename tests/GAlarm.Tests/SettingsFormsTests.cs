@@ -100,7 +100,7 @@ namespace GAlarm.Tests
         {
             SettingsAlarmTests.Clear();
             File.Delete(Path.Combine(Suite.Bin, "lastalarm.xml"));
-            string songs = Path.Combine(Path.GetTempPath(), "galarm-playlist");
+            string songs = SettingsAlarmTests.Songs;
             using (SettingsRun run = new SettingsRun())
             {
                 run.Menu(0, 0);
