@@ -57,6 +57,12 @@ namespace GAlarm.Tests
             return Program.GetType(type).GetField(field, All).GetValue(null);
         }
 
+        // and its rescheduling in the background (StartThread)
+        protected override bool Busy()
+        {
+            return (bool)Static("GAlarm.Variables", "Thread") || base.Busy();
+        }
+
         public object Page
         {
             get
@@ -133,6 +139,7 @@ namespace GAlarm.Tests
             thread.IsBackground = true;
             thread.Start();
             Suite.WaitFor(() => (Form = Open(form)) != null || !thread.IsAlive, 30000);
+            Assert.True(Form != null || (!thread.IsAlive && Error == null), form + " did not open: " + Error);
         }
 
         static Form Open(string form)
@@ -218,9 +225,19 @@ namespace GAlarm.Tests
         {
             if (thread.IsAlive && Form != null && !Form.IsDisposed)
                 Form.BeginInvoke(new Action(End));
-            thread.Join(20000);
+            bool ended = thread.Join(20000);
+            // a program, thread or process left running would go on among the next test's windows
+            // and write the registry over the next test's alarms
+            bool done = Suite.WaitFor(() => !Busy(), 30000);
             log.Dispose();
             Suite.SyncRegistry();
+            Assert.True(ended && done, "the program did not end");
+        }
+
+        // what the program started and that goes on after its window: the processes it started
+        protected virtual bool Busy()
+        {
+            return Suite.Children("").Length > 0;
         }
     }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -101,7 +102,14 @@ namespace GAlarm.Tests
                 run.Call("pictSnooze_MouseDown", run.Form, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
                 Assert.True(Suite.WaitFor(() => !((Timer)run.Get("tmrContextMenu")).Enabled, 5000));
                 Assert.False((bool)run.Get("TimerSnooze"));
-                run.Call("mnuSnooze5_Click", run.Form, EventArgs.Empty);
+                // a tap on "5 min." closes the menu (on the form's thread, in the menu's own loop),
+                // then clicks the item
+                ProgramRun.On(run.Form, new Action(() =>
+                {
+                    object tracker = ScreenRun.Get(run.Get("cntSnooze"), "tracker");
+                    tracker.GetType().GetMethod("Deactivate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tracker, null);
+                    ((MenuItem)run.Get("mnuSnooze5")).PerformClick();
+                }));
                 Assert.InRange((long)run.Get("SnoozeTime"), 299, 300);
             }
         }

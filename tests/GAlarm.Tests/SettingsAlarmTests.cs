@@ -188,7 +188,7 @@ namespace GAlarm.Tests
                 run.Menu(1, 1);
                 // the alarm screen, started by Test, rings alarm 6's song
                 Assert.True(Suite.WaitFor(() => run.Log.Contains("mfp: play " + song), 30000), run.Log);
-                int[] screens = Screens();
+                int[] screens = Suite.Children("GAlarmScreen.exe");
                 Assert.Single(screens);
                 Assert.EndsWith("GAlarmScreen.exe 6 test ", File.ReadAllText("/proc/" + screens[0] + "/cmdline").Replace('\0', ' '));
                 System.Diagnostics.Process.GetProcessById(screens[0]).Kill();
@@ -196,23 +196,11 @@ namespace GAlarm.Tests
                 SelectRow(run, 0);
                 run.Menu(2, 1);
                 Assert.Equal(1, ((IList)run.Get("AlarmsList")).Count);
-                Assert.True(Suite.WaitFor(() => !(bool)SettingsRun.Static("GAlarm.Variables", "Thread"), 10000));
             }
             Assert.Equal("6", Registry.GetValue(Ids, "IDs", ""));
             Assert.Null(Registry.CurrentUser.OpenSubKey(Suite.Key + "\\5"));
             Assert.DoesNotContain(Suite.Notifications(), n => n[3].EndsWith("GAlarmScreen.exe") && n[4] == "5");
             Assert.Contains(Suite.Notifications(), n => n[3].EndsWith("GAlarmScreen.exe") && n[4] == "6");
-        }
-
-        // the alarm screens that this process started
-        static int[] Screens()
-        {
-            string parent = "PPid:\t" + System.Diagnostics.Process.GetCurrentProcess().Id;
-            return Directory.GetDirectories("/proc").Select(d => Path.GetFileName(d)).Where(p => p.All(char.IsDigit)).Where(p =>
-            {
-                try { return File.ReadAllLines("/proc/" + p + "/status").Contains(parent) && File.ReadAllText("/proc/" + p + "/cmdline").Contains("GAlarmScreen.exe"); }
-                catch { return false; }
-            }).Select(int.Parse).ToArray();
         }
     }
 }

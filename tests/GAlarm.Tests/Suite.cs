@@ -72,6 +72,21 @@ namespace GAlarm.Tests
             }
         }
 
+        // the running processes that this process started, with that text in their command line
+        public static int[] Children(string command)
+        {
+            string parent = "PPid:\t" + Process.GetCurrentProcess().Id;
+            return Directory.GetDirectories("/proc").Select(d => Path.GetFileName(d)).Where(p => p.All(char.IsDigit)).Where(p =>
+            {
+                try
+                {
+                    string[] status = File.ReadAllLines("/proc/" + p + "/status");
+                    return status.Contains(parent) && !status.Any(l => l.StartsWith("State:\tZ")) && File.ReadAllText("/proc/" + p + "/cmdline").Contains(command);
+                }
+                catch { return false; }
+            }).Select(int.Parse).ToArray();
+        }
+
         public static bool WaitFor(Func<bool> condition, int milliseconds)
         {
             DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
