@@ -430,7 +430,7 @@ namespace GAlarm
             this.chkTh.TabIndex = 13;
             this.chkTh.Text = "Th";
             this.chkTh.Visible = false;
-            this.chkTh.CheckStateChanged += new System.EventHandler(this.chkTh_CheckStateChanged);
+            this.chkTh.CheckedChanged += new System.EventHandler(this.chkTh_CheckStateChanged);
             // 
             // chkSu
             // 
@@ -441,7 +441,7 @@ namespace GAlarm
             this.chkSu.TabIndex = 12;
             this.chkSu.Text = "Su";
             this.chkSu.Visible = false;
-            this.chkSu.CheckStateChanged += new System.EventHandler(this.chkSu_CheckStateChanged);
+            this.chkSu.CheckedChanged += new System.EventHandler(this.chkSu_CheckStateChanged);
             // 
             // chkWe
             // 
@@ -452,7 +452,7 @@ namespace GAlarm
             this.chkWe.TabIndex = 16;
             this.chkWe.Text = "We";
             this.chkWe.Visible = false;
-            this.chkWe.CheckStateChanged += new System.EventHandler(this.chkWe_CheckStateChanged);
+            this.chkWe.CheckedChanged += new System.EventHandler(this.chkWe_CheckStateChanged);
             // 
             // chkSa
             // 
@@ -463,7 +463,7 @@ namespace GAlarm
             this.chkSa.TabIndex = 15;
             this.chkSa.Text = "Sa";
             this.chkSa.Visible = false;
-            this.chkSa.CheckStateChanged += new System.EventHandler(this.chkSa_CheckStateChanged);
+            this.chkSa.CheckedChanged += new System.EventHandler(this.chkSa_CheckStateChanged);
             // 
             // chkTu
             // 
@@ -474,7 +474,7 @@ namespace GAlarm
             this.chkTu.TabIndex = 11;
             this.chkTu.Text = "Tu";
             this.chkTu.Visible = false;
-            this.chkTu.CheckStateChanged += new System.EventHandler(this.chkTu_CheckStateChanged);
+            this.chkTu.CheckedChanged += new System.EventHandler(this.chkTu_CheckStateChanged);
             // 
             // chkFr
             // 
@@ -485,7 +485,7 @@ namespace GAlarm
             this.chkFr.TabIndex = 14;
             this.chkFr.Text = "Fr";
             this.chkFr.Visible = false;
-            this.chkFr.CheckStateChanged += new System.EventHandler(this.chkFr_CheckStateChanged);
+            this.chkFr.CheckedChanged += new System.EventHandler(this.chkFr_CheckStateChanged);
             // 
             // chkMo
             // 
@@ -496,7 +496,7 @@ namespace GAlarm
             this.chkMo.TabIndex = 10;
             this.chkMo.Text = "Mo";
             this.chkMo.Visible = false;
-            this.chkMo.CheckStateChanged += new System.EventHandler(this.chkMo_CheckStateChanged);
+            this.chkMo.CheckedChanged += new System.EventHandler(this.chkMo_CheckStateChanged);
             // 
             // label3
             // 
@@ -730,7 +730,7 @@ namespace GAlarm
             this.chkDeleteAfter.TabIndex = 6;
             this.chkDeleteAfter.Text = "Delete alarm after execution";
             this.chkDeleteAfter.Visible = false;
-            this.chkDeleteAfter.CheckStateChanged += new System.EventHandler(this.chkDeleteAfter_CheckStateChanged);
+            this.chkDeleteAfter.CheckedChanged += new System.EventHandler(this.chkDeleteAfter_CheckStateChanged);
             // 
             // pnlOneTime
             // 
@@ -1021,7 +1021,7 @@ namespace GAlarm
             this.chkAlldays.TabIndex = 8;
             this.chkAlldays.Text = "All Days";
             this.chkAlldays.Visible = false;
-            this.chkAlldays.CheckStateChanged += new System.EventHandler(this.chkAlldays_CheckStateChanged);
+            this.chkAlldays.CheckedChanged += new System.EventHandler(this.chkAlldays_CheckStateChanged);
             // 
             // chkWorkDays
             // 
@@ -1031,7 +1031,7 @@ namespace GAlarm
             this.chkWorkDays.TabIndex = 7;
             this.chkWorkDays.Text = "Workdays";
             this.chkWorkDays.Visible = false;
-            this.chkWorkDays.CheckStateChanged += new System.EventHandler(this.chkWorkDays_CheckStateChanged);
+            this.chkWorkDays.CheckedChanged += new System.EventHandler(this.chkWorkDays_CheckStateChanged);
             // 
             // chkWeekend
             // 
@@ -1041,7 +1041,7 @@ namespace GAlarm
             this.chkWeekend.TabIndex = 6;
             this.chkWeekend.Text = "Weekend";
             this.chkWeekend.Visible = false;
-            this.chkWeekend.CheckStateChanged += new System.EventHandler(this.chkWeekend_CheckStateChanged);
+            this.chkWeekend.CheckedChanged += new System.EventHandler(this.chkWeekend_CheckStateChanged);
             // 
             // pictWeekendTrue
             // 
@@ -1451,7 +1451,7 @@ namespace GAlarm
             this.chkRandom.TabIndex = 1;
             this.chkRandom.Text = "Random order";
             this.chkRandom.Visible = false;
-            this.chkRandom.CheckStateChanged += new System.EventHandler(this.chkRandom_CheckStateChanged);
+            this.chkRandom.CheckedChanged += new System.EventHandler(this.chkRandom_CheckStateChanged);
             // 
             // lstPlaylist
             // 
@@ -1978,7 +1978,7 @@ namespace GAlarm
             this.chkMaths.TabIndex = 77;
             this.chkMaths.Text = "Maths";
             this.chkMaths.Visible = false;
-            this.chkMaths.CheckStateChanged += new System.EventHandler(this.chkMaths_CheckStateChanged);
+            this.chkMaths.CheckedChanged += new System.EventHandler(this.chkMaths_CheckStateChanged);
             // 
             // pictMathsTrue
             // 
@@ -2091,7 +2091,7 @@ namespace GAlarm
             this.chkNoMazeAfterSnooze.TabIndex = 45;
             this.chkNoMazeAfterSnooze.Text = "No maze after snooze";
             this.chkNoMazeAfterSnooze.Visible = false;
-            this.chkNoMazeAfterSnooze.CheckStateChanged += new System.EventHandler(this.chkNoMazeAfterSnooze_CheckStateChanged);
+            this.chkNoMazeAfterSnooze.CheckedChanged += new System.EventHandler(this.chkNoMazeAfterSnooze_CheckStateChanged);
             // 
             // lblMazes
             // 
@@ -2239,7 +2239,7 @@ namespace GAlarm
             this.chkVibrate.TabIndex = 37;
             this.chkVibrate.Text = "Vibrate";
             this.chkVibrate.Visible = false;
-            this.chkVibrate.CheckStateChanged += new System.EventHandler(this.chkVibrate_CheckStateChanged);
+            this.chkVibrate.CheckedChanged += new System.EventHandler(this.chkVibrate_CheckStateChanged);
             // 
             // lblVibrate
             // 
@@ -2368,7 +2368,7 @@ namespace GAlarm
             this.chkLabyrinth.TabIndex = 2;
             this.chkLabyrinth.Text = "Show maze";
             this.chkLabyrinth.Visible = false;
-            this.chkLabyrinth.CheckStateChanged += new System.EventHandler(this.chkLabyrinth_CheckStateChanged);
+            this.chkLabyrinth.CheckedChanged += new System.EventHandler(this.chkLabyrinth_CheckStateChanged);
             // 
             // chkFadeIn
             // 
@@ -2381,7 +2381,7 @@ namespace GAlarm
             this.chkFadeIn.TabIndex = 2;
             this.chkFadeIn.Text = "Fade in";
             this.chkFadeIn.Visible = false;
-            this.chkFadeIn.CheckStateChanged += new System.EventHandler(this.chkFadeIn_CheckStateChanged);
+            this.chkFadeIn.CheckedChanged += new System.EventHandler(this.chkFadeIn_CheckStateChanged);
             // 
             // label5
             // 
@@ -2432,7 +2432,7 @@ namespace GAlarm
             this.chkConfirm.TabIndex = 8;
             this.chkConfirm.Text = "Confirm closing of alarm";
             this.chkConfirm.Visible = false;
-            this.chkConfirm.CheckStateChanged += new System.EventHandler(this.chkConfirm_CheckStateChanged);
+            this.chkConfirm.CheckedChanged += new System.EventHandler(this.chkConfirm_CheckStateChanged);
             // 
             // chkForceVolume
             // 
@@ -2445,7 +2445,7 @@ namespace GAlarm
             this.chkForceVolume.TabIndex = 5;
             this.chkForceVolume.Text = "Force volume (even if muted)";
             this.chkForceVolume.Visible = false;
-            this.chkForceVolume.CheckStateChanged += new System.EventHandler(this.chkForceVolume_CheckStateChanged);
+            this.chkForceVolume.CheckedChanged += new System.EventHandler(this.chkForceVolume_CheckStateChanged);
             // 
             // tabRepeat
             // 

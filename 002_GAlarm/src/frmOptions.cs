@@ -931,7 +931,7 @@ namespace GAlarm
 			this.chkIntTF3D.TabIndex = 6;
 			this.chkIntTF3D.Text = "Show next alarm on TF3D";
 			this.chkIntTF3D.Visible = false;
-			this.chkIntTF3D.CheckStateChanged += new System.EventHandler(this.chkIntTF3D_CheckStateChanged);
+			this.chkIntTF3D.CheckedChanged += new System.EventHandler(this.chkIntTF3D_CheckStateChanged);
 			// 
 			// chkIntS2U2
 			// 
@@ -943,7 +943,7 @@ namespace GAlarm
 			this.chkIntS2U2.TabIndex = 6;
 			this.chkIntS2U2.Text = "Show next alarm in S2U2";
 			this.chkIntS2U2.Visible = false;
-			this.chkIntS2U2.CheckStateChanged += new System.EventHandler(this.chkIntS2U2_CheckStateChanged);
+			this.chkIntS2U2.CheckedChanged += new System.EventHandler(this.chkIntS2U2_CheckStateChanged);
 			// 
 			// lblIntTF3D
 			// 
@@ -1045,7 +1045,7 @@ namespace GAlarm
 			this.chkShake.TabIndex = 39;
 			this.chkShake.Text = "Shake";
 			this.chkShake.Visible = false;
-			this.chkShake.CheckStateChanged += new System.EventHandler(this.chkShake_CheckStateChanged);
+			this.chkShake.CheckedChanged += new System.EventHandler(this.chkShake_CheckStateChanged);
 			// 
 			// cmbShakeMode
 			// 
@@ -1124,7 +1124,7 @@ namespace GAlarm
 			this.chkLightOnMute.TabIndex = 13;
 			this.chkLightOnMute.Text = "Light On Mute";
 			this.chkLightOnMute.Visible = false;
-			this.chkLightOnMute.CheckStateChanged += new System.EventHandler(this.chkLightOnMute_CheckStateChanged);
+			this.chkLightOnMute.CheckedChanged += new System.EventHandler(this.chkLightOnMute_CheckStateChanged);
 			// 
 			// chkFaceDownMute
 			// 
@@ -1134,7 +1134,7 @@ namespace GAlarm
 			this.chkFaceDownMute.TabIndex = 12;
 			this.chkFaceDownMute.Text = "Face Down Mute";
 			this.chkFaceDownMute.Visible = false;
-			this.chkFaceDownMute.CheckStateChanged += new System.EventHandler(this.chkFaceDownMute_CheckStateChanged);
+			this.chkFaceDownMute.CheckedChanged += new System.EventHandler(this.chkFaceDownMute_CheckStateChanged);
 			// 
 			// pictFaceDownMuteFalse
 			// 
@@ -1194,7 +1194,7 @@ namespace GAlarm
 			this.chkGSensor.TabIndex = 1;
 			this.chkGSensor.Text = "Use tilt sensor";
 			this.chkGSensor.Visible = false;
-			this.chkGSensor.CheckStateChanged += new System.EventHandler(this.chkGSensor_CheckStateChanged);
+			this.chkGSensor.CheckedChanged += new System.EventHandler(this.chkGSensor_CheckStateChanged);
 			// 
 			// lblGSensor
 			// 
@@ -1320,7 +1320,7 @@ namespace GAlarm
 			this.chkOneButton.TabIndex = 7;
 			this.chkOneButton.Text = "Show only one button";
 			this.chkOneButton.Visible = false;
-			this.chkOneButton.CheckStateChanged += new System.EventHandler(this.chkOneButton_CheckStateChanged);
+			this.chkOneButton.CheckedChanged += new System.EventHandler(this.chkOneButton_CheckStateChanged);
 			// 
 			// chkTwoLines
 			// 
@@ -1332,7 +1332,7 @@ namespace GAlarm
 			this.chkTwoLines.TabIndex = 6;
 			this.chkTwoLines.Text = "Show two lines";
 			this.chkTwoLines.Visible = false;
-			this.chkTwoLines.CheckStateChanged += new System.EventHandler(this.chkTwoLines_CheckStateChanged);
+			this.chkTwoLines.CheckedChanged += new System.EventHandler(this.chkTwoLines_CheckStateChanged);
 			// 
 			// lblCheckOneButton
 			// 
@@ -1517,7 +1517,7 @@ namespace GAlarm
 			this.chkS2U2.TabIndex = 7;
 			this.chkS2U2.Text = "Add to S2U2's exception list";
 			this.chkS2U2.Visible = false;
-			this.chkS2U2.CheckStateChanged += new System.EventHandler(this.chkS2U2_CheckStateChanged);
+			this.chkS2U2.CheckedChanged += new System.EventHandler(this.chkS2U2_CheckStateChanged);
 			// 
 			// chkAlarmBug
 			// 
@@ -1527,7 +1527,7 @@ namespace GAlarm
 			this.chkAlarmBug.TabIndex = 6;
 			this.chkAlarmBug.Text = "Fix Windows alarm bug";
 			this.chkAlarmBug.Visible = false;
-			this.chkAlarmBug.CheckStateChanged += new System.EventHandler(this.chkAlarmBug_CheckStateChanged);
+			this.chkAlarmBug.CheckedChanged += new System.EventHandler(this.chkAlarmBug_CheckStateChanged);
 			// 
 			// chkSnoozePowerSave
 			// 
@@ -1537,7 +1537,7 @@ namespace GAlarm
 			this.chkSnoozePowerSave.TabIndex = 4;
 			this.chkSnoozePowerSave.Text = "Better powersaving during snoozing";
 			this.chkSnoozePowerSave.Visible = false;
-			this.chkSnoozePowerSave.CheckStateChanged += new System.EventHandler(this.chkSnoozePowerSave_CheckStateChanged);
+			this.chkSnoozePowerSave.CheckedChanged += new System.EventHandler(this.chkSnoozePowerSave_CheckStateChanged);
 			// 
 			// lblForeground
 			// 
@@ -1559,7 +1559,7 @@ namespace GAlarm
 			this.chkForceTopMost.TabIndex = 2;
 			this.chkForceTopMost.Text = "Show alarm over all other windows";
 			this.chkForceTopMost.Visible = false;
-			this.chkForceTopMost.CheckStateChanged += new System.EventHandler(this.chkForceTopMost_CheckStateChanged);
+			this.chkForceTopMost.CheckedChanged += new System.EventHandler(this.chkForceTopMost_CheckStateChanged);
 			// 
 			// tabAbout
 			// 

@@ -51,6 +51,17 @@ namespace GAlarm
       Functions.LoadLanguage();
       Variables.TimeFormat = System.Globalization.CultureInfo.CurrentUICulture.DateTimeFormat.LongTimePattern.Replace(":ss", string.Empty).Replace(".ss", string.Empty);
       ASkin.Skin = Variables.Skin;
+      // the older forms' pictures
+      Functions.LoadImage(ref Variables.CheckTrue, "common\\checkbox_true.png");
+      Functions.LoadImage(ref Variables.CheckFalse, "common\\checkbox_false.png");
+      Functions.LoadImage(ref Variables.Up, "common\\up.png");
+      Functions.LoadImage(ref Variables.Down, "common\\down.png");
+      Functions.LoadImage(ref Variables.Left, "common\\left.png");
+      Functions.LoadImage(ref Variables.Right, "common\\right.png");
+      Functions.LoadImage(ref Variables.Left_s, "common\\left_s.png");
+      Functions.LoadImage(ref Variables.Right_s, "common\\right_s.png");
+      Functions.LoadImage(ref Variables.OK, "browser\\ok.png");
+      Functions.LoadImage(ref Variables.Cancel, "browser\\cancel.png");
       BackColor = ASkin.BGColor;
       // the file browser page is made once (Filebrowser) and stays
       int browser = frmM == null ? -1 : frmM.PageID("pFilebrowser");

@@ -156,7 +156,10 @@ namespace GAlarm.Tests
         }
 
         // Runs the call on the control's thread and waits for it. Mono's message loop can miss
-        // the wakeup for a call from another thread; a repaint request wakes it.
+        // the wakeup for a call from another thread; a repaint request wakes it. Mono runs the
+        // call inside its wait for the next message, so a dialog that the call closes ends its
+        // loop only after the next message, and the next call would run inside that loop: the
+        // windows are repainted until the loop has taken a message.
         public static object On(Control c, Delegate call)
         {
             if (!c.InvokeRequired)
@@ -164,7 +167,26 @@ namespace GAlarm.Tests
             IAsyncResult r = c.BeginInvoke(call);
             while (!r.AsyncWaitHandle.WaitOne(500))
                 c.Invalidate();
-            return c.EndInvoke(r);
+            object result = c.EndInvoke(r);
+            NextMessage next = new NextMessage();
+            Application.AddMessageFilter(next);
+            for (int i = 0; i < 50 && !next.Taken.WaitOne(100); i++)
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                    if (f.Visible)
+                        f.Invalidate();
+            Application.RemoveMessageFilter(next);
+            return result;
+        }
+
+        class NextMessage : IMessageFilter
+        {
+            public ManualResetEvent Taken = new ManualResetEvent(false);
+
+            public bool PreFilterMessage(ref Message m)
+            {
+                Taken.Set();
+                return false;
+            }
         }
 
         public object Get(string field)

@@ -38,6 +38,23 @@ namespace GAlarm.Tests
             On(f, d => d.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(d, new object[] { d, EventArgs.Empty }));
         }
 
+        // a tap on one of the dialog's controls: press, release and click
+        static void Tap(Form f, string control)
+        {
+            On(f, d =>
+            {
+                Control c = (Control)Field(d, control);
+                MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0);
+                foreach (string raise in new[] { "OnMouseDown", "OnMouseUp", "OnClick" })
+                    typeof(Control).GetMethod(raise, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { raise == "OnClick" ? EventArgs.Empty : e });
+            });
+        }
+
+        static bool Shows(Form f, string picture)
+        {
+            return (bool)ProgramRun.On(f, new Func<object>(() => ((PictureBox)Field(f, picture)).Visible && ((PictureBox)Field(f, picture)).Image != null));
+        }
+
         [Fact]
         public void QuickAlarmStoresAOnceOnlyAlarmThatDeletesItself()
         {
@@ -47,6 +64,9 @@ namespace GAlarm.Tests
                 run.Menu(1, 0, false);
                 Form quick = Dialog("frmQuickAlarm");
                 System.Threading.Thread.Sleep(1500);
+                Assert.True(Shows(quick, "pictHourUp"));
+                Tap(quick, "pictHourUp");
+                Tap(quick, "pictHourUp");
                 Call(quick, "pictOK_Click");
                 Assert.True(Suite.WaitFor(() => !(bool)SettingsRun.Static("GAlarm.Variables", "Thread") && ((System.Collections.IList)run.Get("AlarmsList")).Count == 1, 10000));
             }
@@ -56,7 +76,7 @@ namespace GAlarm.Tests
             Assert.Equal("True", Registry.GetValue(Ids + "\\1", "DeleteAfterExecution", ""));
             string[] t = ((string)Registry.GetValue(Ids + "\\1", "OneTime", "")).Split('.');
             DateTime one = new DateTime(int.Parse(t[0]), int.Parse(t[1]), int.Parse(t[2]), int.Parse(t[3]), int.Parse(t[4]), int.Parse(t[5]));
-            Assert.InRange(one, DateTime.Now.AddSeconds(28800 - 60), DateTime.Now.AddSeconds(28800 + 5));
+            Assert.InRange(one, DateTime.Now.AddSeconds(36000 - 60), DateTime.Now.AddSeconds(36000 + 5));
             Assert.Contains(Suite.Notifications(), n => n[3].EndsWith("GAlarmScreen.exe") && n[4] == "1");
         }
 
@@ -74,6 +94,13 @@ namespace GAlarm.Tests
                 run.Form.BeginInvoke(new Action(() => run.Call("btnAddAlarmAdvanced_MouseUp", null, null, false)));
                 Form add = Dialog("frmAddAlarm");
                 On(add, d => ((NumericUpDown)Field(d, "nmrRepeatTimes")).Value = 3);
+                // All days shows ticked and ticks the seven days
+                Tap(add, "pictAllDaysFalse");
+                On(add, d => ((TabControl)Field(d, "tabPages")).SelectedIndex = 1);
+                Assert.True(Shows(add, "pictAllDaysTrue"));
+                // the keyboard that the description asks for covers nothing here: OK stays in place
+                On(add, d => typeof(Control).GetMethod("OnGotFocus", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Field(d, "txtTitle"), new object[] { EventArgs.Empty }));
+                Assert.Equal(258, ProgramRun.On(add, new Func<object>(() => ((Panel)Field(add, "pnlButtons")).Top)));
                 Call(add, "pictOK_Click");
                 Assert.True(Suite.WaitFor(() => (string)Field(run.Page, "Name") == "pStart", 5000));
 
@@ -88,6 +115,7 @@ namespace GAlarm.Tests
             }
             Suite.SyncRegistry();
             Assert.Equal(3, Registry.GetValue(Ids + "\\2", "RepeatTimes", 0));
+            Assert.Equal("Mo,Tu,We,Th,Fr,Sa,Su", Registry.GetValue(Ids + "\\2", "Weekdays", ""));
             Assert.Equal("Run", Registry.GetValue(Ids + "\\2", "Description", ""));
             Assert.Equal("True", Registry.GetValue(Ids + "\\2", "Program", ""));
             Assert.Equal("2", Registry.GetValue(Ids, "IDs", ""));
@@ -176,6 +204,10 @@ namespace GAlarm.Tests
                 run.Form.BeginInvoke(new Action(() => run.Call("btnOptionsAdvanced_MouseUp", null, null, false)));
                 Form options = Dialog("frmOptions");
                 On(options, d => ((NumericUpDown)Field(d, "nmrBacklightOff")).Value = 42);
+                // a tap on an option's box ticks it
+                On(options, d => ((TabControl)Field(d, "tabPages")).SelectedIndex = 7);
+                Tap(options, "pictForegroundFalse");
+                Assert.True(Shows(options, "pictForegroundTrue"));
                 Call(options, "pictOK_Click");
                 Assert.True(Suite.WaitFor(() => options.IsDisposed, 5000));
             }
@@ -183,12 +215,18 @@ namespace GAlarm.Tests
             Assert.Equal("Ann Owner", Registry.GetValue("HKEY_CURRENT_USER\\ControlPanel\\Owner", "Name", ""));
             Assert.Equal("KEY-1", Registry.GetValue(Ids, "RegKey", ""));
             Assert.Equal("42", Registry.GetValue(Ids, "BacklightOffSec", ""));
+            Assert.Equal("True", Registry.GetValue(Ids, "ForceForeground", ""));
 
             // read back by the next start
             using (SettingsRun run = new SettingsRun())
             {
                 Assert.Equal(wallpaper, SettingsRun.Static("GAlarm.Variables", "Wallpaper"));
                 Assert.Equal(42, SettingsRun.Static("GAlarm.Variables", "BacklightOffSec"));
+                run.Form.BeginInvoke(new Action(() => run.Call("btnOptionsAdvanced_MouseUp", null, null, false)));
+                Form options = Dialog("frmOptions");
+                On(options, d => ((TabControl)Field(d, "tabPages")).SelectedIndex = 7);
+                Assert.True(Shows(options, "pictForegroundTrue"));
+                Call(options, "pictCancel_Click");
             }
         }
 
