@@ -52,7 +52,8 @@ namespace GAlarm.Tests
 
         static bool Shows(Form f, string picture)
         {
-            return (bool)ProgramRun.On(f, new Func<object>(() => ((PictureBox)Field(f, picture)).Visible && ((PictureBox)Field(f, picture)).Image != null));
+            PictureBox p = (PictureBox)Field(f, picture);
+            return (bool)ProgramRun.On(f, new Func<object>(() => p.Visible && p.Image != null));
         }
 
         [Fact]
