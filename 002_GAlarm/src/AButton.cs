@@ -109,6 +109,11 @@ namespace GAlarm
 				Image_p.Dispose();
 				Image_p = null;
 			}
+			if (Image_d != null)
+			{
+				Image_d.Dispose();
+				Image_d = null;
+			}
 		}
 		#endregion
 	}
