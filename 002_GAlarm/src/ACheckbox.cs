@@ -102,6 +102,7 @@ namespace GAlarm
                     string[] strGood = text.Split(' ');
 
                     string sNow = "";
+                    int pos = 0;
                     for (int i = 0; i < strGood.Length; i++)
                     {
                         string sL;
@@ -115,13 +116,14 @@ namespace GAlarm
                         }
                         if (ACtrlsFunctions.GetTextHeight(AControl.Owner.CreateGraphics(), sL, fnt, DWidth - AScale.Scale(44)) > h)
                         {
-                            text = text.Replace(string.Format("{0} ", sNow), string.Format("{0}\n", sNow));
+                            if (i > 0) text = text.Substring(0, pos - 1) + "\n" + text.Substring(pos);
                             sNow = strGood[i];
                         }
                         else
                         {
                             sNow = sL;
                         }
+                        pos += strGood[i].Length + 1;
                     }
                 }
             }
