@@ -17,7 +17,10 @@ namespace GAlarm
         int h = lblSize.Height * 2;
         while (h > lblSize.Height && fsize > 4)
         {
+          Font prev = fnt;
           fnt = new Font(fnt.Name, fsize, fnt.Style);
+          if (prev != font)
+            prev.Dispose();
           h = GetTextHeight(AControl.Owner.CreateGraphics(), lblText, fnt, lblSize.Width);
           if (h > lblSize.Height)
             fsize--;
