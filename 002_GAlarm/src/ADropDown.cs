@@ -57,6 +57,11 @@ namespace GAlarm
                 this.Background.Dispose();
                 this.Background = null;
             }
+            if ((this.fnt != null) && (this.fnt != origFnt))
+            {
+                this.fnt.Dispose();
+                this.fnt = null;
+            }
             this.Items.Clear();
         }
 
@@ -149,6 +154,7 @@ namespace GAlarm
                 {
                     Gfx.DrawString(((CDropDownItem)this.Items[this.selIndex]).DText, this.fnt, Color, layoutRectangle, format);
                 }
+                format.Dispose();
             }
         }
 
@@ -176,7 +182,12 @@ namespace GAlarm
                         this.SelectedIndexChanged(this);
                     }
                     int textHeight = ACtrlsFunctions.GetTextHeight(AControl.Owner.CreateGraphics(), "Lg", origFnt, this.DWidth);
+                    System.Drawing.Font oldFnt = this.fnt;
                     this.fnt = ACtrlsFunctions.GetFontSize(new Size(this.DWidth, textHeight), ((CDropDownItem)this.Items[this.selIndex]).DText, origFnt);
+                    if ((oldFnt != null) && (oldFnt != this.fnt) && (oldFnt != origFnt))
+                    {
+                        oldFnt.Dispose();
+                    }
                 }
             }
         }
@@ -297,6 +308,7 @@ namespace GAlarm
                     brush = ColorPressed;
                 }
                 Gfx.DrawString(this.DText, this.fnt, brush, new System.Drawing.Rectangle(this.DLeft + AScale.Scale(0x10), this.DTop + TopLeft.Y, this.DWidth - AScale.Scale(0x1a), this.DHeight), format);
+                format.Dispose();
             }
         }
 
