@@ -136,9 +136,11 @@ namespace GAlarm
         CurrentPage.DrawMovable(Gfx, ClipRectangle);
         if (topImg != null) {
           Gfx.DrawImage(topImg, 0, 0);
+          topImg.Dispose();
         }
         if (bottomImg != null) {
           Gfx.DrawImage(bottomImg, 0, CurrentSubpage.DMovableRect.Bottom);
+          bottomImg.Dispose();
         }
       }
     }
