@@ -694,6 +694,21 @@ namespace GAlarm
                 imgBar = null;
             }
 
+            if (imgTop != null)
+            {
+                imgTop.Dispose();
+                imgTop = null;
+            }
+
+            btnAdd.Dispose();
+            btnQuick.Dispose();
+            btnExe.Dispose();
+            btnEdit.Dispose();
+            btnTest.Dispose();
+            btnDel.Dispose();
+            btnOptions.Dispose();
+            btnExit.Dispose();
+
             if (imgShow != null)
             {
                 imgShow.Dispose();
@@ -807,11 +822,11 @@ namespace GAlarm
 
                 if (Image_p == null)
                 {
-                    Image_p = ASkin.PNGFromFile(sImage_p, AScale.Scale(80), AScale.Scale(80));
+                    Bitmap bmp = ASkin.PNGFromFile(sImage_p, AScale.Scale(80), AScale.Scale(80));
 
-                    if (Image_p != null)
+                    if (bmp != null)
                     {
-                        using (Graphics Gfx = Graphics.FromImage(Image_p))
+                        using (Graphics Gfx = Graphics.FromImage(bmp))
                         {
                             try
                             {
@@ -826,6 +841,7 @@ namespace GAlarm
                         }
 
                     }
+                    Image_p = bmp;
                 }
                 IsLoadThread = false;
             }
@@ -850,7 +866,17 @@ namespace GAlarm
 
             public override void Dispose()
             {
+                if (Image != null)
+                {
+                    Image.Dispose();
+                    Image = null;
+                }
 
+                if (Image_p != null)
+                {
+                    Image_p.Dispose();
+                    Image_p = null;
+                }
             }
 
             public override void Draw(Graphics Gfx, IntPtr hdc, Point TopLeft)
