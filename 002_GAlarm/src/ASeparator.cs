@@ -37,10 +37,12 @@ namespace GAlarm
         GraphicsUnit.Pixel);
 
       if (TextLength > 0) {
-        Gfx.FillRectangle(new SolidBrush(ASkin.BGColor),
-          new Rectangle(DLeft + TopLeft.X + AScale.Scale(7) - 1,
-                      DTop + TopLeft.Y + DHeight / 2 - AScale.Scale(2),
-                      TextLength + 2, 2));
+        using (SolidBrush Brush = new SolidBrush(ASkin.BGColor)) {
+          Gfx.FillRectangle(Brush,
+            new Rectangle(DLeft + TopLeft.X + AScale.Scale(7) - 1,
+                        DTop + TopLeft.Y + DHeight / 2 - AScale.Scale(2),
+                        TextLength + 2, 2));
+        }
       }
       
     }
