@@ -98,13 +98,16 @@ namespace GAlarm
             }
             else
             {
-                this.TextBox.Location = new Point(this.TextBoxRect.Left + TopLeft.X, ((this.TextBoxRect.Top + TopLeft.Y) + (this.DHeight / 2)) - (this.TextBox.Height / 2));
+                this.TextBox.Location = new Point(this.TextBoxRect.Left + TopLeft.X, ((this.TextBoxRect.Top + TopLeft.Y) + (this.TextBoxRect.Height / 2)) - (this.TextBox.Height / 2));
                 this.TextBox.Size = new Size(this.TextBoxRect.Width, this.TextBoxRect.Height);
             }
             if (((Oben != null) && (Unten != null)) && ((Rechts != null) && (Links != null)))
             {
                 Rectangle rect = new Rectangle(this.DLeft + TopLeft.X, this.DTop + AScale.Scale(4) + TopLeft.Y, this.DWidth, this.DHeight - AScale.Scale(8));
-                Gfx.FillRectangle(new SolidBrush(BackgroundColor), rect);
+                using (SolidBrush backBrush = new SolidBrush(BackgroundColor))
+                {
+                    Gfx.FillRectangle(backBrush, rect);
+                }
                 Gfx.DrawImage(Links, rect.Left - AScale.Scale(4), rect.Top - AScale.Scale(2));
                 if (Oben.Width != AScale.DFullWidth)
                 {
