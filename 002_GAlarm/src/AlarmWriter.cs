@@ -363,12 +363,13 @@ namespace GAlarm
 
 
                 // Close flushes the writer and releases the file. An exception raised before this
-                // point leaves the writer open and the file unfinished.
+                // point leaves the file unfinished; the catch below still closes the writer.
                 AddWriter.Close();
             }
             catch (Exception Add)
             {
                 // Any exception during writing is reported to the caller only as false.
+                if (AddWriter != null) AddWriter.Close();
                 return false;
             }
             return true;            
