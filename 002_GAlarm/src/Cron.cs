@@ -116,7 +116,7 @@ namespace GAlarm
             if (!found)
             {
                 Now = Now.AddMonths(1);
-                return NextExecution(T, new DateTime(Now.Year, Now.Month, Now.Day, 0, 0, 0), ref Next);
+                return NextExecution(T, new DateTime(Now.Year, Now.Month, 1, 0, 0, 0), ref Next);
             }
             found = false;
             separator = new char[] { ',' };
