@@ -40,9 +40,15 @@ namespace GAlarm
                 {
                     System.Text.StringBuilder builder = new System.Text.StringBuilder();
                     System.IO.StreamWriter writer = new System.IO.StreamWriter(builder.Append(@"\").Append(Functions.Now().Year.ToString("0000")).Append(Functions.Now().Month.ToString("00")).Append(Functions.Now().Day.ToString("00")).Append("_GAlarmDebug.txt").ToString(), true);
-                    builder = new System.Text.StringBuilder();
-                    writer.WriteLine(builder.Append(Functions.Now().ToShortDateString()).Append(" ").Append(Functions.Now().ToLongTimeString()).Append(": ").Append(line).ToString());
-                    writer.Close();
+                    try
+                    {
+                        builder = new System.Text.StringBuilder();
+                        writer.WriteLine(builder.Append(Functions.Now().ToShortDateString()).Append(" ").Append(Functions.Now().ToLongTimeString()).Append(": ").Append(line).ToString());
+                    }
+                    finally
+                    {
+                        writer.Close();
+                    }
                     writer = null;
                 }
                 catch
