@@ -79,7 +79,8 @@ namespace FMOD
 		{
 			foreach( GCHandle gch in m_Handles )
 			{
-				if( gch.AddrOfPinnedObject() == handle )
+				IntPtr addr = ( Environment.Version.Major == 1 ) ? new IntPtr(gch.AddrOfPinnedObject().ToInt32() + 4) : gch.AddrOfPinnedObject();
+				if( addr == handle )
 				{
 					gch.Free();
 					m_Handles.Remove(gch);
@@ -356,7 +357,7 @@ namespace FMOD
 
 				sWavHeader wavHeader	= new sWavHeader();
 				wavHeader.chunk.id		= new char[]{ 'R','I','F','F' };
-				wavHeader.chunk.size	= (chunkSize + chunkRiffSize + iLength);
+				wavHeader.chunk.size	= ((sWavHeader.SizeOf() - chunkRiffSize) + chunkSize + sDataChunk.SizeOf() + iLength);
 				wavHeader.rifftype		= new char[]{ 'W','A','V','E' };
 
 				byte[] data;
