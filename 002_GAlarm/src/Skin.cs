@@ -173,6 +173,7 @@ namespace GAlarm
             UInt32 GetPhysicalDimension([Out()] out Size size);
             UInt32 GetImageInfo([Out()] out ImageInfo info);
             UInt32 SetImageFlags(UInt32 flags);
+            UInt32 Draw(IntPtr hdc, ref Rectangle dstRect, [MarshalAs(UnmanagedType.LPArray)] int[] srcRect);
             UInt32 PushIntoSink();
             UInt32 GetThumbnail(UInt32 thumbWidth, UInt32 thumbHeight, [Out()] out IImage thumbImage);
         }
@@ -297,7 +298,11 @@ namespace GAlarm
                     StringFormat stringFormat = new StringFormat();
                     stringFormat.Alignment = StringAlignment.Near;
                     stringFormat.LineAlignment = StringAlignment.Center;
-                    g.DrawString(text, new Font(FontFamily.GenericSansSerif, 9, FontStyle.Regular), new SolidBrush(col), TextRect, stringFormat);
+                    using (Font font = new Font(FontFamily.GenericSansSerif, 9, FontStyle.Regular))
+                    using (SolidBrush brush = new SolidBrush(col))
+                    {
+                        g.DrawString(text, font, brush, TextRect, stringFormat);
+                    }
 
                     g.ReleaseHdc(g_Hdc);
                 }
@@ -530,6 +535,7 @@ namespace GAlarm
                                                         dstRect.Height,
                                                         blendFunction);
                     tmpg.ReleaseHdc(tmpg_Hdc);
+                    tmpg.Dispose();
                     g.ReleaseHdc(g_Hdc);
                 }
                 else
@@ -539,6 +545,7 @@ namespace GAlarm
                     g.ReleaseHdc(g_Hdc);
                 }
             }
+            tmpBmp.Dispose();
             return backBuffer;
         }
 
