@@ -63,6 +63,7 @@ namespace GAlarm
         {
             StopPlayback();
             CheckSong.Enabled = false;
+            GC.SuppressFinalize(this);
         }
 
         private void CheckSong_Tick(object sender, EventArgs e)
@@ -86,6 +87,11 @@ namespace GAlarm
 
         public void NextSong()
         {
+            NextSong(0);
+        }
+
+        private void NextSong(int Tries)
+        {
             StopPlayback();
 
             string Next = "";
@@ -94,13 +100,15 @@ namespace GAlarm
             {
                 if (!Init())
                 {
-                    NextSong();
+                    if (Tries + 1 < OrigList.Count)
+                        NextSong(Tries + 1);
                     return;
                 }
                 SetVolume(this.Volume);
                 if (!Play(Next))
                 {
-                    NextSong();
+                    if (Tries + 1 < OrigList.Count)
+                        NextSong(Tries + 1);
                     return;
                 }
                 Functions.DisplayTrack(Next);
