@@ -243,11 +243,17 @@ namespace GAlarm {
             
             if (file.ToLower().EndsWith(".lnk")) {
                 System.IO.StreamReader sr = new StreamReader(file, Encoding.Default);
-                string line = sr.ReadLine();
-                while ((line.Length < 1) || line.StartsWith(";"))
+                string line;
+                try {
                     line = sr.ReadLine();
+                    while ((line != null) && ((line.Length < 1) || line.StartsWith(";")))
+                        line = sr.ReadLine();
+                } finally {
+                    sr.Close();
+                }
 
-                sr.Close();
+                if (line == null)
+                    return null;
 
                 line = line.Substring(line.IndexOf("#") + 1);
 
@@ -269,7 +275,7 @@ namespace GAlarm {
                                     file = DefAssoc;
                                 }
                             }
-                        }else {
+                        }else if (lines[1].LastIndexOf(",") >= 0) {
                             string ix = lines[1].Substring(lines[1].LastIndexOf(",") + 1);
                             IconIndex = Convert.ToInt32(ix);
                             string fs = lines[1].Substring(0, lines[1].LastIndexOf(","));
@@ -315,7 +321,7 @@ namespace GAlarm {
                                 file = lines[0];
                             }
                         }
-                    }else {
+                    }else if (lines[1].LastIndexOf(",") >= 0) {
                         string ix = lines[1].Substring(lines[1].LastIndexOf(",") + 1);
                         IconIndex = Convert.ToInt32(ix);
                         string fs = lines[1].Substring(0, lines[1].LastIndexOf(","));
