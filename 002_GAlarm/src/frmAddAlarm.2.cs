@@ -184,14 +184,14 @@ namespace GAlarm
                         string s = dt2.ToLongTimeString();
                         if (s.Replace("AM", "") != s || s.Replace("PM", "") != s)
                         {
-                            if (dt2.Hour > 12)
+                            if (dt2.Hour >= 12)
                             {
-                                s = Convert.ToString(dt2.Hour - 12) + ":" + dt2.Minute.ToString("D2") + " PM";
+                                s = Convert.ToString((dt2.Hour + 11) % 12 + 1) + ":" + dt2.Minute.ToString("D2") + " PM";
                             }
                             else
                             {
 
-                                s = Convert.ToString(dt2.Hour) + ":" + dt2.Minute.ToString("D2") + " AM";
+                                s = Convert.ToString((dt2.Hour + 11) % 12 + 1) + ":" + dt2.Minute.ToString("D2") + " AM";
                             }
                             s = i.Description + " " + s;
                         }
@@ -208,13 +208,13 @@ namespace GAlarm
                         string s = dt2.ToLongTimeString();
                         if (s.Replace("AM", "") != s || s.Replace("PM", "") != s)
                         {
-                            if (dt2.Hour > 12)
+                            if (dt2.Hour >= 12)
                             {
-                                s = Convert.ToString(dt2.Hour - 12) + ":" + dt2.Minute.ToString("D2") + " PM";
+                                s = Convert.ToString((dt2.Hour + 11) % 12 + 1) + ":" + dt2.Minute.ToString("D2") + " PM";
                             }
                             else
                             {
-                                s = Convert.ToString(dt2.Hour) + ":" + dt2.Minute.ToString("D2") + " AM";
+                                s = Convert.ToString((dt2.Hour + 11) % 12 + 1) + ":" + dt2.Minute.ToString("D2") + " AM";
 
                             }
                             s = i.Description + " " + s;
@@ -232,13 +232,13 @@ namespace GAlarm
                         string s = dt2.ToLongTimeString();
                         if (s.Replace("AM", "") != s || s.Replace("PM", "") != s)
                         {
-                            if (dt2.Hour > 12)
+                            if (dt2.Hour >= 12)
                             {
-                                s = Convert.ToString(dt2.Hour - 12) + ":" + dt2.Minute.ToString("D2") + " PM";
+                                s = Convert.ToString((dt2.Hour + 11) % 12 + 1) + ":" + dt2.Minute.ToString("D2") + " PM";
                             }
                             else
                             {
-                                s = Convert.ToString(dt2.Hour) + ":" + dt2.Minute.ToString("D2") + " AM";
+                                s = Convert.ToString((dt2.Hour + 11) % 12 + 1) + ":" + dt2.Minute.ToString("D2") + " AM";
 
                             }
                             s = i.OneTime.ToShortDateString() + " " + s;
