@@ -180,6 +180,7 @@ namespace GAlarm
 			BallImage = new Bitmap(destArea.Width, destArea.Height);
 			Graphics g = Graphics.FromImage(BallImage);
 			g.DrawImage(BallOld, destArea, new Rectangle(0, 0, BallOld.Width, BallOld.Height),GraphicsUnit.Pixel);
+			g.Dispose();
 			BallOld.Dispose();
 
 			nAlarm = Functions.GetAlarm();
@@ -428,7 +429,7 @@ namespace GAlarm
 			else
 			{
 				myBall.Radius = (int)((double)DY * 20.0);
-				MaxMoveSpeed = (int)(20 * DX);
+				MaxMoveSpeed = (int)(20 * DY);
 			}
 
 			string pos = (string)BallPositions[CurrentMaze];
@@ -1452,7 +1453,11 @@ namespace GAlarm
 				StringFormat format = new StringFormat();
 				format.Alignment = StringAlignment.Center;
 				format.LineAlignment = StringAlignment.Center;
-				myBackBufferGraphics.DrawString(Functions.Now().ToLongTimeString(), new Font(FontFamily.GenericSansSerif, (float)Functions.GetFontSize(20),FontStyle.Regular), new SolidBrush(Variables.AlarmFGColor), new Rectangle(0, (int)((double)FullArea.Width/480.0 * 20), (int)FullArea.Width, (int)((double)FullArea.Height/640.0 * 48)), format);
+				using(Font clockFont = new Font(FontFamily.GenericSansSerif, (float)Functions.GetFontSize(20),FontStyle.Regular))
+				using(SolidBrush clockBrush = new SolidBrush(Variables.AlarmFGColor))
+				{
+					myBackBufferGraphics.DrawString(Functions.Now().ToLongTimeString(), clockFont, clockBrush, new Rectangle(0, (int)((double)FullArea.Width/480.0 * 20), (int)FullArea.Width, (int)((double)FullArea.Height/640.0 * 48)), format);
+				}
 
 				// Ball
 				if(BallImage != null)
@@ -1597,6 +1602,7 @@ namespace GAlarm
 			proc.StartInfo = procinfo;
 			proc.Start();
 			proc.WaitForExit();
+			proc.Dispose();
 		}
 
 		private void Snooze()
