@@ -14,8 +14,11 @@ namespace GAlarm
 
 			// Load out easter egg graphic
 			Assembly asm = Assembly.GetExecutingAssembly();
-			pictEasterEgg.Image = new Bitmap(asm.GetManifestResourceStream("GAlarm.Gfx.easter.jpg"));
+			easterEggStream = asm.GetManifestResourceStream("GAlarm.Gfx.easter.jpg");
+			pictEasterEgg.Image = new Bitmap(easterEggStream);
 		}
+
+		private System.IO.Stream easterEggStream;
 
 		private void pictEasterEgg_Click(object sender, EventArgs e)
 		{
@@ -27,6 +30,14 @@ namespace GAlarm
 		{
 			if (disposing && (components != null)) {
 				components.Dispose();
+			}
+			if (disposing && pictEasterEgg != null && pictEasterEgg.Image != null) {
+				pictEasterEgg.Image.Dispose();
+				pictEasterEgg.Image = null;
+			}
+			if (disposing && easterEggStream != null) {
+				easterEggStream.Dispose();
+				easterEggStream = null;
 			}
 			base.Dispose(disposing);
 		}
