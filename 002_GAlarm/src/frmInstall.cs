@@ -55,7 +55,10 @@ namespace GAlarm
 			}
 			// The stored value is the file key, so "Deutsch.txt" gives "Deutsch" and not the local
 			// display name.
-			Variables.Language = (string)Languages[cmbLanguage.SelectedIndex];
+			if(cmbLanguage.SelectedIndex >= 0)
+			{
+				Variables.Language = (string)Languages[cmbLanguage.SelectedIndex];
+			}
 			if(chkDel.Checked == true)
 			{
 				for(int i = 0; i < Languages.Count; i++)
@@ -99,7 +102,7 @@ namespace GAlarm
 				// read, so "de.txt" counts but "de.txt.bak" and "de.bak" do not.
 				RawFile = File.Replace(Functions.StartupPath + "\\lang\\", "");
 				Split = RawFile.Split('.');
-				if(Split[1] == "txt")
+				if(Split.Length == 2 && Split[1] == "txt")
 				{
 					sr = new StreamReader(File, System.Text.Encoding.Default);
 					Line = "";
