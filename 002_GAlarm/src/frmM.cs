@@ -268,12 +268,17 @@ namespace GAlarm
             sf.Alignment = StringAlignment.Center;
             sf.LineAlignment = StringAlignment.Center;
             // Filling the box first erases the previous digits before the new text is drawn.
-            Gfx.FillRectangle(new SolidBrush(BackgroundColor) , TextRect);
+            using (SolidBrush bgBrush = new SolidBrush(BackgroundColor))
+            { Gfx.FillRectangle(bgBrush, TextRect); }
             Gfx.DrawString(text, fnt, ForegroundColor, TextRect, sf);
+            sf.Dispose();
         }
         public override void Dispose()
         {
             tmrUpDown.Enabled = false;
+            tmrUpDown.Dispose();
+            fnt.Dispose();
+            origFnt.Dispose();
         }
         public delegate void GotFocusHandler(object sender);
         public event GotFocusHandler GotFocus;
