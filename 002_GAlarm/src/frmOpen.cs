@@ -175,7 +175,7 @@ namespace GAlarm
 				{
 					// The extension is taken from the last '.', so "\\Music\\Song.MP3" gives
 					// ".mp3".
-					string Ext = File.Substring(File.LastIndexOf("."), File.Length - File.LastIndexOf(".")).ToLower();
+					string Ext = File.LastIndexOf(".") >= 0 ? File.Substring(File.LastIndexOf("."), File.Length - File.LastIndexOf(".")).ToLower() : "";
 					if(Ext == ".mp3" || Ext == ".wma" || Ext == ".wav" || Ext == ".ogg" || Ext == ".m4a" || Ext == ".aac" || Ext == ".mp4")
 					{
 						string Name;
@@ -357,8 +357,11 @@ namespace GAlarm
 		/// </summary>
 		private void trvDir_AfterCheck(object sender, System.Windows.Forms.TreeViewEventArgs e)
 		{
-			trvDir.SelectedNode = e.Node;
-			if(e.Node.Text != "\\" || e.Node.Parent != null)
+			if(trvDir.SelectedNode != e.Node)
+			{
+				trvDir.SelectedNode = e.Node;
+			}
+			else if(e.Node.Text != "\\" || e.Node.Parent != null)
 			{
 				Scan(e.Node);
 				if(e.Node.IsExpanded == true)
