@@ -359,7 +359,7 @@ namespace GAlarm
 
 				string tmp = strLanguage.Replace(Functions.StartupPath + @"\lang\", "").Trim('/');
 				string[] bfr = tmp.Split('.');
-				if (bfr[1] == "txt")
+				if (bfr.Length == 2 && bfr[1] == "txt")
 				{
 					System.IO.StreamReader sr = new System.IO.StreamReader(strLanguage, Encoding.Default);
 					string line = "";
@@ -1703,6 +1703,7 @@ namespace GAlarm
 			Variables.SnoozePowerSave = this.chkSnoozePowerSave.Checked;
 
 			// fix alarm bug
+			bool restartDevice = false;
 			if (Variables.FixAlarmBug == false && this.chkAlarmBug.Checked == true)
 			{
 				// write reg key
@@ -1711,12 +1712,7 @@ namespace GAlarm
 					"G-Alarm", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button2);
 				if (res == DialogResult.Yes)
 				{
-					Variables.FixAlarmBug = true;
-					Functions.SaveOptions();
-					
-					// Restart
-					Functions.SetSystemPowerState(null, POWER_STATE_RESET, POWER_FORCE);
-					return;
+					restartDevice = true;
 				}
 			}
 			else if (Variables.FixAlarmBug == true && this.chkAlarmBug.Checked == false)
@@ -1739,7 +1735,7 @@ namespace GAlarm
 				this.StartMother.LoadSkin();
 			}
 			// lanugage
-			if (Variables.Language != (string)this.Languages[this.cmbLanguage.SelectedIndex])
+			if (this.cmbLanguage.SelectedIndex >= 0 && Variables.Language != (string)this.Languages[this.cmbLanguage.SelectedIndex])
 			{
 				Variables.Language = (string)this.Languages[this.cmbLanguage.SelectedIndex];
 				Functions.LoadLanguage();
@@ -1777,6 +1773,10 @@ namespace GAlarm
 
 			// save all
 			Functions.SaveOptions();
+
+			// Restart
+			if (restartDevice)
+				Functions.SetSystemPowerState(null, POWER_STATE_RESET, POWER_FORCE);
 		}
 		#endregion
 		#region Controls Events
@@ -2072,15 +2072,20 @@ namespace GAlarm
 					{
 						// will throw exceptions if device couldn't provide an tilt sensor
 						Sensors.IGSensor gsensor = Sensors.GSensorFactory.CreateGSensor();
-						// get calibration
-						Sensors.GVector gv = gsensor.GetGVector();
-						Variables.CalX = gv.X;
-						Variables.CalY = gv.Y;
-						Variables.CalZ = gv.Z;
-
-						// dispose
-						gsensor.Dispose();
-						gsensor = null;
+						try
+						{
+							// get calibration
+							Sensors.GVector gv = gsensor.GetGVector();
+							Variables.CalX = gv.X;
+							Variables.CalY = gv.Y;
+							Variables.CalZ = gv.Z;
+						}
+						finally
+						{
+							// dispose
+							gsensor.Dispose();
+							gsensor = null;
+						}
 
 						// successful
 						this.chkGSensor.Checked = true;
@@ -2433,19 +2438,23 @@ namespace GAlarm
 					{
 						// will throw exceptions if device couldn't provide a light sensor
 						Sensors.ILightSensor lsensor = Sensors.LightSensorFactory.CreateLightSensor();
-						
-						// successful
-						this.chkLightOnMute.Checked = true;
-						// message
-						strMsg = "Your light sensor could be accessed! It reported following value:";
-						if (Variables.Languages[103] != null && Variables.Languages[103].Length > 0)
-							strMsg = Variables.Languages[103];
+						try
+						{
+							// successful
+							this.chkLightOnMute.Checked = true;
+							// message
+							strMsg = "Your light sensor could be accessed! It reported following value:";
+							if (Variables.Languages[103] != null && Variables.Languages[103].Length > 0)
+								strMsg = Variables.Languages[103];
 
-						strMsg = strMsg + "\r\n" + lsensor.GetLumens() + "\r\n" + lsensor.Brightness;
-
-						// dispose
-						lsensor.Dispose();
-						lsensor = null;
+							strMsg = strMsg + "\r\n" + lsensor.GetLumens() + "\r\n" + lsensor.Brightness;
+						}
+						finally
+						{
+							// dispose
+							lsensor.Dispose();
+							lsensor = null;
+						}
 						
 						System.Windows.Forms.MessageBox.Show(strMsg, "G-Alarm", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk, System.Windows.Forms.MessageBoxDefaultButton.Button1);
 					}
@@ -2599,6 +2608,8 @@ namespace GAlarm
 				XmlElement root = xd.DocumentElement;
 				foreach (XmlNode xn in root.ChildNodes)
 				{
+					if (xn.Attributes == null || xn.Attributes["name"] == null)
+						continue;
 					if (xn.Attributes["name"].InnerText == "createdby")
 					{
 						lblPreview.Text = lblPreview.Text + xn.InnerText.Replace(@"\r\n", "\r\n") + "\r\n";

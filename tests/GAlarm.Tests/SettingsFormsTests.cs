@@ -218,16 +218,32 @@ namespace GAlarm.Tests
             Assert.Equal("42", Registry.GetValue(Ids, "BacklightOffSec", ""));
             Assert.Equal("True", Registry.GetValue(Ids, "ForceForeground", ""));
 
-            // read back by the next start
-            using (SettingsRun run = new SettingsRun())
+            // read back by the next start; a file without a dot in the language folder is no
+            // language and does not keep the form from opening, and with no file for the stored
+            // language the options are still stored
+            string stray = Path.Combine(Suite.Bin, "lang", "README");
+            File.WriteAllText(stray, "");
+            Registry.SetValue(Ids, "Language", "removed");
+            try
             {
-                Assert.Equal(wallpaper, SettingsRun.Static("GAlarm.Variables", "Wallpaper"));
-                Assert.Equal(42, SettingsRun.Static("GAlarm.Variables", "BacklightOffSec"));
-                run.Form.BeginInvoke(new Action(() => run.Call("btnOptionsAdvanced_MouseUp", null, null, false)));
-                Form options = Dialog("frmOptions");
-                On(options, d => ((TabControl)Field(d, "tabPages")).SelectedIndex = 7);
-                Assert.True(Shows(options, "pictForegroundTrue"));
-                Call(options, "pictCancel_Click");
+                using (SettingsRun run = new SettingsRun())
+                {
+                    Assert.Equal(wallpaper, SettingsRun.Static("GAlarm.Variables", "Wallpaper"));
+                    Assert.Equal(42, SettingsRun.Static("GAlarm.Variables", "BacklightOffSec"));
+                    run.Form.BeginInvoke(new Action(() => run.Call("btnOptionsAdvanced_MouseUp", null, null, false)));
+                    Form options = Dialog("frmOptions");
+                    On(options, d => ((TabControl)Field(d, "tabPages")).SelectedIndex = 7);
+                    Assert.True(Shows(options, "pictForegroundTrue"));
+                    Tap(options, "pictForegroundTrue");
+                    Call(options, "pictOK_Click");
+                    Assert.True(Suite.WaitFor(() => options.IsDisposed, 5000));
+                }
+                Suite.SyncRegistry();
+                Assert.Equal("False", Registry.GetValue(Ids, "ForceForeground", ""));
+            }
+            finally
+            {
+                File.Delete(stray);
             }
         }
 
