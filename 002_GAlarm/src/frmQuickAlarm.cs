@@ -306,8 +306,6 @@ namespace GAlarm
 
                 Cursor.Current = Cursors.Default;
             }
-
-            this.Close();
         }
 
         public void MyMother(frmStart frmMother)
@@ -449,13 +447,13 @@ namespace GAlarm
                         if (timeText.Replace("AM", "") != timeText || timeText.Replace("PM", "") != timeText)
                         {
                             // On 12 h format - it is more complicated!
-                            if (startTime.Hour > 12)
+                            if (startTime.Hour >= 12)
                             {
-                                timeText = (startTime.Hour - 12).ToString() + ":" + startTime.Minute.ToString("D2") + " PM";
+                                timeText = (startTime.Hour > 12 ? startTime.Hour - 12 : 12).ToString() + ":" + startTime.Minute.ToString("D2") + " PM";
                             }
                             else
                             {
-                                timeText = startTime.Hour.ToString() + ":" + startTime.Minute.ToString("D2") + " AM";
+                                timeText = (startTime.Hour == 0 ? 12 : startTime.Hour).ToString() + ":" + startTime.Minute.ToString("D2") + " AM";
                             }
                             timeText = data.Description + " " + timeText;
                         }
@@ -478,13 +476,13 @@ namespace GAlarm
                         if (timeText.Replace("AM", "") != timeText || timeText.Replace("PM", "") != timeText)
                         {
                             // On 12 h format - it is more complicated!
-                            if (startTime.Hour > 12)
+                            if (startTime.Hour >= 12)
                             {
-                                timeText = (startTime.Hour - 12).ToString() + ":" + startTime.Minute.ToString("D2") + " PM";
+                                timeText = (startTime.Hour > 12 ? startTime.Hour - 12 : 12).ToString() + ":" + startTime.Minute.ToString("D2") + " PM";
                             }
                             else
                             {
-                                timeText = startTime.Hour.ToString() + ":" + startTime.Minute.ToString("D2") + " AM";
+                                timeText = (startTime.Hour == 0 ? 12 : startTime.Hour).ToString() + ":" + startTime.Minute.ToString("D2") + " AM";
                             }
                             timeText = data.Description + " " + timeText;
                         }
@@ -507,13 +505,13 @@ namespace GAlarm
                         if (timeText.Replace("AM", "") != timeText || timeText.Replace("PM", "") != timeText)
                         {
                             // On 12 h format - it is more complicated!
-                            if (startTime.Hour > 12)
+                            if (startTime.Hour >= 12)
                             {
-                                timeText = (startTime.Hour - 12).ToString() + ":" + startTime.Minute.ToString("D2") + " PM";
+                                timeText = (startTime.Hour > 12 ? startTime.Hour - 12 : 12).ToString() + ":" + startTime.Minute.ToString("D2") + " PM";
                             }
                             else
                             {
-                                timeText = startTime.Hour.ToString() + ":" + startTime.Minute.ToString("D2") + " AM";
+                                timeText = (startTime.Hour == 0 ? 12 : startTime.Hour).ToString() + ":" + startTime.Minute.ToString("D2") + " AM";
                             }
                             timeText = data.OneTime.ToShortDateString() + " " + timeText;
                         }
@@ -556,7 +554,7 @@ namespace GAlarm
 
         private void pictCancel_MouseUp(object sender, MouseEventArgs e)
         {
-            Functions.LoadImage(ref pictCancel, Variables.Cancel);
+            Functions.LoadImage(ref pictCancel, CancelBmp);
         }
 
         private void pictOK_MouseDown(object sender, MouseEventArgs e)
@@ -566,7 +564,7 @@ namespace GAlarm
 
         private void pictOK_MouseUp(object sender, MouseEventArgs e)
         {
-            Functions.LoadImage(ref pictOK, Variables.OK);
+            Functions.LoadImage(ref pictOK, OKBmp);
         }
 
         #endregion
