@@ -258,6 +258,9 @@ namespace GAlarm
 
             uint SetImageFlags(uint flags);
 
+            uint Draw(IntPtr hdc, ref Rectangle dstRect,
+                [MarshalAs(UnmanagedType.LPArray)] Rectangle[] srcRect);
+
             uint PushIntoSink();
 
             uint GetThumbnail(uint thumbWidth, uint thumbHeight,
@@ -449,6 +452,7 @@ namespace GAlarm
                 }
             }
 
+            b.Dispose();
             return backBuffer;
         }
 
