@@ -78,11 +78,14 @@ namespace GAlarm {
 
 		public static Bitmap Bmp(System.IO.Stream str) {
 			int i = 0;
+			long start = str.CanSeek ? str.Position : 0;
 			while (i < MaxIterations) {
 				i++;
 				try {
 					return new Bitmap(str);
 				} catch (OutOfMemoryException) {
+					// Rewind the stream so the next attempt reads the whole image.
+					if (str.CanSeek) { str.Position = start; }
 					// Force garbage collection and try again.
 					GC.Collect();
 					// Wait for all finalizers to complete before continuing.
