@@ -50,8 +50,14 @@ namespace GAlarm
                 // The file is named from today's date as yyyyMMdd_GAlarmDebug.txt and opened in
                 // append mode.
                 StreamWriter DebugStream = new StreamWriter("\\" + Functions.Now().Year.ToString("0000") + Functions.Now().Month.ToString("00") + Functions.Now().Day.ToString("00") + "_GAlarmDebug.txt", true);
-                DebugStream.WriteLine(Functions.Now().ToShortDateString() + " " + Functions.Now().ToLongTimeString() + ": " + line);
-                DebugStream.Close();
+                try
+                {
+                    DebugStream.WriteLine(Functions.Now().ToShortDateString() + " " + Functions.Now().ToLongTimeString() + ": " + line);
+                }
+                finally
+                {
+                    DebugStream.Close();
+                }
                 DebugStream = null;
             }
             catch { }
@@ -69,6 +75,7 @@ namespace GAlarm
             // name, message and stack trace.
             while (e != null)
             {
+                _str.Length = 0;
                 W(part, _str.Append(e.GetType().Name).Append("\r\n").Append(e.Message).Append("\r\n").Append(e.StackTrace).ToString());
                 e = e.InnerException;
             }
