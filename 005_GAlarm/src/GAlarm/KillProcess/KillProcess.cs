@@ -153,7 +153,7 @@ namespace GAlarm.KillProcess
                 th32ParentProcessID = Util.GetUInt(aData, ParentProcessIDOffset);
                 pcPriClassBase = Util.GetUInt(aData, PriClassBaseOffset);
                 dwFlags = Util.GetUInt(aData, dwFlagsOffset);
-                szExeFile = Util.GetString(aData, ExeFileOffset, MAX_PATH).TrimEnd(new char[] { '\0' });
+                szExeFile = Util.GetString(aData, ExeFileOffset, MAX_PATH * 2).TrimEnd(new char[] { '\0' });
                 th32MemoryBase = Util.GetUInt(aData, MemoryBaseOffset);
                 th32AccessKey = Util.GetUInt(aData, AccessKeyOffset);
             }
