@@ -47,6 +47,9 @@ namespace GAlarm {
 		public Bitmap Disabled;
 
 		public void Dispose() {
+			if (Normal != null) Normal.Dispose();
+			if (Pressed != null) Pressed.Dispose();
+			if (Disabled != null) Disabled.Dispose();
 			Normal = null;	Pressed = null;	Disabled = null;
 		}
 	}
@@ -58,6 +61,10 @@ namespace GAlarm {
 		public Bitmap False_Disabled;
 
 		public void Dispose() {
+			if (True != null) True.Dispose();
+			if (False != null) False.Dispose();
+			if (True_Disabled != null) True_Disabled.Dispose();
+			if (False_Disabled != null) False_Disabled.Dispose();
 			True = null; False = null; True_Disabled = null; False_Disabled = null;
 		}
 	}
