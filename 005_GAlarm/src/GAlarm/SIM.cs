@@ -68,6 +68,7 @@ namespace GAlarm
             hResult = SimGetPhoneLockedState(simHandle, out phoneLockState);
             if (hResult != 0)
             {
+                SimDeinitialize(simHandle);
                 return false;
             }
             hResult = SimDeinitialize(simHandle);
@@ -109,6 +110,7 @@ namespace GAlarm
                 hResult = SimUnlockPhone(simHandle, pin, null);
                 if (hResult != 0)
                 {
+                    SimDeinitialize(simHandle);
                     return false;
                 }
                 hResult = SimDeinitialize(simHandle);
@@ -117,6 +119,10 @@ namespace GAlarm
                 BlueTD.Initialize();
                 BlueTD.EnablePhone();
                 BlueTD.Shutdown();
+            }
+            else
+            {
+                hResult = SimDeinitialize(simHandle);
             }
             
 
