@@ -570,6 +570,7 @@ namespace GAlarm
 					g.ReleaseHdc(hdc);
 				}
 			}
+			transbmp.Dispose();
 			return backBuffer;
 		}
 
