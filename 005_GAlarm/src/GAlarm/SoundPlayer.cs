@@ -118,6 +118,7 @@ namespace GAlarm
             Debug.W("Snd", "uninit");
             StopPlayback();
             CheckSong.Enabled = false;
+            GC.SuppressFinalize(this);
         }
 
         /// <summary>
@@ -167,12 +168,18 @@ namespace GAlarm
         public int RemoveSong(string Song)
         {
             PlayList.Remove(Song);
+            PlayedIndex.Clear();
+            CurPlayedIndex.Clear();
+            CurPrevIndex = -1;
             return PlayList.Count;
         }
 
         public void ClearList()
         {
             PlayList.Clear();
+            PlayedIndex.Clear();
+            CurPlayedIndex.Clear();
+            CurPrevIndex = -1;
         }
 
         /// <summary>
@@ -238,15 +245,21 @@ namespace GAlarm
             {
                 if (!Init())
                 {
-                    // On a failed start it recurses, stepping the cursor back once more.
-                    PrevSong();
+                    // On a failed start it recurses, stepping the cursor back once more, down to the first entry.
+                    if (CurPrevIndex > 0)
+                    {
+                        PrevSong();
+                    }
                     return;
                 }
                 SetVolume(Volume);
                 SetPreamp(PreAmp);
                 if (!Play(s))
                 {
-                    PrevSong();
+                    if (CurPrevIndex > 0)
+                    {
+                        PrevSong();
+                    }
                     return;
                 }
                 Functions.DisplayTrack(s);
@@ -263,6 +276,7 @@ namespace GAlarm
         public void StopPlayback()
         {
             Debug.W("Snd","stop");
+            DoSleep = false;
             IsPaused = false;
             IsStopped = true;
             CheckSong.Enabled = false;
