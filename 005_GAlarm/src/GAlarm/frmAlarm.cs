@@ -1031,6 +1031,11 @@ namespace GAlarm
 
             this.MazesShown++;
             this.MathDifficulty += 0.5;
+            if (this.pictMathTime.Image != null && this.pictMathTime.Image == this.imgMazeMathBack.Normal)
+            {
+                this.pictMathTime.Image = null;
+                alGlobals.Time = null;
+            }
 
             if (Convert.ToBoolean(nAlarm.Labyrinth) && nAlarm.Maths)
             {
@@ -1169,7 +1174,7 @@ namespace GAlarm
             else
             {
                 this.myBall.Radius = (int)(ry * 27d);
-                this.MaxMoveSpeed = (int)(27 * rx);
+                this.MaxMoveSpeed = (int)(27 * ry);
             }
             #endregion
 
@@ -1293,6 +1298,7 @@ namespace GAlarm
                     {
                         this.TimerBacklightOffSec = bo;
                         this.TimerSnooze = st;
+                        alGlobals.CloseAfterQuiz = false;
                     }
                     #endregion
                 }
@@ -1523,6 +1529,8 @@ namespace GAlarm
                         gp.DrawString(this.SndPlayer.GetCurrentPosition().ToString() + " / " + this.SndPlayer.GetSongDuration().ToString(), fnt, new SolidBrush(Variables.FGColor), r, f);
                         } catch (Exception ex) { Debug.W("frmAlarm", ex); }
                     }
+                    if (this.pictMediaText.Image != null && this.pictMediaText.Image != this.imgMediaText.Normal)
+                        this.pictMediaText.Image.Dispose();
                     this.pictMediaText.Image = img;
                 }
                 else
@@ -2708,6 +2716,7 @@ namespace GAlarm
                             tx = Variables.Languages[139];
 
                     DialogResult drr = MessageBox.Show(tx, "G-Alarm", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button2);
+                    alGlobals.SnoozeAfterQuiz = false;
                     if (drr == DialogResult.Yes)
                     {
                         this.tmrContextMenu.Enabled = true;
