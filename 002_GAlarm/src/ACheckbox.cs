@@ -167,6 +167,7 @@ namespace GAlarm
 
                 Gfx.DrawString(strGood[i], fnt, Color, R, sf);
             }
+            sf.Dispose();
 
         }
 
@@ -213,6 +214,7 @@ namespace GAlarm
             sf.Alignment = StringAlignment.Center;
             sf.LineAlignment = StringAlignment.Center;
             Gfx.DrawString(this.Text, this.fnt, ASkin.ForeColor, R, sf);
+            sf.Dispose();
         }
     }
 }

@@ -138,6 +138,7 @@ namespace GAlarm
 				LFormat.LineAlignment = StringAlignment.Far;
 				Gfx.DrawString(AMPM, smlFont, txtBigColor, d, LFormat);
 			}
+			LFormat.Dispose();
 		}
 
 		public override void Dispose() { }

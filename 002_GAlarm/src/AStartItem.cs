@@ -52,6 +52,7 @@ namespace GAlarm
       right.Alignment = StringAlignment.Far;
       Gfx.DrawString(Alarm.Description, Big, b, new Rectangle(r.X + AScale.Scale(7), r.Y + AScale.Scale(5), r.Width - AScale.Scale(90), AScale.Scale(20)));
       Gfx.DrawString(Lines[0], Big, b, new Rectangle(r.Right - AScale.Scale(83), r.Y + AScale.Scale(5), AScale.Scale(50), AScale.Scale(20)), right);
+      right.Dispose();
       Gfx.DrawString(Lines[1], Small, b, new Rectangle(r.X + AScale.Scale(7), r.Y + AScale.Scale(27), r.Width - AScale.Scale(40), AScale.Scale(18)));
       Bitmap chk = Alarm.Active ? ChkTrue : ChkFalse;
       if (chk != null)

@@ -155,6 +155,7 @@ namespace GAlarm
                     }
                     Gfx.DrawString(masked, this.Font, brush, layoutRectangle, format);
                 }
+                format.Dispose();
                 if (this.Focused)
                 {
                     if ((this.CursorPos > this._Text.Length) || (this.CursorPos < 0))

@@ -107,9 +107,9 @@ namespace GAlarm
                 if (pFilebrowser.AOpenItem.Multiple == true && this.Directory == true && this.Text != "..")
                     recBack.Width -= AScale.Scale(35);
                 if (this.Checked && this.Directory == false)
-                    Gfx.FillRectangle(new SolidBrush(AOpenItem.BackgroundColorSelected), recBack);
+                    using (SolidBrush back = new SolidBrush(AOpenItem.BackgroundColorSelected)) Gfx.FillRectangle(back, recBack);
                 else if (this.Pressed)
-                    Gfx.FillRectangle(new SolidBrush(AOpenItem.BackgroundColorPressed), recBack);
+                    using (SolidBrush back = new SolidBrush(AOpenItem.BackgroundColorPressed)) Gfx.FillRectangle(back, recBack);
 
                 try
                 {
@@ -154,6 +154,7 @@ namespace GAlarm
                     ff.Alignment = StringAlignment.Near;
                     ff.LineAlignment = StringAlignment.Center;
                     Gfx.DrawString(this.Text, fnt, ASkin.ForeColor, recText, ff);
+                    ff.Dispose();
     
                 }
                 catch
