@@ -108,6 +108,7 @@ namespace GAlarm
         public static Bitmap Bmp(Stream str)
         {
             int Iteration = 0;
+            long start = str.CanSeek ? str.Position : 0;
             while (Iteration < MaxIterations)
             {
                 try
@@ -117,6 +118,7 @@ namespace GAlarm
                 }
                 catch (OutOfMemoryException e)
                 {
+                    if (str.CanSeek) str.Position = start;
                     GC.Collect();
                     GC.WaitForPendingFinalizers();
                 }

@@ -88,7 +88,7 @@ namespace GAlarm.KillProcess
                 this.th32ParentProcessID = Util.GetUInt(aData, ParentProcessIDOffset);
                 this.pcPriClassBase = Util.GetUInt(aData, PriClassBaseOffset);
                 this.dwFlags = Util.GetUInt(aData, dwFlagsOffset);
-                this.szExeFile = Util.GetString(aData, ExeFileOffset, MAX_PATH).TrimEnd(new char[] { '\0' });
+                this.szExeFile = Util.GetString(aData, ExeFileOffset, MAX_PATH * 2).TrimEnd(new char[] { '\0' });
                 this.th32MemoryBase = Util.GetUInt(aData, MemoryBaseOffset);
                 this.th32AccessKey = Util.GetUInt(aData, AccessKeyOffset);
             }
