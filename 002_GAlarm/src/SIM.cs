@@ -52,7 +52,10 @@ namespace GAlarm
 
             dwResult = SimGetPhoneLockedState(Handle, out State);
             if (dwResult != 0)
+            {
+                SimDeinitialize(Handle);
                 return false;
+            }
 
             dwResult = SimDeinitialize(Handle);
             // Only state 2 counts as locked; state 1 and any other value return false.
@@ -92,7 +95,10 @@ namespace GAlarm
             {
                 dwResult = SimUnlockPhone(Handle, pin, null);
                 if (dwResult != 0)
+                {
+                    SimDeinitialize(Handle);
                     return false;
+                }
                 dwResult = SimDeinitialize(Handle);
                 // After a successful unlock, a FlightMode object is initialized, EnablePhone is
                 // called and the object is shut down.
@@ -101,6 +107,8 @@ namespace GAlarm
                 fm.EnablePhone();
                 fm.Shutdown();
             }
+            else
+                SimDeinitialize(Handle);
             return true;
         }
     }
