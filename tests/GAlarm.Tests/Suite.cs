@@ -8,7 +8,7 @@ using Microsoft.Win32;
 
 namespace GAlarm.Tests
 {
-    // Runs the programs as they are started, and stores alarms as 005's AlarmWriter does.
+    // Runs the programs as they are started, and stores alarms as GAlarmScreen's AlarmWriter does.
     static class Suite
     {
         public const string Key = @"Software\syvarel\G-Alarm";
