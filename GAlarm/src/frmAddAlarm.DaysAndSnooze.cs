@@ -256,7 +256,7 @@ namespace GAlarm
 			CheckWorkdays();
 		}
 
-		void linkLabel1_Click_1(object sender, EventArgs e)
+		void lblWorkdays_Click(object sender, EventArgs e)
 		{
 			CheckWorkdays();
 		}
@@ -271,7 +271,7 @@ namespace GAlarm
 			CheckWeekend();
 		}
 
-		void linkLabel2_Click(object sender, EventArgs e)
+		void lblWeekend_Click(object sender, EventArgs e)
 		{
 			CheckWeekend();
 		}

@@ -357,7 +357,7 @@ namespace GAlarm
         /// <summary>
         /// The link label toggles the same random option as the two pictures.
         /// </summary>
-        private void linkLabel1_Click(object sender, System.EventArgs e)
+        private void lblRandom_Click(object sender, System.EventArgs e)
         {
             CheckRandom();
         }

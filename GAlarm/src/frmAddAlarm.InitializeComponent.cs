@@ -987,7 +987,7 @@ namespace GAlarm
             this.lblWeekend.TabIndex = 9;
             this.lblWeekend.Tag = "26";
             this.lblWeekend.Text = "Weekend only";
-            this.lblWeekend.Click += new System.EventHandler(this.linkLabel2_Click);
+            this.lblWeekend.Click += new System.EventHandler(this.lblWeekend_Click);
             // 
             // lblWorkdays
             // 
@@ -999,7 +999,7 @@ namespace GAlarm
             this.lblWorkdays.TabIndex = 9;
             this.lblWorkdays.Tag = "25";
             this.lblWorkdays.Text = "Every workday";
-            this.lblWorkdays.Click += new System.EventHandler(this.linkLabel1_Click_1);
+            this.lblWorkdays.Click += new System.EventHandler(this.lblWorkdays_Click);
             // 
             // lblAlldays
             // 
@@ -1421,7 +1421,7 @@ namespace GAlarm
             this.lblRandom.TabIndex = 5;
             this.lblRandom.Tag = "28";
             this.lblRandom.Text = "Random order";
-            this.lblRandom.Click += new System.EventHandler(this.linkLabel1_Click);
+            this.lblRandom.Click += new System.EventHandler(this.lblRandom_Click);
             // 
             // pictChkRandomTrue
             // 
