@@ -355,7 +355,7 @@ namespace GAlarm
         }
 
         /// <summary>
-        /// The link label toggles the same random option as the two pictures.
+        /// The label toggles the same random option as the two pictures.
         /// </summary>
         private void lblRandom_Click(object sender, System.EventArgs e)
         {
