@@ -3333,14 +3333,14 @@ namespace GAlarm
         private void PlayNextSong()
         {
             Debug.W("frmAlarm","Play next song");
-            string cs = "ageyesgeileszeug"; int ici = 0;
-            while (cs != "")
+            string failedSong = "ageyesgeileszeug"; int tries = 0;
+            while (failedSong != "")
             {
-                ici++;
-                if (cs != "ageyesgeileszeug")
+                tries++;
+                if (failedSong != "ageyesgeileszeug")
                 {
-                    int le = this.SndPlayer.RemoveSong(cs);
-                    if (le < 1)
+                    int songsLeft = this.SndPlayer.RemoveSong(failedSong);
+                    if (songsLeft < 1)
                     {
                         #region "emergency playlist"
                         if (!File.Exists(Variables.EmergencySound))
@@ -3351,10 +3351,10 @@ namespace GAlarm
                         #endregion
                     }
                 }
-                cs = this.SndPlayer.NextSong();
+                failedSong = this.SndPlayer.NextSong();
 
                 #region "emergency playlist"
-                if (ici > 50)
+                if (tries > 50)
                 {
                     #region "emergency playlist"
                     this.SndPlayer.ClearList();
@@ -3364,12 +3364,12 @@ namespace GAlarm
                     }
                     this.SndPlayer.AddSong(Variables.EmergencySound);
                     #endregion
-                    cs = this.SndPlayer.NextSong();
+                    failedSong = this.SndPlayer.NextSong();
                     #region "emergency vibration"
-                    if (cs != "")
+                    if (failedSong != "")
                     {
                         Functions.VibrateStart();
-                        cs = "";
+                        failedSong = "";
                     }
                     #endregion
                 }
