@@ -423,12 +423,12 @@ namespace GAlarm
 			double DY = FullArea.Height/640.0;
 			if(DX < DY)
 			{
-				myBall.Radius = (int)((double)DX * 20.0);
+				myBall.Radius = (int)(DX * 20.0);
 				MaxMoveSpeed = (int)(20 * DX);
 			}
 			else
 			{
-				myBall.Radius = (int)((double)DY * 20.0);
+				myBall.Radius = (int)(DY * 20.0);
 				MaxMoveSpeed = (int)(20 * DY);
 			}
 
