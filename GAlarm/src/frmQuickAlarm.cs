@@ -449,11 +449,11 @@ namespace GAlarm
                             // On 12 h format - it is more complicated!
                             if (startTime.Hour >= 12)
                             {
-                                timeText = (startTime.Hour > 12 ? startTime.Hour - 12 : 12).ToString() + ":" + startTime.Minute.ToString("D2") + " PM";
+                                timeText = ((startTime.Hour + 11) % 12 + 1).ToString() + ":" + startTime.Minute.ToString("D2") + " PM";
                             }
                             else
                             {
-                                timeText = (startTime.Hour == 0 ? 12 : startTime.Hour).ToString() + ":" + startTime.Minute.ToString("D2") + " AM";
+                                timeText = ((startTime.Hour + 11) % 12 + 1).ToString() + ":" + startTime.Minute.ToString("D2") + " AM";
                             }
                             timeText = data.Description + " " + timeText;
                         }
@@ -478,11 +478,11 @@ namespace GAlarm
                             // On 12 h format - it is more complicated!
                             if (startTime.Hour >= 12)
                             {
-                                timeText = (startTime.Hour > 12 ? startTime.Hour - 12 : 12).ToString() + ":" + startTime.Minute.ToString("D2") + " PM";
+                                timeText = ((startTime.Hour + 11) % 12 + 1).ToString() + ":" + startTime.Minute.ToString("D2") + " PM";
                             }
                             else
                             {
-                                timeText = (startTime.Hour == 0 ? 12 : startTime.Hour).ToString() + ":" + startTime.Minute.ToString("D2") + " AM";
+                                timeText = ((startTime.Hour + 11) % 12 + 1).ToString() + ":" + startTime.Minute.ToString("D2") + " AM";
                             }
                             timeText = data.Description + " " + timeText;
                         }
@@ -507,11 +507,11 @@ namespace GAlarm
                             // On 12 h format - it is more complicated!
                             if (startTime.Hour >= 12)
                             {
-                                timeText = (startTime.Hour > 12 ? startTime.Hour - 12 : 12).ToString() + ":" + startTime.Minute.ToString("D2") + " PM";
+                                timeText = ((startTime.Hour + 11) % 12 + 1).ToString() + ":" + startTime.Minute.ToString("D2") + " PM";
                             }
                             else
                             {
-                                timeText = (startTime.Hour == 0 ? 12 : startTime.Hour).ToString() + ":" + startTime.Minute.ToString("D2") + " AM";
+                                timeText = ((startTime.Hour + 11) % 12 + 1).ToString() + ":" + startTime.Minute.ToString("D2") + " AM";
                             }
                             timeText = data.OneTime.ToShortDateString() + " " + timeText;
                         }
