@@ -236,10 +236,9 @@ namespace GAlarm
                 AddSettings.ConformanceLevel = ConformanceLevel.Auto;
        
                 
-                // Opening the file with XmlWriter.Create truncates it, so the old contents are
-                // gone before any new alarm is written. The reader must be closed first or the
-                // file is still locked.
-                AddWriter = XmlTextWriter.Create(Functions.StartupPath + "\\alarms.xml", AddSettings);
+                // The list is written to alarms.xml.new first, so that alarms.xml keeps every
+                // alarm until the new list is complete.
+                AddWriter = XmlTextWriter.Create(Functions.StartupPath + "\\alarms.xml.new", AddSettings);
                 
                 // The root element must stay GAlarm because the reader above only matches on inner
                 // element names.
@@ -295,7 +294,7 @@ namespace GAlarm
 				
 				        // StartTime must have three colon-separated parts, hours, minutes and
 				        // seconds, or the indexing below throws. That throw is caught and the
-				        // method returns false, leaving a file that is only partly written.
+				        // method returns false, leaving alarms.xml as it was.
 				        WriterPluginTime = CheckAlarm.StartTime.Split(Convert.ToChar(":"));
 
 				        DateTime WriterPluginDateTime = Functions.Now();
@@ -362,13 +361,16 @@ namespace GAlarm
                 AddWriter.WriteEndElement();
 
 
-                // Close flushes the writer and releases the file. An exception raised before this
-                // point leaves the file unfinished; the catch below still closes the writer.
+                // Close flushes the writer and releases the file; only the finished list
+                // replaces alarms.xml. The catch below still closes the writer.
                 AddWriter.Close();
+                File.Copy(Functions.StartupPath + "\\alarms.xml.new", Functions.StartupPath + "\\alarms.xml", true);
+                File.Delete(Functions.StartupPath + "\\alarms.xml.new");
             }
             catch (Exception Add)
             {
-                // Any exception during writing is reported to the caller only as false.
+                // Any exception during writing is reported to the caller only as false, with
+                // alarms.xml unchanged.
                 if (AddWriter != null) AddWriter.Close();
                 return false;
             }
