@@ -46,7 +46,7 @@ namespace GAlarmReload
             {
                 Reload.CheckHandle(-4,new DateTime(ACTTime.Year,ACTTime.Month,ACTTime.Day,23,59,45,DateTimeKind.Local));
             }
-            string AlarmIDS = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\syvarel\\G-Alarm","IDs","");
+            string AlarmIDS = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\syvarel\\G-Alarm","IDs","") ?? "";
             if(AlarmIDS != "")
 		    {
 				bool ALActive = true;

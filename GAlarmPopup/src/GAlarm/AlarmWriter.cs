@@ -159,7 +159,7 @@ namespace GAlarm
         // nothing? Find max id + 1
         if (EditId < 0)
         {
-          string idF = (string)Microsoft.Win32.Registry.GetValue(@"HKEY_CURRENT_USER\Software\syvarel\G-Alarm", "IDs", "");
+          string idF = (string)Microsoft.Win32.Registry.GetValue(@"HKEY_CURRENT_USER\Software\syvarel\G-Alarm", "IDs", "") ?? "";
           if (idF.Replace(",", "") == "")
           {
             EditId = 1;

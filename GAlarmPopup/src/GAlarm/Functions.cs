@@ -117,7 +117,7 @@ namespace GAlarm
     public static bool GetReg(string val, bool value)
     {
       string s = @"HKEY_CURRENT_USER\Software\syvarel\G-Alarm";
-      string ret = (string)Microsoft.Win32.Registry.GetValue(s, val, Convert.ToString(value));
+      string ret = (string)Microsoft.Win32.Registry.GetValue(s, val, Convert.ToString(value)) ?? Convert.ToString(value);
       try
       {
         return Convert.ToBoolean(ret);
@@ -131,7 +131,7 @@ namespace GAlarm
     private static double GetReg(string val, double value)
     {
       string s = @"HKEY_CURRENT_USER\Software\syvarel\G-Alarm";
-      string ret = (string)Microsoft.Win32.Registry.GetValue(s, val, Convert.ToString(value));
+      string ret = (string)Microsoft.Win32.Registry.GetValue(s, val, Convert.ToString(value)) ?? Convert.ToString(value);
       try
       {
         return Convert.ToDouble(ret);
@@ -145,7 +145,7 @@ namespace GAlarm
     public static string GetReg(string val, string value)
     {
       string s = @"HKEY_CURRENT_USER\Software\syvarel\G-Alarm";
-      string ret = (string)Microsoft.Win32.Registry.GetValue(s, val, value);
+      string ret = (string)Microsoft.Win32.Registry.GetValue(s, val, value) ?? value;
       return ret;
     }
 

@@ -186,7 +186,7 @@ namespace GAlarm
             if (EditId < 0)
             {
                 // new Alarm with new id
-                string IDs2 = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\syvarel\\G-Alarm", "IDs", "");
+                string IDs2 = (string)Registry.GetValue("HKEY_CURRENT_USER\\Software\\syvarel\\G-Alarm", "IDs", "") ?? "";
                 if (IDs2.Replace(",", "") == "")
                 {
                     EditId = 1;
