@@ -98,7 +98,7 @@ namespace GAlarm
     public void LoadAlarms()
     {
       ArrayList list = new ArrayList();
-      string ids = Functions.GetReg("IDs", "") ?? "";
+      string ids = Functions.GetReg("IDs", "");
       foreach (string id in ids.Split(','))
         if (id.Length > 0)
           list.Add(Functions.GetAlarm(Convert.ToInt64(id)));
